@@ -1,0 +1,17 @@
+using System;
+using System.Xml.Serialization;
+
+namespace DrateVio.Virtual.BLL.CTe.XML
+{
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    public enum ItemChoiceType3
+    {
+
+        /// <remarks/>
+        CNPJ,
+
+        /// <remarks/>
+        CPF,
+    }
+}

@@ -1,0 +1,411 @@
+using System.Diagnostics;
+using DrateVio.Virtual.BLL;
+using DrateVio.Virtual.BLL.NFe.XML;
+using DrateVio.Virtual.BLL.Common.XML;
+using DrateVio.Virtual.BLL.Enumerador;
+using DrateVio.Virtual.Util;
+using System;
+using System.Configuration;
+using System.IO;
+using System.Net;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Xml;
+using System.Xml.Serialization;
+using DrateVio.Virtual.Types;
+using DrateVio.Virtual.Util.Helpers;
+using DrateVio.Virtual.Util.Structs;
+using System.Runtime.CompilerServices;
+using DrateVio.Virtual.Services.NFe;
+
+namespace DrateVio.Virtual.Services.NFe310
+{
+    /// <summary>
+    /// verifica a situação de um documento eletrônico
+    /// layout: 3.10
+    /// </summary>
+    public class SituacaoDocumento
+    {
+        /// <summary>
+        /// Construtor padrão
+        /// </summary>
+        public SituacaoDocumento()
+        {
+        }
+
+        /// <summary>
+        /// verifica a situação de um documento eletrônico
+        /// </summary>
+        /// <param name="pChaveAcesso">chave de acesso</param>
+        /// <param name="pAmbienteEmissaoDocumento">Identifica o Ambiente (1-Produção; 2-Homologação)</param>
+        /// <param name="estadoParametroDocumentoEletronico">estado do parâmetro em que deseja efetuar a consulta</param>
+        /// <param name="serial">Número serial do certificado digital</param>
+        /// <returns>retorna o xml do documento</returns>        
+        public DrateVio.Virtual.BLL.NFe.XML.TRetConsSitNFe WSRetornaSituacaoNFe(string pChaveAcesso, int pAmbienteEmissaoDocumento, Estado_ParametroDocumentoEletronico estadoParametroDocumentoEletronico, string serial)
+        {
+            // The character at index 34 (the 35th) of the access key picks the address. A key
+            // shorter than 35 characters, a null key or a non-digit at that index throws here,
+            // before the try block, so none of the handlers below apply.
+            int numeroModelo = Convert.ToInt32(pChaveAcesso.Substring(34, 1));
+            string url = "";
+            // A digit of 3 uses the SCAN addresses from Configuracoes, and 4 uses the DPEC
+            // addresses. Any other digit uses the production or homologation address of the state
+            // parameter.
+            if (numeroModelo == 3) //SCAN
+            {
+                // Only the value 1 means production. Every other value, not only 2, selects
+                // homologation.
+                url = pAmbienteEmissaoDocumento == 01 ? Configuracoes.WebServiceScanProdNfeConsulta2 : Configuracoes.WebServiceScanHomNfeConsulta2;
+            }
+            else if (numeroModelo == 4)
+            {
+                url = pAmbienteEmissaoDocumento == 01 ? Configuracoes.WebServiceDPECProdNfeConsulta2 : Configuracoes.WebServiceDPECHomNfeConsulta2;
+            }
+            else
+            {
+                url = pAmbienteEmissaoDocumento == 01 ? estadoParametroDocumentoEletronico.UrlWebServiceDocumentoEletronicoProducao : estadoParametroDocumentoEletronico.UrlWebServiceDocumentoEletronicoHomologacao;
+            }            
+            
+            DrateVio.Virtual.BLL.NFe.XML.TConsSitNFe rConsS = new TConsSitNFe();
+            DrateVio.Virtual.BLL.NFe.XML.TRetConsSitNFe rConRet = new TRetConsSitNFe();
+            DrateVio.Virtual.BLL.NFe.XML.TConsDPEC tDPEC = new TConsDPEC();
+            Serializacao objNFeSerializacao = new Serializacao();
+            //recupera os dados do certificado digital através do serial
+            X509Certificate2 x509 = new DrateVio.Virtual.Util.AssinaturaDigital().GetCertificado(serial);
+            rConsS.chNFe = pChaveAcesso;
+            // This uses the same 1-versus-anything-else test as the address, so the body's tpAmb
+            // and the endpoint always match.
+            rConsS.tpAmb = pAmbienteEmissaoDocumento == 01 ? TAmb.Item1 : TAmb.Item2;
+            rConsS.versao = estadoParametroDocumentoEletronico.VersaoLayout;
+            rConsS.xServ = "CONSULTAR";
+            try
+            {
+                XmlNode xmlnfe = null;
+                XmlSerializerNamespaces nfeXmlns = new XmlSerializerNamespaces();
+                // The empty prefix makes the portal namespace the default namespace, so the
+                // request elements are written without a prefix.
+                nfeXmlns.Add("", "http://www.portalfiscal.inf.br/nfe");
+
+                xmlnfe = objNFeSerializacao.GetMemoryXML(typeof(DrateVio.Virtual.BLL.NFe.XML.TConsSitNFe), rConsS, nfeXmlns);
+
+                using (global::Services.WS.NFe.ConsultaNF310.BA.NfeConsulta objNfeConsulta = new global::Services.WS.NFe.ConsultaNF310.BA.NfeConsulta())
+                {
+                    string retornoWS = string.Empty;
+                    // The header gets the state IBGE code as text and the same layout version that
+                    // is placed in rConsS.versao.
+                    objNfeConsulta.nfeCabecMsgValue = RetornaCabecalho(estadoParametroDocumentoEletronico.VersaoLayout, estadoParametroDocumentoEletronico.CodigoIBGEEstado);
+                    objNfeConsulta.Url = url;
+                    objNfeConsulta.ClientCertificates.Add(x509);
+
+                    ProxySettings ps = new ProxySettings();
+                    // This loads group 1 and company 1 into the static Types.Empresa_Configuracao.
+                    // It must come before the proxy reads that follow, which take whatever that
+                    // static holds.
+                    DrateVio.Virtual.BLL.Empresa_Configuracao.Select(1, 1);
+                    ps.Endereco = DrateVio.Virtual.Types.Empresa_Configuracao.EnderecoServidorProxy;
+                    ps.Porta = DrateVio.Virtual.Types.Empresa_Configuracao.PortaServidorProxy;
+                    ps.Usuario = DrateVio.Virtual.Types.Empresa_Configuracao.UsuarioServidorProxy;
+                    ps.Senha = DrateVio.Virtual.Types.Empresa_Configuracao.SenhaServidorProxy;
+                    objNfeConsulta.Proxy = Network.CreateWebProxy(ps);
+                    // The call goes out with the client certificate and proxy set above. Only the
+                    // OuterXml of the returned node is kept for parsing.
+                    retornoWS = objNfeConsulta.nfeConsultaNF(xmlnfe).OuterXml;
+
+                    rConRet = RetornaConsultaNFe(retornoWS);
+
+                    // The frame index counts from this method, so 2 names the caller's caller.
+                    // Putting another method between them changes which name is logged.
+                    var langMethod = new StackFrame(2).GetMethod().ToString();
+                    int tipoDocumento = (int)Enumerador.TipoDocumentoSistema.DocumentoEltronico;
+                    string msg;
+                    string operacao = "Consulta Documento";                    
+                    // The logged access key is the one in the parsed response, not the argument.
+                    msg = string.Format("UF: {0} Tipo documento: {1} Chave acesso: {2}", estadoParametroDocumentoEletronico.Sigla, estadoParametroDocumentoEletronico.TipoDocumento, rConRet.chNFe);
+                    LogSistema.LogUtilizacaoServicos(tipoDocumento, langMethod, msg, operacao);
+
+                    // The second log entry is written only for status 678 when the app setting is
+                    // true.
+                    if (rConRet.cStat.Equals(678))
+                    {
+                        // A missing setting converts to false. Text other than true or false
+                        // throws a FormatException, which the general catch records and absorbs.
+                        if (Convert.ToBoolean(ConfigurationManager.AppSettings["LogarUtilizacaoServicosSefaz"]))
+                        {
+                            // The message is replaced by the ConsultaLogSistema result, so this
+                            // entry does not hold the UF and key text built above.
+                            msg = new LogSistema().ConsultaLogSistema("Consulta Documento"); //Consultar
+                            operacao = "Consulta Documento - Uso Indevido";
+                            LogSistema.LogUtilizacaoServicos(tipoDocumento, langMethod, msg.ToString(), operacao);
+                        }
+                    }
+                }
+            }
+            catch (WebException wex)
+            {
+                DrateVio.Virtual.BLL.Util.GravaMensagem(string.Format("Status: {0} - Error: {1}", wex.Status, wex.Message));
+
+                // Connection failures and timeouts are turned into short Portuguese messages, and
+                // other statuses are rethrown. An exception thrown from this catch is not caught
+                // by the general catch below.
+                switch (wex.Status)
+                {
+                    case WebExceptionStatus.ConnectFailure:
+                        throw new Exception("Falha na conexao com a SEFAZ.");
+                    case WebExceptionStatus.Timeout:
+                        throw new Exception("Conexao com a SEFAZ atingiu o tempo limite.");
+                    default:
+                        throw wex;
+                }
+            }
+            catch (Exception err)
+            {
+                // Other errors are recorded and absorbed. The caller gets rConRet, which is empty
+                // if the failure came before parsing and filled if it came during logging.
+                DrateVio.Virtual.BLL.Util.GravaMensagem(err.Message);
+                return rConRet;
+            }
+
+            return rConRet;
+        }
+
+        /// <summary>
+        /// This overload uses only the state parameter's addresses, writes no usage log and
+        /// rethrows every error after recording it.
+        /// </summary>
+        public DrateVio.Virtual.BLL.NFe.XML.TRetConsSitNFe WSRetornaSituacaoNFe(string pChaveAcesso, int pAmbienteEmissaoDocumento, Estado_ParametroDocumentoEletronico estadoParametroDocumentoEletronico, int pGrupo = 1, int pEmpresa = 1)
+        {
+            DrateVio.Virtual.BLL.NFe.XML.TConsSitNFe rConsS = new TConsSitNFe();
+            DrateVio.Virtual.BLL.NFe.XML.TRetConsSitNFe rConRet = new TRetConsSitNFe();
+            Serializacao objNFeSerializacao = new Serializacao();
+            //recupera os dados do certificado digital através do serial
+            X509Certificate2 x509 = new DrateVio.Virtual.Util.AssinaturaDigital().GetCertificado(DrateVio.Virtual.Types.Empresa_Configuracao.NumeroSerialCertificadoDigital);
+            rConsS.chNFe = pChaveAcesso;
+            rConsS.tpAmb = pAmbienteEmissaoDocumento == 01 ? TAmb.Item1 : TAmb.Item2;
+            rConsS.versao = estadoParametroDocumentoEletronico.VersaoLayout;
+            rConsS.xServ = "CONSULTAR";
+            try
+            {
+                XmlSerializerNamespaces nfeXmlns = new XmlSerializerNamespaces();
+                nfeXmlns.Add("", "http://www.portalfiscal.inf.br/nfe");
+                XmlNode xmlnfe = objNFeSerializacao.GetMemoryXML(typeof(DrateVio.Virtual.BLL.NFe.XML.TConsSitNFe), rConsS, nfeXmlns);
+
+                // State code 29 is tested here. Both branches build the same client, header,
+                // address and proxy from the same inputs.
+                if (estadoParametroDocumentoEletronico.CodigoIBGEEstado == 29 /*BA*/)
+                {
+                    using (global::Services.WS.NFe.ConsultaNF310.BA.NfeConsulta objNfeConsulta = new global::Services.WS.NFe.ConsultaNF310.BA.NfeConsulta())
+                    {
+                        string retornoWS = string.Empty;
+
+                        objNfeConsulta.nfeCabecMsgValue = RetornaCabecalho(estadoParametroDocumentoEletronico.VersaoLayout, estadoParametroDocumentoEletronico.CodigoIBGEEstado);
+                        objNfeConsulta.Url = pAmbienteEmissaoDocumento == 01 ? estadoParametroDocumentoEletronico.UrlWebServiceDocumentoEletronicoProducao : estadoParametroDocumentoEletronico.UrlWebServiceDocumentoEletronicoHomologacao;
+                        objNfeConsulta.ClientCertificates.Add(x509);
+
+                        ProxySettings ps = new ProxySettings();
+                        // This reloads the static configuration for the given group and company, 1
+                        // and 1 by default, before the proxy fields are read from it.
+                        DrateVio.Virtual.BLL.Empresa_Configuracao.Select(pGrupo, pEmpresa);
+                        ps.Endereco = DrateVio.Virtual.Types.Empresa_Configuracao.EnderecoServidorProxy;
+                        ps.Porta = DrateVio.Virtual.Types.Empresa_Configuracao.PortaServidorProxy;
+                        ps.Usuario = DrateVio.Virtual.Types.Empresa_Configuracao.UsuarioServidorProxy;
+                        ps.Senha = DrateVio.Virtual.Types.Empresa_Configuracao.SenhaServidorProxy;
+                        objNfeConsulta.Proxy = Network.CreateWebProxy(ps);
+                        retornoWS = objNfeConsulta.nfeConsultaNF(xmlnfe).OuterXml;
+                        rConRet = RetornaConsultaNFe(retornoWS);
+                    }
+                }
+                else
+                {
+                    using (global::Services.WS.NFe.ConsultaNF310.BA.NfeConsulta objNfeConsulta = new global::Services.WS.NFe.ConsultaNF310.BA.NfeConsulta())
+                    {
+                        string retornoWS = string.Empty;
+
+                        objNfeConsulta.nfeCabecMsgValue = RetornaCabecalho(estadoParametroDocumentoEletronico.VersaoLayout, estadoParametroDocumentoEletronico.CodigoIBGEEstado);
+                        objNfeConsulta.Url = pAmbienteEmissaoDocumento == 01 ? estadoParametroDocumentoEletronico.UrlWebServiceDocumentoEletronicoProducao : estadoParametroDocumentoEletronico.UrlWebServiceDocumentoEletronicoHomologacao;
+                        objNfeConsulta.ClientCertificates.Add(x509);
+
+                        ProxySettings ps = new ProxySettings();
+                        // The same reload takes place on this branch; the proxy reads depend on it
+                        // running first.
+                        DrateVio.Virtual.BLL.Empresa_Configuracao.Select(pGrupo, pEmpresa);
+                        ps.Endereco = DrateVio.Virtual.Types.Empresa_Configuracao.EnderecoServidorProxy;
+                        ps.Porta = DrateVio.Virtual.Types.Empresa_Configuracao.PortaServidorProxy;
+                        ps.Usuario = DrateVio.Virtual.Types.Empresa_Configuracao.UsuarioServidorProxy;
+                        ps.Senha = DrateVio.Virtual.Types.Empresa_Configuracao.SenhaServidorProxy;
+                        objNfeConsulta.Proxy = Network.CreateWebProxy(ps);
+                        retornoWS = objNfeConsulta.nfeConsultaNF(xmlnfe).OuterXml;
+                        rConRet = RetornaConsultaNFe(retornoWS);
+                    }                    
+                }
+            }
+            catch (WebException wex)
+            {
+                DrateVio.Virtual.BLL.Util.GravaMensagem(string.Format("Status: {0} - Error: {1}", wex.Status, wex.Message));
+
+                switch (wex.Status)
+                {
+                    case WebExceptionStatus.ConnectFailure:
+                        throw new Exception("Falha na conexao com a SEFAZ.");
+                    case WebExceptionStatus.Timeout:
+                        throw new Exception("Conexao com a SEFAZ atingiu o tempo limite.");
+                    default:
+                        throw wex;
+                }
+            }
+            catch (Exception err)
+            {
+                DrateVio.Virtual.BLL.Util.GravaMensagem(err.Message);
+                // Only the message text is passed on. The exception type and stack trace are not
+                // kept.
+                throw new Exception(err.Message); 
+            }
+
+            return rConRet;
+        }
+
+        /// <summary>
+        /// retorna o cabeçalho da mensagem
+        /// </summary>
+        /// <param name="pVersaoLayout">versao do layout</param>
+        /// <param name="pUFIBGE">codigo da UF do emitente do documento</param>
+        /// <returns>cabecalho da mensagem</returns>
+        public global::Services.WS.NFe.ConsultaNF310.BA.nfeCabecMsg RetornaCabecalho(string pVersaoLayout, int pUFIBGE)
+        {
+            global::Services.WS.NFe.ConsultaNF310.BA.nfeCabecMsg cabec = new global::Services.WS.NFe.ConsultaNF310.BA.nfeCabecMsg();
+
+            cabec.cUF = pUFIBGE.ToString();
+            cabec.versaoDados = pVersaoLayout;
+
+            return cabec;
+        }
+
+        /// <summary>
+        /// Only versaoDados is set; pUFIBGE is ignored.
+        /// </summary>
+        private global::Services.WS.NFe.DPEC.ConsultaNF.sceCabecMsg RetornaCabecalhoDPEC(string pVersaoLayout, int pUFIBGE)
+        {
+            global::Services.WS.NFe.DPEC.ConsultaNF.sceCabecMsg cabec = new global::Services.WS.NFe.DPEC.ConsultaNF.sceCabecMsg();
+
+            cabec.versaoDados = pVersaoLayout;
+
+            return cabec;
+        }
+
+        /// <summary>
+        /// recupera os dados da consulta
+        /// </summary>
+        /// <param name="RetornoWS">xml recuperado do webservice</param>
+        /// <returns></returns>
+        private DrateVio.Virtual.BLL.NFe.XML.TRetConsSitNFe RetornaConsultaNFe(string RetornoWS)
+        {
+            XmlDocument doc = new XmlDocument();
+            // With a null resolver, LoadXml never fetches external DTDs or entities named in the
+            // response.
+            doc.XmlResolver = null;
+            DrateVio.Virtual.BLL.NFe.XML.TRetConsSitNFe rConRet = new TRetConsSitNFe();
+            using (MemoryStream stream = new MemoryStream())
+            {
+                using (XmlTextWriter xmlWriter = new XmlTextWriter(stream, System.Text.Encoding.UTF8))
+                {
+                    // Malformed XML throws XmlException here, outside the inner try, so it reaches
+                    // the caller unchanged.
+                    doc.LoadXml(RetornoWS);
+                    doc.WriteContentTo(xmlWriter);
+                    xmlWriter.Flush();
+                    stream.Flush();
+                    // The stream is rewound after writing; without this the deserializer would
+                    // start at the end and read nothing.
+                    stream.Position = 0;
+                    using (StreamReader sr = new StreamReader(stream))
+                    {
+                        try
+                        {
+                            XmlSerializer xmldes = new XmlSerializer(typeof(DrateVio.Virtual.BLL.NFe.XML.TRetConsSitNFe));
+
+                            rConRet = (DrateVio.Virtual.BLL.NFe.XML.TRetConsSitNFe)xmldes.Deserialize(sr);
+                        }
+                        catch (InvalidOperationException ex)
+                        {
+                            // XmlSerializer reports parse errors as InvalidOperationException,
+                            // with the real cause in InnerException.
+                            throw new Exception(ex.InnerException.ToString());
+                        }
+                        catch (Exception err)
+                        {
+                            throw new Exception(err.InnerException.ToString());
+                        }
+
+                    }
+                }
+            }
+
+            return rConRet;
+        }
+
+        /// <summary>
+        /// Cria o cabecalho e Serializa
+        /// </summary>
+        /// <returns></returns>
+        public XmlNode nfeCabecMsg(Estado_ParametroDocumentoEletronico estadoParametroDocumentoEletronico)
+        {
+            XmlSerializerNamespaces s = new XmlSerializerNamespaces();
+            s.Add("", "http://www.portalfiscal.inf.br/nfe");
+            cabecMsg cab = new cabecMsg();
+            cab.versaoDados = estadoParametroDocumentoEletronico.VersaoLayout;
+            // The envelope version stays fixed at 1.02, while versaoDados follows the state's
+            // layout.
+            cab.versao = "1.02";
+            XmlSerializer x = new XmlSerializer(typeof(cabecMsg));
+            XmlDocument xd = new XmlDocument();
+
+            using (MemoryStream stream = new MemoryStream())
+            {
+                XmlTextWriter xmlWriter = new XmlTextWriter(stream, System.Text.Encoding.UTF8);
+                xmlWriter.Formatting = Formatting.Indented;
+                // The verbatim string contains a single tab, so each nesting level is indented by
+                // one tab.
+                xmlWriter.IndentChar = Char.Parse(@"	");
+                xmlWriter.Indentation = 1;
+                x.Serialize(xmlWriter, cab, s);
+                xmlWriter.Flush();
+                stream.Flush();
+                // Rewinding lets xd.Load read the XML that was just serialized instead of starting
+                // at the end.
+                stream.Position = 0;
+                xd.Load(stream);
+                xmlWriter.Close();
+            }
+
+            return xd;
+        }
+
+        /// <summary>
+        /// Sincronizar com o Servidor do EDI WebService os documentos eletronicos para os
+        /// processos que não foram notificados corretamente
+        /// </summary>
+        /// <param name="pChaveAcessoWS">Chave de acesso para efetuar o login do serviço</param>
+        /// <param name="pChaveAcessoDocumento">Chave de acesso do documento que deseja sincronizar</param>
+        /// <returns></returns>
+        public DrateVio.Virtual.Types.Retorno SincronizarEDIWS(string pChaveAcessoWS, string pChaveAcessoDocumento)
+        {
+            DrateVio.Virtual.Types.Retorno retorno = new DrateVio.Virtual.Types.Retorno();
+            // A null or empty EDI address returns CodigoRetorno false and skips the service call.
+            if (string.IsNullOrEmpty(Configuracoes.UrlEDIWS))
+            {
+                retorno.CodigoRetorno = false;
+                retorno.DescricaoRetorno = "URL do EDIWS não foi configurada no Web.Config do DrateVioVirtual. Verifique.";
+                return retorno;
+            }
+
+            global::Services.EDIWS.DrateVioVirtual2.DrateVioVirtual2 objEDIWS = new global::Services.EDIWS.DrateVioVirtual2.DrateVioVirtual2();
+            objEDIWS.Url = Configuracoes.UrlEDIWS;
+
+            // Exceptions from this call are not caught here and reach the caller.
+            global::Services.EDIWS.DrateVioVirtual2.RetornoDrateVioVirtual2Simples objRetornoWS = objEDIWS.SincronizarDocumentoEletronico(pChaveAcessoWS, pChaveAcessoDocumento);
+            retorno.CodigoRetorno = objRetornoWS.CodigoRetorno;
+            retorno.DescricaoRetorno = objRetornoWS.DescricaoRetorno;
+
+            return retorno;
+        }        
+    }
+}
