@@ -6,6 +6,7 @@ using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using System.Text;
 using DrateVio.Virtual;
+using Util = DrateVio.Virtual.Util;
 
 /// <summary>
 /// Classe para a aplicação da conexão ODBC nos relatórios do crystal reports

@@ -58,7 +58,7 @@ public static class PDFHelper
             {
                 PdfReader reader = new PdfReader(caminhoPdf);
 
-                copy.AddDocument(reader);
+                for (int i = 1; i <= reader.NumberOfPages; i++) copy.AddPage(copy.GetImportedPage(reader, i));
 
                 // Each reader is closed right after its pages are copied, so only one source file
                 // is open at a time.

@@ -1,4 +1,3 @@
-using Util;
 
 /// <summary>
 /// Values are static, so they are shared by every request in the application, not kept per user

@@ -121,5 +121,48 @@ public List<Types.ColdCTe> Select(int grupo, int empresa, int tipoDocumento, str
         throw new System.Exception(ex.Message);
         }
     }
+
+    /// <summary>
+    /// Lists the documents of one document type in the invoice, or null when there are none.
+    /// </summary>
+    [DataObjectMethod(DataObjectMethodType.Select, false)]
+    public List<Types.ColdCTe> SelectByFatura(int tipoDocumento, int grupo, int empresa, int filial, int unidade, int sequencia)
+    {
+        try
+        {
+            return DAL_ColdCTeFactory().SelectByFatura(tipoDocumento, grupo, empresa, filial, unidade, sequencia);
+        }
+        catch (Exception ex)
+        {
+            Util.GravaMensagem(ex.Message);
+            throw new System.Exception(ex.Message);
+        }
+    }
+
+    /// <summary>
+    /// Returns the PDF stored for the document, or null when none is stored; the access key is
+    /// not needed to find it.
+    /// </summary>
+    public byte[] SelectPDF(int tipoDocumento, int grupo, int empresa, int filial, int unidade, int diferenciadorNumero, int serie, long numero, string chaveAcesso = null)
+    {
+        try
+        {
+            return DAL_ColdCTeFactory().SelectPDF(tipoDocumento, grupo, empresa, filial, unidade, diferenciadorNumero, serie, numero);
+        }
+        catch (Exception ex)
+        {
+            Util.GravaMensagem(ex.Message);
+            throw new System.Exception(ex.Message);
+        }
+    }
+
+    /// <summary>
+    /// Writes one entry to the system log table.
+    /// </summary>
+    public void GravarLogSistema(DateTime dataHora, string estacao, string rotina, string mensagem, string contexto)
+    {
+        DAL.PelvivioError error = DALConnections.InTransaction ? new DAL.PelvivioError(DALConnections.TransactionConnection) : new DAL.PelvivioError(DALConnections.ConnectionString);
+        error.GravarLogSistema(dataHora, estacao, null, rotina, mensagem, contexto);
+    }
 }
 }

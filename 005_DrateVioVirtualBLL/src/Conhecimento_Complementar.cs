@@ -48,7 +48,7 @@ namespace DrateVio.Virtual.BLL
             }
             catch (Exception e)
             {
-                Util.Util.GravaMensagem(e.Message);
+                Util.GravaMensagem(e.Message);
                 throw new Exception(e.Message);
             }
         }

@@ -1,8 +1,6 @@
 using System;
 using DrateVio.Virtual.Types;
 using System.ComponentModel;
-using Util;
-using Validacao;
 
 namespace DrateVio.Virtual.BLL
 {
@@ -44,7 +42,7 @@ namespace DrateVio.Virtual.BLL
             }
             catch (Exception e)
             {
-                Util.Util.GravaMensagem(e.Message);
+                Util.GravaMensagem(e.Message);
                 throw new Exception(e.Message);
             }
         }

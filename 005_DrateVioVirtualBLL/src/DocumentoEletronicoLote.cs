@@ -5,7 +5,6 @@ using System.Data;
 using System.ComponentModel;
 using DrateVio.Virtual.Types;
 using DrateVio.Virtual.DAL;
-using Util;
 
 namespace DrateVio.Virtual.BLL
 {

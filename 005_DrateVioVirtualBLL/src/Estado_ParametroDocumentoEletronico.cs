@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Util;
 using DrateVio.Virtual.DAL;
 using DrateVio.Virtual.Types;
 namespace DrateVio.Virtual.BLL
@@ -30,8 +29,8 @@ namespace DrateVio.Virtual.BLL
             {
                 // Logs the message and the lookup keys before rethrowing; the new exception keeps
                 // only the message, so the original type and stack trace are lost.
-                Util.Util.GravaMensagem(e.Message);
-                Util.Util.GravaMensagem(string.Format("Parametros\t Pais:{0} - Sigla:{1} - TipoDocumento:{2} - ServicoDocumentoEletronico:{3}", pPais, pSigla, pTipoDocumento, pServicoDocumentoEletronico));
+                Util.GravaMensagem(e.Message);
+                Util.GravaMensagem(string.Format("Parametros\t Pais:{0} - Sigla:{1} - TipoDocumento:{2} - ServicoDocumentoEletronico:{3}", pPais, pSigla, pTipoDocumento, pServicoDocumentoEletronico));
                 
                 throw new Exception(e.Message);
             }

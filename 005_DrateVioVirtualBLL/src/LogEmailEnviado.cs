@@ -2,7 +2,6 @@ using System;
 using DrateVio.Virtual.Types;
 using DrateVio.Virtual.DAL;
 using System.ComponentModel;
-using Util;
 
 namespace DrateVio.Virtual.BLL
 {
@@ -31,7 +30,7 @@ namespace DrateVio.Virtual.BLL
             }
             catch (Exception e)
             {
-                Util.Util.GravaMensagem(e.Message);
+                Util.GravaMensagem(e.Message);
                 throw new Exception(e.Message);
             }
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Util;
 using DrateVio.Virtual.Types;
 using DrateVio.Virtual.DAL;
 using System.Data;
@@ -29,7 +28,7 @@ namespace DrateVio.Virtual.BLL
             }
             catch (Exception e)
             {
-                Util.Util.GravaMensagem(e.Message);
+                Util.GravaMensagem(e.Message);
                 throw new Exception(e.Message);
             }
         }

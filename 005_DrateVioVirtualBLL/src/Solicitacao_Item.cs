@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data.SqlClient;
 using DrateVio.Virtual.DAL;
 using DrateVio.Virtual.Types;
-using Util;
 
 namespace DrateVio.Virtual.BLL
 {

@@ -2,7 +2,6 @@ using System;
 using DrateVio.Virtual.DAL;
 using DrateVio.Virtual.Types;
 using System.ComponentModel;
-using Util;
 namespace DrateVio.Virtual.BLL
 {    
     [DataObject()]
@@ -26,7 +25,7 @@ namespace DrateVio.Virtual.BLL
             }
             catch (Exception e)
             {
-                Util.Util.GravaMensagem(string.Format("{0}\t{1}", e.Message, e.InnerException));
+                Util.GravaMensagem(string.Format("{0}\t{1}", e.Message, e.InnerException));
                 throw new Exception(string.Format("{0}\t{1}", e.Message, e.InnerException));
             }
         }

@@ -117,9 +117,9 @@ namespace DrateVio.Virtual.DAL
                 if ((pChangeObj.Contains(propriedade.Name.ToLower())) && Convert.ToBoolean(pChangeObj[propriedade.Name.ToLower()]))
                 {
                     if (string.IsNullOrEmpty(sqlCampos.ToString()))
-                        sqlCampos.AppendLine(string.Format("   {0}", Helper.Format(atributoCampo, OperadorRelacional.Igual, oChangeObj)));
+                        sqlCampos.AppendLine(string.Format("   {0}", ComandoSql.Helper.Format(atributoCampo, OperadorRelacional.Igual, oChangeObj)));
                     else
-                        sqlCampos.AppendLine(string.Format("   ,{0}", Helper.Format(atributoCampo, OperadorRelacional.Igual, oChangeObj)));
+                        sqlCampos.AppendLine(string.Format("   ,{0}", ComandoSql.Helper.Format(atributoCampo, OperadorRelacional.Igual, oChangeObj)));
                 }
             }
 
@@ -166,9 +166,9 @@ namespace DrateVio.Virtual.DAL
                     sqlCampos.AppendLine(string.Format("   ,{0}", atributoCampo.NomeCampo));
 
                 if (string.IsNullOrEmpty(sqlValores.ToString()))
-                    sqlValores.AppendLine(string.Format("   {0}", Helper.Format(atributoCampo, oValor)));
+                    sqlValores.AppendLine(string.Format("   {0}", ComandoSql.Helper.Format(atributoCampo, oValor)));
                 else
-                    sqlValores.AppendLine(string.Format("   ,{0}", Helper.Format(atributoCampo, oValor)));
+                    sqlValores.AppendLine(string.Format("   ,{0}", ComandoSql.Helper.Format(atributoCampo, oValor)));
             }
 
             string sqlComando = string.Format("INSERT INTO {0} (\r\n{1}) VALUES (\r\n{2})", this.tabela, sqlCampos.ToString(), sqlValores.ToString());

@@ -180,6 +180,133 @@ namespace DrateVio.Virtual.DAL
             }
             return Result;
         }
+        /// <summary>
+        /// Lists the documents of one document type in an invoice's composition, or null when
+        /// the invoice has none of that type.
+        /// </summary>
+        public List<Types.ColdCTe> SelectByFatura(int pTipoDocumento, int pGrupo, int pEmpresa, int pFilial, int pUnidade, int pSequencia)
+        {
+            List<Types.ColdCTe> listCTe = null;
+            StringBuilder sql = new StringBuilder();
+
+            sql.Append("SELECT conhecimento.grupo, conhecimento.empresa, conhecimento.filial, conhecimento.unidade, ");
+            sql.Append("       conhecimento.diferenciadornumero, conhecimento.serie, conhecimento.numero, conhecimento.tipodocumento, ");
+            sql.Append("       COALESCE(conhecimento.chaveacessocte, '') AS chaveacessocte, conhecimento.usuario, ");
+            sql.Append("       COALESCE(conhecimento.emissaoeletronica, 0) AS emissaoeletronica ");
+            sql.Append("FROM   fatura_composicao ");
+            sql.Append("       JOIN conhecimento ");
+            sql.Append("       ON     conhecimento.grupo                    = fatura_composicao.grupodocumentoorigem ");
+            sql.Append("          AND conhecimento.empresa                  = fatura_composicao.empresadocumentoorigem ");
+            sql.Append("          AND conhecimento.filial                   = fatura_composicao.filialdocumentoorigem ");
+            sql.Append("          AND conhecimento.unidade                  = fatura_composicao.unidadedocumentoorigem ");
+            sql.Append("          AND conhecimento.diferenciadornumero      = fatura_composicao.diferenciadornumerodocumentoorigem ");
+            sql.Append("          AND conhecimento.serie                    = fatura_composicao.seriedocumentoorigem ");
+            sql.Append("          AND conhecimento.numero                   = fatura_composicao.numerosequenciadocumentoorigem ");
+            sql.Append("          AND conhecimento.dtcancelamento     IS NULL ");
+            sql.Append("WHERE  conhecimento.tipodocumento                   = @TipoDocumento ");
+            sql.Append("   AND fatura_composicao.grupo                      = @Grupo ");
+            sql.Append("   AND fatura_composicao.empresa                    = @Empresa ");
+            sql.Append("   AND fatura_composicao.filial                     = @Filial ");
+            sql.Append("   AND fatura_composicao.unidade                    = @Unidade ");
+            sql.Append("   AND fatura_composicao.sequencia                  = @Sequencia");
+
+            try
+            {
+                using (PgSqlCommand cmd = new PgSqlCommand(sql.ToString(), connection))
+                {
+                    cmd.Parameters.Add("@TipoDocumento", PgSqlType.Integer).Value = pTipoDocumento;
+                    cmd.Parameters.Add("@Grupo", PgSqlType.Integer).Value = pGrupo;
+                    cmd.Parameters.Add("@Empresa", PgSqlType.Integer).Value = pEmpresa;
+                    cmd.Parameters.Add("@Filial", PgSqlType.Integer).Value = pFilial;
+                    cmd.Parameters.Add("@Unidade", PgSqlType.Integer).Value = pUnidade;
+                    cmd.Parameters.Add("@Sequencia", PgSqlType.Integer).Value = pSequencia;
+                    cmd.CommandTimeout = 0;
+
+                    try
+                    {
+                        CreateConnection();
+
+                        using (PgSqlDataReader reader = cmd.ExecuteReader())
+                        {
+                            while (reader.Read())
+                            {
+                                Types.ColdCTe cTe = new Types.ColdCTe();
+
+                                cTe.Grupo = Convert.ToInt32(reader["grupo"]);
+                                cTe.Empresa = Convert.ToInt32(reader["empresa"]);
+                                cTe.Filial = Convert.ToInt32(reader["filial"]);
+                                cTe.Unidade = Convert.ToInt32(reader["unidade"]);
+                                cTe.DiferenciadorNumero = Convert.ToInt32(reader["diferenciadornumero"]);
+                                cTe.Serie = Convert.ToInt32(reader["serie"]);
+                                cTe.Numero = Convert.ToInt32(reader["numero"]);
+                                cTe.TipoDocumento = Convert.ToInt32(reader["tipodocumento"]);
+                                cTe.ChaveAcessoCte = Convert.ToString(reader["chaveacessocte"]);
+                                cTe.CodigoUsuario = BancoDados.Cast.ToNullableInt32(reader["usuario"]);
+                                cTe.EmissaoEletronica = Convert.ToInt32(reader["emissaoeletronica"]);
+
+                                if (listCTe == null)
+                                    listCTe = new List<Types.ColdCTe>();
+                                listCTe.Add(cTe);
+                            }
+                        }
+                    }
+                    finally
+                    {
+                        CloseConnection();
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                throw new Exception(string.Format("{0}\t{1}", e.Message, e.InnerException));
+            }
+            return listCTe;
+        }
+
+        /// <summary>
+        /// Returns the PDF stored for one document, or null when none is stored.
+        /// </summary>
+        public byte[] SelectPDF(int pTipoDocumento, int pGrupo, int pEmpresa, int pFilial, int pUnidade, int pDiferenciadorNumero, int pSerie, long pNumero)
+        {
+            StringBuilder sql = new StringBuilder();
+
+            sql.Append("SELECT conteudopdf FROM conhecimento ");
+            sql.Append("WHERE tipodocumento = @TipoDocumento AND grupo = @Grupo AND empresa = @Empresa ");
+            sql.Append("  AND filial = @Filial AND unidade = @Unidade AND diferenciadornumero = @DiferenciadorNumero ");
+            sql.Append("  AND serie = @Serie AND numero = @Numero");
+
+            try
+            {
+                using (PgSqlCommand cmd = new PgSqlCommand(sql.ToString(), connection))
+                {
+                    cmd.Parameters.Add("@TipoDocumento", PgSqlType.Integer).Value = pTipoDocumento;
+                    cmd.Parameters.Add("@Grupo", PgSqlType.Integer).Value = pGrupo;
+                    cmd.Parameters.Add("@Empresa", PgSqlType.Integer).Value = pEmpresa;
+                    cmd.Parameters.Add("@Filial", PgSqlType.Integer).Value = pFilial;
+                    cmd.Parameters.Add("@Unidade", PgSqlType.Integer).Value = pUnidade;
+                    cmd.Parameters.Add("@DiferenciadorNumero", PgSqlType.Integer).Value = pDiferenciadorNumero;
+                    cmd.Parameters.Add("@Serie", PgSqlType.Integer).Value = pSerie;
+                    cmd.Parameters.Add("@Numero", PgSqlType.BigInt).Value = pNumero;
+                    cmd.CommandTimeout = 0;
+
+                    try
+                    {
+                        CreateConnection();
+                        object pdf = cmd.ExecuteScalar();
+                        return Convert.IsDBNull(pdf) ? null : (byte[])pdf;
+                    }
+                    finally
+                    {
+                        CloseConnection();
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                throw new Exception(string.Format("{0}\t{1}", e.Message, e.InnerException));
+            }
+        }
+
         public void UpdateVersaoLayout(int grupo, int empresa, int tipoDocumento,
             string uf, long numeroLote, string versaoLayout)
         {

@@ -542,7 +542,7 @@ namespace DrateVio.Virtual.DAL
                     // The UF column always takes Unidade_Parametro.UFEmissor rather than the
                     // object's own UF. The insert time comes from the database clock, truncated to
                     // whole seconds.
-                    cmd.Parameters.Add("@UF", PgSqlType.VarChar).Value = Unidade_Parametro.UFEmissor;
+                    cmd.Parameters.Add("@UF", PgSqlType.VarChar).Value = Types.Unidade_Parametro.UFEmissor;
                     cmd.Parameters.Add("@TipoDocumento", PgSqlType.Int4).Value = documentoEletronicoLote.TipoDocumento;
                     cmd.Parameters.Add("@NumeroLote", PgSqlType.Int8).Value = documentoEletronicoLote.NumeroLote;
                     cmd.Parameters.Add("@Usuario", PgSqlType.Int4).Value = documentoEletronicoLote.Usuario;

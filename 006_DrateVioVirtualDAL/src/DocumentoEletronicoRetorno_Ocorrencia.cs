@@ -3,7 +3,6 @@ using System.Data;
 using System.Text;
 using Devart.Data.PostgreSql;
 using Cast = DrateVio.Virtual.DAL.BancoDados.Cast;
-using Util = DrateVio.Virtual.DAL.BancoDados.Util;
 using DrateVio.Virtual.Types;
 using System.Data.Common;
 using DrateVio.Virtual.DAL.BancoDados;

@@ -197,6 +197,48 @@ namespace DrateVio.Virtual.DAL
         }
 
         /// <summary>
+        /// Fills the static Empresa_Configuracao with the first company (by group and company)
+        /// that has a certificate serial, through Select.
+        /// </summary>
+        public void SelectByCertificadoDigital()
+        {
+            StringBuilder sql = new StringBuilder();
+
+            sql.Append("SELECT grupo, empresa ");
+            sql.Append("FROM empresa_configuracao ");
+            sql.Append("WHERE numeroserialcertificadodigital IS NOT NULL ");
+            sql.Append("ORDER BY grupo, empresa LIMIT 1");
+
+            int grupo, empresa;
+            try
+            {
+                using (PgSqlCommand cmd = new PgSqlCommand(sql.ToString(), connection) { CommandTimeout = 0 })
+                {
+                    try
+                    {
+                        CreateConnection();
+                        using (PgSqlDataReader drd = cmd.ExecuteReader())
+                        {
+                            if (!drd.Read())
+                                throw new Exception("Não existe registro na configuração da empresa");
+                            grupo = Convert.ToInt32(drd["grupo"]);
+                            empresa = Convert.ToInt32(drd["empresa"]);
+                        }
+                    }
+                    finally
+                    {
+                        CloseConnection();
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                throw new Exception(string.Format("{0}\t{1}", e.Message, e.InnerException));
+            }
+            Select(grupo, empresa);
+        }
+
+        /// <summary>
         /// Lists the certificate serial of every company in every group, skipping nulls. Duplicates
         /// are kept, and empty strings are included.
         /// </summary>

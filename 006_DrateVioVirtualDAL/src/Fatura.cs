@@ -72,6 +72,51 @@ namespace DrateVio.Virtual.DAL {
       }
     }
     /// <summary>
+    /// Loads the invoice whose stored query string (for the invoice copy or for its documents'
+    /// copy) is the given text, through Select; the issuer differentiator and the user come from
+    /// the same row. No match throws.
+    /// </summary>
+    public DrateVio.Virtual.Types.Fatura SelectbyQueryString(string pQueryString) {
+      StringBuilder query = new StringBuilder();
+
+      query.Append("SELECT grupo, empresa, filial, unidade, sequencia, diferenciadornumero, usuario ");
+      query.Append("FROM fatura ");
+      query.Append("WHERE querystringfatura = @QueryString OR querystringcte = @QueryString ");
+
+      int grupo, empresa, filial, unidade, sequencia;
+      int? diferenciadorNumero, codigoUsuario;
+      try {
+        using (PgSqlCommand command = new PgSqlCommand(query.ToString(), connection)) {
+          command.CommandTimeout = 0;
+          command.Parameters.Add("@QueryString", PgSqlType.VarChar).Value = pQueryString;
+          try {
+            CreateConnection();
+            using (PgSqlDataReader reader = command.ExecuteReader()) {
+              if (!reader.Read())
+                throw new Exception("Fatura não encontrada");
+              grupo = Convert.ToInt32(reader["grupo"]);
+              empresa = Convert.ToInt32(reader["empresa"]);
+              filial = Convert.ToInt32(reader["filial"]);
+              unidade = Convert.ToInt32(reader["unidade"]);
+              sequencia = Convert.ToInt32(reader["sequencia"]);
+              diferenciadorNumero = BancoDados.Cast.ToNullableInt32(reader["diferenciadornumero"]);
+              codigoUsuario = BancoDados.Cast.ToNullableInt32(reader["usuario"]);
+            }
+          } finally {
+            CloseConnection();
+          }
+        }
+      } catch (Exception e) {
+        throw new Exception(string.Format("{0}\t{1}", e.Message, e.InnerException));
+      }
+
+      DrateVio.Virtual.Types.Fatura fatura = Select(grupo, empresa, filial, unidade, sequencia);
+      fatura.DiferenciadorNumero = diferenciadorNumero;
+      fatura.CodigoUsuario = codigoUsuario;
+      return fatura;
+    }
+
+    /// <summary>
     /// Loads one invoice by its five-part key. The key fields are copied from the arguments rather
     /// than read back from the row.
     /// </summary>

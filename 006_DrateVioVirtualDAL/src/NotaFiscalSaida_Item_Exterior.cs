@@ -4,7 +4,6 @@ using DrateVio.Virtual.DAL.BancoDados;
 using DrateVio.Virtual.Types;
 using Devart.Data.PostgreSql;
 using Cast = DrateVio.Virtual.DAL.BancoDados.Cast;
-using Util = DrateVio.Virtual.DAL.BancoDados.Util;
 using System.Data;
 using System.Text;
 

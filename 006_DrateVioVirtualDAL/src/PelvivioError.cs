@@ -102,6 +102,78 @@ namespace DrateVio.Virtual.DAL
         }
 
         /// <summary>
+        /// Records one use of a service in logsistema, with the user's "codigo - nomecompleto".
+        /// </summary>
+        public void LogUtilizacaoServicos(int pUsuario, string pRotina, string pMensagem, string pContexto)
+        {
+            GravarLogSistema(DateTime.Now, Environment.MachineName, BuscaUsuario(pUsuario), pRotina, pMensagem, pContexto);
+        }
+
+        /// <summary>
+        /// Inserts one logsistema entry, stored with resolvido = 2 like GravarMensagem's.
+        /// </summary>
+        public void GravarLogSistema(DateTime pDataHora, string pComputador, object pUsuarioSistema, string pRotina, string pMensagem, string pContexto)
+        {
+            StringBuilder sSql = new StringBuilder();
+            sSql.Append("INSERT INTO logsistema (sequencia, sistema, datahora, computador, usuariosistema, rotina, mensagem, contexto, resolvido) ");
+            sSql.Append("VALUES (FncSequence('logsistema', null, null, null, null, null, null), @Sistema, @DataHora, @Computador, @UsuarioSistema, @Rotina, @Mensagem, @Contexto, @Resolvido) ");
+
+            using (PgSqlCommand cmd = new PgSqlCommand(sSql.ToString(), connection))
+            {
+                cmd.Parameters.Add("@Sistema", PgSqlType.BigInt).Value = BuscaCodigoSistema();
+                cmd.Parameters.Add("@DataHora", PgSqlType.TimeStamp).Value = pDataHora;
+                cmd.Parameters.Add("@Computador", PgSqlType.VarChar).Value = pComputador;
+                cmd.Parameters.Add("@UsuarioSistema", PgSqlType.VarChar).Value = pUsuarioSistema ?? DBNull.Value;
+                cmd.Parameters.Add("@Rotina", PgSqlType.VarChar).Value = pRotina;
+                cmd.Parameters.Add("@Mensagem", PgSqlType.VarChar).Value = pMensagem;
+                cmd.Parameters.Add("@Contexto", PgSqlType.VarChar).Value = pContexto;
+                cmd.Parameters.Add("@Resolvido", PgSqlType.Integer).Value = 2;
+                cmd.CommandTimeout = 0;
+
+                try
+                {
+                    CreateConnection();
+                    cmd.ExecuteNonQuery();
+                }
+                finally
+                {
+                    CloseConnection();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns today's messages logged under the context, one per line, oldest first.
+        /// </summary>
+        public string ConsultaLogSistema(string pContexto)
+        {
+            StringBuilder sSql = new StringBuilder();
+            sSql.Append("SELECT mensagem FROM logsistema ");
+            sSql.Append("WHERE contexto = @Contexto AND datahora >= current_date ");
+            sSql.Append("ORDER BY sequencia");
+
+            StringBuilder mensagens = new StringBuilder();
+            using (PgSqlCommand cmd = new PgSqlCommand(sSql.ToString(), connection) { CommandTimeout = 0 })
+            {
+                cmd.Parameters.Add("@Contexto", PgSqlType.VarChar).Value = pContexto;
+                try
+                {
+                    CreateConnection();
+                    using (PgSqlDataReader reader = cmd.ExecuteReader())
+                    {
+                        while (reader.Read())
+                            mensagens.AppendLine(Convert.ToString(reader["mensagem"]));
+                    }
+                }
+                finally
+                {
+                    CloseConnection();
+                }
+            }
+            return mensagens.ToString();
+        }
+
+        /// <summary>
         /// Returns the text "codigo - nomecompleto", or null if no user matches.
         /// </summary>
         private Object BuscaUsuario(int pUsuario)
@@ -169,7 +241,7 @@ namespace DrateVio.Virtual.DAL
         {
             StringBuilder sSql = new StringBuilder();
 
-            sSql.Append("INSERT INTO sistema (sequencia, nomesistema) ");
+            sSql.Append("INSERT INTO sistema (sequencia, nome) ");
             sSql.Append("VALUES (FncSequence('sistema', null, null, null, null, null, null), @NomeSistema) ");
             sSql.Append("RETURNING sequencia; ");
 

@@ -138,9 +138,9 @@ namespace DrateVio.Virtual.DAL
             return cmmdText.ToString();
         }
 
-        public List<Grupo> Select()
+        public List<Types.Grupo> Select()
         {
-            List<Grupo> lstGrupos = new List<Grupo>();
+            List<Types.Grupo> lstGrupos = new List<Types.Grupo>();
             StringBuilder cmmdText = new StringBuilder();
             cmmdText.Append("SELECT codigo, ");
             cmmdText.Append("nome ");
@@ -161,7 +161,7 @@ namespace DrateVio.Virtual.DAL
                                 throw new Exception("Não foi encontrado registro no grupo");
                             while (reader.Read())
                             {
-                                Grupo grupo = new Grupo();
+                                Types.Grupo grupo = new Types.Grupo();
                                 grupo.Codigo = Convert.ToInt32(reader["codigo"]);
                                 grupo.Nome = Convert.ToString(reader["nome"]);
                                 lstGrupos.Add(grupo);
@@ -184,9 +184,9 @@ namespace DrateVio.Virtual.DAL
         /// Retorna o grupo de acordo com o código inserido
         /// </summary>
         /// <param name="pGrupo">Código do grupo que será localizado</param>
-        public Grupo Select(int pGrupo)
+        public Types.Grupo Select(int pGrupo)
         {
-            Grupo grupo = new Grupo();
+            Types.Grupo grupo = new Types.Grupo();
             StringBuilder cmmdText = new StringBuilder();
             cmmdText.Append("SELECT codigo, ");
             cmmdText.Append("nome ");

@@ -4,7 +4,6 @@ using System.Text;
 using DrateVio.Virtual.DAL.BancoDados;
 using DrateVio.Virtual.Types;
 using Devart.Data.PostgreSql;
-using Util = DrateVio.Virtual.DAL.BancoDados.Util;
 using System.Data;
 using Cast = DrateVio.Virtual.DAL.BancoDados.Cast;
 

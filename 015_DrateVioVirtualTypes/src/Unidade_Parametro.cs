@@ -43,6 +43,12 @@ namespace DrateVio.Virtual.Types
         private static bool contingenciaDocumentoEletronico;
         [ThreadStatic]
         private static int enviarXmlAposAutorizacao;
+        [ThreadStatic]
+        private static string nomeFormulario;
+        [ThreadStatic]
+        private static string nomeFormularioCCe;
+        [ThreadStatic]
+        private static string nomeFormularioDocumentoEletronico;
 
         #endregion Atributos Privados
 
@@ -135,6 +141,24 @@ namespace DrateVio.Virtual.Types
         {
             get { return enviarXmlAposAutorizacao; }
             set { enviarXmlAposAutorizacao = value; }
+        }
+
+        public static string NomeFormulario
+        {
+            get { return nomeFormulario; }
+            set { nomeFormulario = value; }
+        }
+
+        public static string NomeFormularioCCe
+        {
+            get { return nomeFormularioCCe; }
+            set { nomeFormularioCCe = value; }
+        }
+
+        public static string NomeFormularioDocumentoEletronico
+        {
+            get { return nomeFormularioDocumentoEletronico; }
+            set { nomeFormularioDocumentoEletronico = value; }
         }
 
         #endregion Propriedades Publicas

@@ -58,5 +58,16 @@ namespace System
         {
             return Helper.Format(pNomeCampo, "numeric", pOperador, number);
         }
+
+        // Conversões de valores lidos do banco (as de DrateVio.Virtual.DAL.BancoDados.Cast)
+        public static decimal ToDecimal(this object valor)
+        {
+            return DrateVio.Virtual.DAL.BancoDados.Cast.ToDecimal(valor);
+        }
+
+        public static object ToNullableObject(this object valor)
+        {
+            return DrateVio.Virtual.DAL.BancoDados.Cast.ToNullableObject(valor);
+        }
     }
 }

@@ -2,7 +2,6 @@ using System.Diagnostics;
 using DrateVio.Virtual.BLL;
 using DrateVio.Virtual.BLL.NFe.XML;
 using DrateVio.Virtual.BLL.Common.XML;
-using DrateVio.Virtual.BLL.Enumerador;
 using DrateVio.Virtual.Util;
 using System;
 using System.Configuration;
@@ -17,6 +16,7 @@ using DrateVio.Virtual.Util.Helpers;
 using DrateVio.Virtual.Util.Structs;
 using System.Runtime.CompilerServices;
 using DrateVio.Virtual.Services.NFe;
+using Estado_ParametroDocumentoEletronico = DrateVio.Virtual.Types.Estado_ParametroDocumentoEletronico;
 
 namespace DrateVio.Virtual.Services.NFe310
 {

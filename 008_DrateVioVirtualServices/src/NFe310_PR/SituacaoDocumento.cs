@@ -1,6 +1,5 @@
 using DrateVio.Virtual.BLL;
 using DrateVio.Virtual.BLL.Common.XML;
-using DrateVio.Virtual.BLL.Enumerador;
 using DrateVio.Virtual.BLL.NFe.XML;
 using DrateVio.Virtual.Services.NFe;
 using DrateVio.Virtual.Types;
@@ -17,6 +16,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
+using Estado_ParametroDocumentoEletronico = DrateVio.Virtual.Types.Estado_ParametroDocumentoEletronico;
 
 namespace DrateVio.Virtual.Services.NFe310_PR
 {

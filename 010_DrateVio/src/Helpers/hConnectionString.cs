@@ -3,6 +3,7 @@ using System.Text;
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
+using DrateVio.Virtual.Util;
 
 namespace DrateVio.Helpers
 {

@@ -18,6 +18,7 @@ using DrateVio.Virtual.Types;
 using DrateVio.Virtual.Util;
 using DrateVio.Virtual.Util.Helpers;
 using DrateVio.Virtual.Util.Structs;
+using Estado_ParametroDocumentoEletronico = DrateVio.Virtual.Types.Estado_ParametroDocumentoEletronico;
 #endregion
 
 namespace DrateVio.Virtual.Services.CTe.Cancelamento
@@ -75,7 +76,7 @@ namespace DrateVio.Virtual.Services.CTe.Cancelamento
                     objCteCancelamento.cteCabecMsgValue = cteCabecMsg;
 
                     // Any environment other than Producao goes to the homologation URL.
-                    objCteCancelamento.Url = pAmbienteEmissao == TAmb.Producao ? estadoParametroDocumentoEletronico.UrlWebServiceDocumentoEletronicoProducao : estadoParametroDocumentoEletronico.UrlWebServiceDocumentoEletronicoHomologacao;
+                    objCteCancelamento.Url = pAmbienteEmissao == TAmb.Item1 ? estadoParametroDocumentoEletronico.UrlWebServiceDocumentoEletronicoProducao : estadoParametroDocumentoEletronico.UrlWebServiceDocumentoEletronicoHomologacao;
 
                     #endregion
 

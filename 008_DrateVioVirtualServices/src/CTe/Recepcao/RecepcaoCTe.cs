@@ -17,6 +17,9 @@ using Services.EDIWS.DrateVioVirtual2;
 using DrateVio.Virtual.Types;
 using System.Collections;
 using Empresa_Configuracao = DrateVio.Virtual.Types.Empresa_Configuracao;
+using Unidade_Parametro = DrateVio.Virtual.Types.Unidade_Parametro;
+using Estado_ParametroDocumentoEletronico = DrateVio.Virtual.Types.Estado_ParametroDocumentoEletronico;
+using DocumentoEletronicoLote = DrateVio.Virtual.BLL.DocumentoEletronicoLote;
 
 namespace DrateVio.Virtual.Services.CTe.Recepcao
 {

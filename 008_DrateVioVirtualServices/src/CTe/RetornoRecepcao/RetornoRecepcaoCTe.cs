@@ -18,6 +18,8 @@ using Services.EDIWS.DrateVioVirtual2;
 using DrateVio.Virtual.Types;
 using System.Collections;
 using Empresa_Configuracao = DrateVio.Virtual.Types.Empresa_Configuracao;
+using Unidade_Parametro = DrateVio.Virtual.Types.Unidade_Parametro;
+using Estado_ParametroDocumentoEletronico = DrateVio.Virtual.Types.Estado_ParametroDocumentoEletronico;
 
 namespace DrateVio.Virtual.Services.CTe.RetornoRecepcao
 {

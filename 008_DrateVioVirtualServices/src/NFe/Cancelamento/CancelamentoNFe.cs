@@ -12,6 +12,8 @@ using DrateVio.Virtual.Util.Helpers;
 using DrateVio.Virtual.Util.Structs;
 using Services.EDIWS.DrateVioVirtual2;
 using Services.WS.NFe.Cancelamento;
+using Unidade_Parametro = DrateVio.Virtual.Types.Unidade_Parametro;
+using Estado_ParametroDocumentoEletronico = DrateVio.Virtual.Types.Estado_ParametroDocumentoEletronico;
 
 namespace DrateVio.Virtual.Services.NFe.Cancelamento
 {

@@ -11,11 +11,11 @@ using DrateVio.Virtual.BLL.NFe.XML;
 using System.Xml.Schema;
 using System.Xml;
 using DrateVio.Virtual.BLL.CTe;
-using DrateVio.Virtual.BLL.MDFe;
 using DrateVio.Virtual.BLL.CTe.XML;
-using DrateVio.Virtual.BLL.Common.Signature;
-using DrateVio.Virtual.BLL.Common.WebService;
-using DrateVio.Virtual.BLL.Common.AssinaturaDigital;
+using Unidade_Parametro = DrateVio.Virtual.Types.Unidade_Parametro;
+using Empresa_Configuracao = DrateVio.Virtual.Types.Empresa_Configuracao;
+using Estado_ParametroDocumentoEletronico = DrateVio.Virtual.Types.Estado_ParametroDocumentoEletronico;
+using Enum = DrateVio.Virtual.BLL.Enum;
 
 namespace DrateVio.Virtual.Util
 {

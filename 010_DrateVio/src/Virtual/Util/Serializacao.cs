@@ -14,6 +14,9 @@ namespace DrateVio.Virtual.Util
     using DrateVio.Virtual.BLL.NFe.XML;
     using DrateVio.Virtual.Types;
     using System.Text;
+    using Unidade_Parametro = DrateVio.Virtual.Types.Unidade_Parametro;
+    using Empresa_Configuracao = DrateVio.Virtual.Types.Empresa_Configuracao;
+    using Estado_ParametroDocumentoEletronico = DrateVio.Virtual.Types.Estado_ParametroDocumentoEletronico;
 
     /// <summary>
     /// Turns business objects into signed XML for freight notes (types 6 and 97) and invoices (type

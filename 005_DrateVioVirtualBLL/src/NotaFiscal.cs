@@ -13,14 +13,14 @@ namespace DrateVio.Virtual.BLL
     /// Turns stored outgoing invoices into the serializable NF-e objects: a whole batch for
     /// sending, or one cancellation request.
     /// </summary>
-    public class NFeEnvio
+    public class NotaFiscal
     {
         /// <summary>
         /// Builds one batch holding every invoice in the selected lot, each with issuer, recipient,
         /// items, totals, withholdings and transport. Any Enum.Parse below throws ArgumentException
         /// when a stored value matches no enum name or number, which aborts the whole batch.
         /// </summary>
-        public TEnviNFe ExportaNotaFiscalXML(int pGrupo, int pEmpresa, int pFilial, int pUnidade, int pTipoDocumento, string pUFEmissor, string serialCertificadoDigital, long pNumeroLote)
+        public TEnviNFe ExportaNotaFiscalXML(int pGrupo, int pEmpresa, int pTipoDocumento, long pNumeroLote, bool exportaXML, Types.Estado_ParametroDocumentoEletronico Estado_ParametroDocumentoEletronico, int pCodigoUsuario)
         {
             TEnviNFe EnviNFe = new TEnviNFe();
             List<TNFe> ListNFe = new List<TNFe>();
@@ -28,7 +28,7 @@ namespace DrateVio.Virtual.BLL
 
             NFeEnvioList lstDocs = new NFeEnvioList();
             // The list returned here drives the loop. Each entry becomes one NFe in the batch.
-            lstDocs = NotaFiscalSaida.Select(pGrupo, pEmpresa, Unidade_Parametro.UFEmissor, 12, pNumeroLote);
+            lstDocs.AddRange(NotaFiscalSaida.Select(pGrupo, pEmpresa, Types.Unidade_Parametro.UFEmissor, 12, pNumeroLote, exportaXML));
 
             foreach (DrateVio.Virtual.Types.NFeEnvio Doc in lstDocs)
             {
@@ -352,7 +352,7 @@ namespace DrateVio.Virtual.BLL
         /// Builds the cancellation request for an authorized invoice from its access key and
         /// protocol number.
         /// </summary>
-        public TCancNFe NotaFiscalCancelamento(TAmb pAmbiente, string pJustificativa, string serialCertificadoDigital, DocumentoEletronicoLote_Documento documentoEletronico)
+        public TCancNFe NotaFiscalCancelamento(TAmb pAmbiente, string pJustificativa, string serialCertificadoDigital, Types.DocumentoEletronicoLote_Documento documentoEletronico, Types.Estado_ParametroDocumentoEletronico Estado_ParametroDocumentoEletronico)
         {
             TCancNFe tcancNFe = new TCancNFe();
             TCancNFeInfCanc infCanc = new TCancNFeInfCanc();

@@ -10,7 +10,7 @@ namespace DrateVio.Virtual.BLL
     /// Holds static log settings shared by every instance; an instance only owns the PgSqlMonitor
     /// that traces SQL commands.
     /// </summary>
-    public class Log
+    public class Util
     {
         private static string pathLog; public static string PathLog
         {
@@ -53,7 +53,7 @@ namespace DrateVio.Virtual.BLL
         /// </summary>
         PgSqlMonitor monitor = new PgSqlMonitor();
 
-        public Log()
+        public Util()
         {
         }
 

@@ -1,0 +1,105 @@
+namespace DrateVio.Virtual.BLL.CTe.XML
+{
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "http://www.portalfiscal.inf.br/cte")]
+    public class TCTeInfCteExped
+    {
+
+        private string itemField;
+
+        private ItemChoiceType3 itemElementNameField;
+
+        private string iEField;
+
+        private string xNomeField;
+
+        private string foneField;
+
+        private TEnderecoCTe enderExpedField;
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("CNPJ", typeof(string))]
+        [System.Xml.Serialization.XmlElementAttribute("CPF", typeof(string))]
+        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
+        public string Item
+        {
+            get
+            {
+                return this.itemField;
+            }
+            set
+            {
+                this.itemField = value;
+            }
+        }
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public ItemChoiceType3 ItemElementName
+        {
+            get
+            {
+                return this.itemElementNameField;
+            }
+            set
+            {
+                this.itemElementNameField = value;
+            }
+        }
+
+        /// <remarks/>
+        public string IE
+        {
+            get
+            {
+                return this.iEField;
+            }
+            set
+            {
+                this.iEField = value;
+            }
+        }
+
+        /// <remarks/>
+        public string xNome
+        {
+            get
+            {
+                return this.xNomeField;
+            }
+            set
+            {
+                this.xNomeField = value;
+            }
+        }
+
+        /// <remarks/>
+        public string fone
+        {
+            get
+            {
+                return this.foneField;
+            }
+            set
+            {
+                this.foneField = value;
+            }
+        }
+
+        /// <remarks/>
+        public TEnderecoCTe enderExped
+        {
+            get
+            {
+                return this.enderExpedField;
+            }
+            set
+            {
+                this.enderExpedField = value;
+            }
+        }
+    }
+}

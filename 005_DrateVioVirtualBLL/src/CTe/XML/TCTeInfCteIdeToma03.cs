@@ -1,0 +1,26 @@
+namespace DrateVio.Virtual.BLL.CTe.XML
+{
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "http://www.portalfiscal.inf.br/cte")]
+    public class TCTeInfCteIdeToma03
+    {
+
+        private TCTeInfCteIdeToma03Toma tomaField;
+
+        /// <remarks/>
+        public TCTeInfCteIdeToma03Toma toma
+        {
+            get
+            {
+                return this.tomaField;
+            }
+            set
+            {
+                this.tomaField = value;
+            }
+        }
+    }
+}

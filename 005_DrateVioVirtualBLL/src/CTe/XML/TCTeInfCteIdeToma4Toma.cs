@@ -1,0 +1,13 @@
+namespace DrateVio.Virtual.BLL.CTe.XML
+{
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "http://www.portalfiscal.inf.br/cte")]
+    public enum TCTeInfCteIdeToma4Toma
+    {
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("4")]
+        Item4,
+    }
+}

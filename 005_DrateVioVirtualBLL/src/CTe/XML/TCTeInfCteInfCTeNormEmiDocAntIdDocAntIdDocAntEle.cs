@@ -1,0 +1,26 @@
+namespace DrateVio.Virtual.BLL.CTe.XML
+{
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "http://www.portalfiscal.inf.br/cte")]
+    public class TCTeInfCteInfCTeNormEmiDocAntIdDocAntIdDocAntEle
+    {
+
+        private string chaveField;
+
+        /// <remarks/>
+        public string chave
+        {
+            get
+            {
+                return this.chaveField;
+            }
+            set
+            {
+                this.chaveField = value;
+            }
+        }
+    }
+}

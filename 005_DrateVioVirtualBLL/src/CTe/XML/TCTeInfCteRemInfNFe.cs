@@ -1,0 +1,41 @@
+namespace DrateVio.Virtual.BLL.CTe.XML
+{
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "http://www.portalfiscal.inf.br/cte")]
+    public class TCTeInfCteRemInfNFe
+    {
+
+        private string chaveField;
+
+        private string pINField;
+
+        /// <remarks/>
+        public string chave
+        {
+            get
+            {
+                return this.chaveField;
+            }
+            set
+            {
+                this.chaveField = value;
+            }
+        }
+
+        /// <remarks/>
+        public string PIN
+        {
+            get
+            {
+                return this.pINField;
+            }
+            set
+            {
+                this.pINField = value;
+            }
+        }
+    }
+}

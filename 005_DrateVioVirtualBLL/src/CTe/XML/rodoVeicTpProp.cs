@@ -1,0 +1,15 @@
+namespace DrateVio.Virtual.BLL.CTe.XML
+{
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "http://www.portalfiscal.inf.br/cte")]
+    public enum rodoVeicTpProp
+    {
+
+        /// <remarks/>
+        P,
+
+        /// <remarks/>
+        T,
+    }
+}

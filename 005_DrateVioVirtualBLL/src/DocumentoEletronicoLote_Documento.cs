@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using DrateVio.Virtual.DAL;
+using DrateVio.Virtual.Types;
+
+namespace DrateVio.Virtual.BLL
+{
+    /// <summary>
+    /// Reads the documents of the electronic batches through DAL.DocumentoEletronicoLote_Documento,
+    /// following the transaction connection rule.
+    /// </summary>
+    public class DocumentoEletronicoLote_Documento
+    {
+        public DocumentoEletronicoLote_Documento()
+        {
+        }
+
+        private DAL.DocumentoEletronicoLote_Documento DAL_DocumentoEletronicoLote_DocumentoFactory()
+        {
+            return DALConnections.InTransaction ? new DAL.DocumentoEletronicoLote_Documento(DALConnections.TransactionConnection) : new DAL.DocumentoEletronicoLote_Documento(DALConnections.ConnectionString);
+        }
+
+        public Types.DocumentoEletronicoLote_Documento Select(string pChaveAcesso)
+        {
+            try
+            {
+                return DAL_DocumentoEletronicoLote_DocumentoFactory().Select(pChaveAcesso);
+            }
+            catch (Exception e)
+            {
+                Util.GravaMensagem(e.Message);
+                throw new Exception(e.Message);
+            }
+        }
+
+        public Types.DocumentoEletronicoLote_Documento SelectDocumentoOrigem(int pGrupo, int pEmpresa, int pFilial, int pUnidade, string pCnpjCpfCodigoEmissorDocumento, int pDiferenciadorNumero, int pSerie, int pNumero, int pTipoDocumento)
+        {
+            try
+            {
+                return DAL_DocumentoEletronicoLote_DocumentoFactory().SelectDocumentoOrigem(pGrupo, pEmpresa, pFilial, pUnidade, pCnpjCpfCodigoEmissorDocumento, pDiferenciadorNumero, pSerie, pNumero, pTipoDocumento);
+            }
+            catch (Exception e)
+            {
+                Util.GravaMensagem(e.Message);
+                throw new Exception(e.Message);
+            }
+        }
+    }
+}

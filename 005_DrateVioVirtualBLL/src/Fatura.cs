@@ -1,0 +1,37 @@
+using System;
+using DrateVio.Virtual.DAL;
+using DrateVio.Virtual.Types;
+
+namespace DrateVio.Virtual.BLL
+{
+    /// <summary>
+    /// Reads invoices through DAL.Fatura, following the transaction connection rule.
+    /// </summary>
+    public class Fatura
+    {
+        public Fatura()
+        {
+        }
+
+        private DAL.Fatura DAL_FaturaFactory()
+        {
+            return DALConnections.InTransaction ? new DAL.Fatura(DALConnections.TransactionConnection) : new DAL.Fatura(DALConnections.ConnectionString);
+        }
+
+        /// <summary>
+        /// Finds the invoice by the decoded query string of its copy link.
+        /// </summary>
+        public Types.Fatura SelectbyQueryString(string pQueryString)
+        {
+            try
+            {
+                return DAL_FaturaFactory().SelectbyQueryString(pQueryString);
+            }
+            catch (Exception e)
+            {
+                Util.GravaMensagem(e.Message);
+                throw new Exception(e.Message);
+            }
+        }
+    }
+}

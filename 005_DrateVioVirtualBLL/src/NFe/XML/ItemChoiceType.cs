@@ -1,0 +1,19 @@
+using System.Xml.Serialization;
+
+namespace DrateVio.Virtual.BLL.NFe.XML {
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.portalfiscal.inf.br/nfe", IncludeInSchema=false)]
+    public enum ItemChoiceType {
+
+        /// <remarks/>
+        CNPJ,
+
+        /// <remarks/>
+        CPF,
+
+        /// <remarks/>
+        IE,
+    }
+}

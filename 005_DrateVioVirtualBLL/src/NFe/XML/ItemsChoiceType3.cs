@@ -1,0 +1,22 @@
+using System.Xml.Serialization;
+
+namespace DrateVio.Virtual.BLL.NFe.XML {
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.portalfiscal.inf.br/nfe", IncludeInSchema=false)]
+    public enum ItemsChoiceType3 {
+
+        /// <remarks/>
+        pCOFINS,
+
+        /// <remarks/>
+        qBCProd,
+
+        /// <remarks/>
+        vAliqProd,
+
+        /// <remarks/>
+        vBC,
+    }
+}

@@ -1,0 +1,16 @@
+using System.Xml.Serialization;
+
+namespace DrateVio.Virtual.BLL.NFe.XML {
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.portalfiscal.inf.br/nfe")]
+    public enum TEnderEmiXPais {
+
+        /// <remarks/>
+        Brasil,
+
+        /// <remarks/>
+        BRASIL,
+    }
+}

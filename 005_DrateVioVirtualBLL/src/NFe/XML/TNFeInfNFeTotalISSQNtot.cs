@@ -1,0 +1,10 @@
+using System.Xml.Serialization;
+
+namespace DrateVio.Virtual.BLL.NFe.XML {
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.portalfiscal.inf.br/nfe")]
+    public class TNFeInfNFeTotalISSQNtot {
+    }
+}

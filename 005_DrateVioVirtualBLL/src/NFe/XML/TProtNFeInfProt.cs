@@ -1,0 +1,121 @@
+using System.Xml.Serialization;
+using DrateVio.Virtual.BLL.Common.XML;
+
+namespace DrateVio.Virtual.BLL.NFe.XML {
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.portalfiscal.inf.br/nfe")]
+    public class TProtNFeInfProt {
+
+        private TAmb tpAmbField;
+
+        private string verAplicField;
+
+        private string chNFeField;
+
+        private System.DateTime dhRecbtoField;
+
+        private string nProtField;
+
+        private byte[] digValField;
+
+        private string cStatField;
+
+        private string xMotivoField;
+
+        private string idField;
+
+        /// <remarks/>
+        public TAmb tpAmb {
+            get {
+                return this.tpAmbField;
+            }
+            set {
+                this.tpAmbField = value;
+            }
+        }
+
+        /// <remarks/>
+        public string verAplic {
+            get {
+                return this.verAplicField;
+            }
+            set {
+                this.verAplicField = value;
+            }
+        }
+
+        /// <remarks/>
+        public string chNFe {
+            get {
+                return this.chNFeField;
+            }
+            set {
+                this.chNFeField = value;
+            }
+        }
+
+        /// <remarks/>
+        public System.DateTime dhRecbto {
+            get {
+                return this.dhRecbtoField;
+            }
+            set {
+                this.dhRecbtoField = value;
+            }
+        }
+
+        /// <remarks/>
+        public string nProt {
+            get {
+                return this.nProtField;
+            }
+            set {
+                this.nProtField = value;
+            }
+        }
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
+        public byte[] digVal {
+            get {
+                return this.digValField;
+            }
+            set {
+                this.digValField = value;
+            }
+        }
+
+        /// <remarks/>
+        public string cStat {
+            get {
+                return this.cStatField;
+            }
+            set {
+                this.cStatField = value;
+            }
+        }
+
+        /// <remarks/>
+        public string xMotivo {
+            get {
+                return this.xMotivoField;
+            }
+            set {
+                this.xMotivoField = value;
+            }
+        }
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute(DataType="ID")]
+        public string Id {
+            get {
+                return this.idField;
+            }
+            set {
+                this.idField = value;
+            }
+        }
+    }
+}

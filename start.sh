@@ -1,0 +1,39 @@
+#!/bin/bash
+# Starts the back end on this machine: PostgreSQL (database dratevio, schema db/schema.sql), the
+# build, and the web site web/ under nginx + fastcgi-mono-server4 on http://127.0.0.1:8080/.
+# "./start.sh stop" ends what it started (by process id).
+set -euo pipefail
+HERE=$(cd "$(dirname "$0")" && pwd); cd "$HERE"
+RUN=$HERE/out/run
+export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
+
+stop() {
+  if [ -f "$RUN/nginx/nginx.pid" ]; then nginx -c "$RUN/nginx.conf" -p "$RUN/nginx/" -s stop 2>/dev/null || true; fi
+  if [ -f "$RUN/fastcgi.pid" ]; then
+    pid=$(cat "$RUN/fastcgi.pid"); kill "$pid" 2>/dev/null || true
+    for i in 1 2 3 4 5; do kill -0 "$pid" 2>/dev/null || break; sleep 1; done
+    kill -9 "$pid" 2>/dev/null || true; rm -f "$RUN/fastcgi.pid"
+  fi
+}
+if [ "${1:-}" = "stop" ]; then stop; exit 0; fi
+
+need=""
+for p in mono-devel mono-fastcgi-server4 nginx-light postgresql curl openssl; do
+  dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
+done
+if [ -n "$need" ]; then
+  export DEBIAN_FRONTEND=noninteractive
+  apt-get update -q; apt-get install -y -q --no-install-recommends $need
+fi
+
+# Database
+pg_ctlcluster 15 main start 2>/dev/null || true
+for i in $(seq 1 30); do pg_isready -h 127.0.0.1 -p 5432 -q && break; sleep 1; done
+su postgres -c "psql -v ON_ERROR_STOP=1 -q" <<'SQL'
+DO $$ BEGIN IF NOT EXISTS (SELECT FROM pg_roles WHERE rolname='dratevio') THEN CREATE ROLE dratevio LOGIN PASSWORD 'dratevio'; END IF; END $$;
+SELECT 'CREATE DATABASE dratevio OWNER dratevio' WHERE NOT EXISTS (SELECT FROM pg_database WHERE datname='dratevio')\gexec
+SQL
+PGPASSWORD=dratevio psql -h 127.0.0.1 -U dratevio -d dratevio -v ON_ERROR_STOP=1 -q -f db/schema.sql
+
+# Build
+dotnet build DrateVio.Virtual.csproj -c Release -nologo -v q -o out/bin
