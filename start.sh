@@ -35,5 +35,37 @@ SELECT 'CREATE DATABASE dratevio OWNER dratevio' WHERE NOT EXISTS (SELECT FROM p
 SQL
 PGPASSWORD=dratevio psql -h 127.0.0.1 -U dratevio -d dratevio -v ON_ERROR_STOP=1 -q -f db/schema.sql
 
-# Build
-dotnet build DrateVio.Virtual.csproj -c Release -nologo -v q -o out/bin
+# Build into the site's bin/
+dotnet build DrateVio.Virtual.csproj -c Release -nologo -v q -o web/bin
+
+# Web host: nginx on 127.0.0.1:8080 in front of fastcgi-mono-server4 (Debian's xsp4 crashes on Mono 6.8)
+stop
+mkdir -p "$RUN/nginx"
+cat > "$RUN/nginx.conf" <<NGINX
+worker_processes 1; daemon on; pid $RUN/nginx/nginx.pid; error_log $RUN/nginx/error.log warn;
+events { worker_connections 64; }
+http {
+  access_log $RUN/nginx/access.log;
+  client_body_temp_path $RUN/nginx/body; fastcgi_temp_path $RUN/nginx/fcgi;
+  proxy_temp_path $RUN/nginx/proxy; uwsgi_temp_path $RUN/nginx/uwsgi; scgi_temp_path $RUN/nginx/scgi;
+  client_max_body_size 50m;
+  server {
+    listen 127.0.0.1:8080; root $HERE/web;
+    location / {
+      fastcgi_pass 127.0.0.1:9000;
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param PATH_INFO "";
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+    }
+  }
+}
+NGINX
+(cd web && nohup fastcgi-mono-server4 /applications=/:"$HERE/web" /socket=tcp:127.0.0.1:9000 > "$RUN/fastcgi.log" 2>&1 < /dev/null & echo $! > "$RUN/fastcgi.pid")
+nginx -c "$RUN/nginx.conf" -p "$RUN/nginx/"
+for i in $(seq 1 60); do
+  code=$(curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:8080/WS/DrateVioVirtual.asmx?wsdl" || true)
+  [ "$code" = "200" ] && break; sleep 1
+done
+echo "Back end:  http://127.0.0.1:8080/WS/DrateVioVirtual.asmx"
+echo "Pages:     http://127.0.0.1:8080/CopiaFatura.aspx?q=...  CopiaCte.aspx?q=...  CopiaPDF.aspx?q=..."
+echo "Stop with: ./start.sh stop"

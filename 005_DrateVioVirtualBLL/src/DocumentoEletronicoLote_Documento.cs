@@ -33,6 +33,36 @@ namespace DrateVio.Virtual.BLL
             }
         }
 
+        public Types.DocumentoEletronicoLote_Documento Select(int pTipoDocumento, int pGrupo, int pEmpresa, int pFilial, int pUnidade, string pCnpjCpfCodigoEmissorDocumento, int pDiferenciadorNumero, int pSerie, int pNumero)
+        {
+            try
+            {
+                return DAL_DocumentoEletronicoLote_DocumentoFactory().Select(pTipoDocumento, pGrupo, pEmpresa, pFilial, pUnidade, pCnpjCpfCodigoEmissorDocumento, pDiferenciadorNumero, pSerie, pNumero);
+            }
+            catch (Exception e)
+            {
+                Util.GravaMensagem(e.Message);
+                throw new Exception(e.Message);
+            }
+        }
+
+        /// <summary>
+        /// Stores the authority's answer (protocol, status, time and text) for the document of the
+        /// access key.
+        /// </summary>
+        public void Update(int pGrupo, int pEmpresa, int pTipoDocumento, string pChaveAcesso, long pNumeroProtocolo, int pCodigoStatusResposta, DateTime pDataProcessamento, string pDescricaoStatusResposta)
+        {
+            try
+            {
+                DAL_DocumentoEletronicoLote_DocumentoFactory().Update(pGrupo, pEmpresa, pTipoDocumento, pChaveAcesso, pNumeroProtocolo, pCodigoStatusResposta, pDataProcessamento, pDescricaoStatusResposta);
+            }
+            catch (Exception e)
+            {
+                Util.GravaMensagem(e.Message);
+                throw new Exception(e.Message);
+            }
+        }
+
         public Types.DocumentoEletronicoLote_Documento SelectDocumentoOrigem(int pGrupo, int pEmpresa, int pFilial, int pUnidade, string pCnpjCpfCodigoEmissorDocumento, int pDiferenciadorNumero, int pSerie, int pNumero, int pTipoDocumento)
         {
             try

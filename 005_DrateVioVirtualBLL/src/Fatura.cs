@@ -18,6 +18,35 @@ namespace DrateVio.Virtual.BLL
             return DALConnections.InTransaction ? new DAL.Fatura(DALConnections.TransactionConnection) : new DAL.Fatura(DALConnections.ConnectionString);
         }
 
+        public Types.Fatura Select(int pGrupo, int pEmpresa, int pFilial, int pUnidade, int pSequencia)
+        {
+            try
+            {
+                return DAL_FaturaFactory().Select(pGrupo, pEmpresa, pFilial, pUnidade, pSequencia);
+            }
+            catch (Exception e)
+            {
+                Util.GravaMensagem(e.Message);
+                throw new Exception(e.Message);
+            }
+        }
+
+        /// <summary>
+        /// Stores the query strings of the invoice's two copy links.
+        /// </summary>
+        public void Update(int pGrupo, int pEmpresa, int pFilial, int pUnidade, int pSequencia, string pQueryStringCTe, string pQueryStringFatura)
+        {
+            try
+            {
+                DAL_FaturaFactory().Update(pGrupo, pEmpresa, pFilial, pUnidade, pSequencia, pQueryStringCTe, pQueryStringFatura);
+            }
+            catch (Exception e)
+            {
+                Util.GravaMensagem(e.Message);
+                throw new Exception(e.Message);
+            }
+        }
+
         /// <summary>
         /// Finds the invoice by the decoded query string of its copy link.
         /// </summary>

@@ -1,0 +1,73 @@
+using System;
+using System.Configuration;
+using Devart.Data.PostgreSql;
+using DrateVio.Virtual.BLL;
+using DrateVio.Virtual.Util;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DrateVio.Virtual.Tests
+{
+    /// <summary>
+    /// Test data in the database the start command creates; each test uses its own grupo.
+    /// </summary>
+    static class Banco
+    {
+        public const string UrlServico = "http://127.0.0.1:8080/WS/DrateVioVirtual.asmx";
+
+        /// <summary>
+        /// Read once: under Mono, building the ExportXML proxy (its Settings class) makes
+        /// ConfigurationManager lose the test assembly's connection strings.
+        /// </summary>
+        public static readonly string Conexao = new Krypto().ConnectionStringDecrypt(ConfigurationManager.ConnectionStrings["default"].ConnectionString);
+        static readonly string Provedor = ConfigurationManager.ConnectionStrings["default"].ProviderName;
+
+        /// <summary>Points the data layer at the test database, as the pages and the service do.</summary>
+        public static void Configura()
+        {
+            DALConnections.ConnectionString = Conexao;
+            DALConnections.ProviderName = Provedor;
+        }
+
+        public static void Executar(string sql, params object[] valores)
+        {
+            var conexao = new PgSqlConnection(Conexao);
+            conexao.Open();
+            try
+            {
+                using (var cmd = new PgSqlCommand(sql, conexao))
+                {
+                    for (int i = 0; i < valores.Length; i++)
+                        cmd.Parameters.AddWithValue("@p" + i, valores[i] ?? DBNull.Value);
+                    cmd.ExecuteNonQuery();
+                }
+            }
+            finally
+            {
+                conexao.Close();
+            }
+        }
+
+        /// <summary>
+        /// A company (grupo g, empresa 1, filial 1 in SP, unidade 1) whose web-service key is
+        /// chave, with unit parameters for the given document types in homologation.
+        /// </summary>
+        public static void Empresa(int g, string chave, params int[] tipos)
+        {
+            foreach (string tabela in new[] { "empresa", "empresa_configuracao", "empresa_parametro", "filial", "unidade_parametro", "serie" })
+                Executar("DELETE FROM " + tabela + " WHERE grupo = @p0", g);
+            Executar("INSERT INTO empresa (grupo, codigo, nome, cnpj) VALUES (@p0, 1, 'TRANSPORTES TESTE', '11222333000181')", g);
+            Executar("INSERT INTO empresa_configuracao (grupo, empresa, chaveacessowebservicedocumentoeletronico, numeroserialcertificadodigital, " +
+                     "inutilizardocumentoeletronicoaposrejeicao, consultarstatusservicodocumentoeletronico, portaservidorproxy) VALUES (@p0, 1, @p1, @p2, 2, 1, 0)",
+                     g, chave, null);
+            Executar("INSERT INTO filial (grupo, empresa, codigo, apelido, cidade, uf, pais, cnpj) VALUES (@p0, 1, 1, 'MATRIZ', 'SAO PAULO', 'SP', 'BR', '11222333000181')", g);
+            Executar("INSERT INTO estado (pais, sigla, nome, ativoinativo, dtinc, codigoibge) SELECT 'BR', 'SP', 'SAO PAULO', 1, now(), 35 " +
+                     "WHERE NOT EXISTS (SELECT 1 FROM estado WHERE pais = 'BR' AND sigla = 'SP')");
+            Executar("INSERT INTO empresa_parametro (grupo, empresa, tipodocumento, enviarplacaveiculonaobservacaoxml) VALUES (@p0, 1, 6, 2)", g);
+            foreach (int tipo in tipos)
+                Executar("INSERT INTO unidade_parametro (grupo, empresa, filial, unidade, tipodocumento, emitirdocumentoeletronico, orientacaoformulariodocumentoeletronico, " +
+                         "contingenciadocumentoeletronico, enviarxmlaposautorizacao, diferenciadornumeropadrao) VALUES (@p0, 1, 1, 1, @p1, 2, 1, 2, 2, 1)", g, tipo);
+        }
+    }
+}

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="CopiaCte.aspx.cs" Inherits="CopiaCte" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="CopiaFatura.aspx.cs" Inherits="CopiaFatura" %>

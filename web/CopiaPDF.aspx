@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="CopiaPDF.aspx.cs" Inherits="CopiaPDF" %>

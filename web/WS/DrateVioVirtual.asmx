@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="DrateVioVirtual.asmx.cs" Class="DrateVioVirtual" %>
