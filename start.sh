@@ -9,11 +9,12 @@ export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 
 stop() {
   if [ -f "$RUN/nginx/nginx.pid" ]; then nginx -c "$RUN/nginx.conf" -p "$RUN/nginx/" -s stop 2>/dev/null || true; fi
-  if [ -f "$RUN/fastcgi.pid" ]; then
-    pid=$(cat "$RUN/fastcgi.pid"); kill "$pid" 2>/dev/null || true
+  for f in "$RUN"/fastcgi*.pid; do
+    [ -f "$f" ] || continue
+    pid=$(cat "$f"); kill "$pid" 2>/dev/null || true
     for i in 1 2 3 4 5; do kill -0 "$pid" 2>/dev/null || break; sleep 1; done
-    kill -9 "$pid" 2>/dev/null || true; rm -f "$RUN/fastcgi.pid"
-  fi
+    kill -9 "$pid" 2>/dev/null || true; rm -f "$f"
+  done
 }
 if [ "${1:-}" = "stop" ]; then stop; exit 0; fi
 
@@ -35,8 +36,23 @@ SELECT 'CREATE DATABASE dratevio OWNER dratevio' WHERE NOT EXISTS (SELECT FROM p
 SQL
 PGPASSWORD=dratevio psql -h 127.0.0.1 -U dratevio -d dratevio -v ON_ERROR_STOP=1 -q -f db/schema.sql
 
-# Build into the site's bin/
+# Self-signed test certificate of the company, in Mono's LocalMachine TrustedPeople store (where
+# AssinaturaDigital looks), its private key in the machine key pairs
+CERT=$RUN/certificado
+if [ ! -f "$CERT/certificado.pfx" ]; then
+  mkdir -p "$CERT"
+  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -keyout "$CERT/chave.pem" -out "$CERT/certificado.pem" \
+    -subj "/CN=TRANSPORTES TESTE:11222333000181" -addext "keyUsage=critical,digitalSignature,nonRepudiation" 2>/dev/null
+  openssl pkcs12 -export -in "$CERT/certificado.pem" -inkey "$CERT/chave.pem" -out "$CERT/certificado.pfx" -passout pass:teste \
+    -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1
+fi
+mkdir -p /usr/share/.mono/certs/TrustedPeople
+openssl x509 -in "$CERT/certificado.pem" -outform DER -out /usr/share/.mono/certs/TrustedPeople/dratevio-teste.cer
+certmgr -importKey -c -m -p teste My "$CERT/certificado.pfx" > /dev/null
+
+# Build into the sites' bin/
 dotnet build DrateVio.Virtual.csproj -c Release -nologo -v q -o web/bin
+dotnet build stubs/web/Stubs.Web.csproj -c Release -nologo -v q -o stubs/web/bin
 
 # Web host: nginx on 127.0.0.1:8080 in front of fastcgi-mono-server4 (Debian's xsp4 crashes on Mono 6.8)
 stop
@@ -58,14 +74,30 @@ http {
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
     }
   }
+  # Stand-ins for SEFAZ and the maker's other servers (stubs/web). The report and SIM services are
+  # reached by a URL that the code upper- or lower-cases, so their names are matched in any case.
+  server {
+    listen 127.0.0.1:8081; root $HERE/stubs/web;
+    rewrite "(?i)^/webrpt\.asmx(.*)\$" /WebRPT.asmx\$1 last;
+    rewrite "(?i)^/nfse\.asmx(.*)\$" /NFSe.asmx\$1 last;
+    rewrite "(?i)^/simconsulta\.asmx(.*)\$" /SimConsulta.asmx\$1 last;
+    location / {
+      fastcgi_pass 127.0.0.1:9001;
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param PATH_INFO "";
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+    }
+  }
 }
 NGINX
 (cd web && nohup fastcgi-mono-server4 /applications=/:"$HERE/web" /socket=tcp:127.0.0.1:9000 > "$RUN/fastcgi.log" 2>&1 < /dev/null & echo $! > "$RUN/fastcgi.pid")
+(cd stubs/web && nohup fastcgi-mono-server4 /applications=/:"$HERE/stubs/web" /socket=tcp:127.0.0.1:9001 > "$RUN/fastcgi-stubs.log" 2>&1 < /dev/null & echo $! > "$RUN/fastcgi-stubs.pid")
 nginx -c "$RUN/nginx.conf" -p "$RUN/nginx/"
 for i in $(seq 1 60); do
   code=$(curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:8080/WS/DrateVioVirtual.asmx?wsdl" || true)
   [ "$code" = "200" ] && break; sleep 1
 done
 echo "Back end:  http://127.0.0.1:8080/WS/DrateVioVirtual.asmx"
+echo "Stand-ins: http://127.0.0.1:8081/ (SEFAZ/, DrateVioVirtual2.asmx, NFSe.asmx, SimConsulta.asmx, WebRPT.asmx)"
 echo "Pages:     http://127.0.0.1:8080/CopiaFatura.aspx?q=...  CopiaCte.aspx?q=...  CopiaPDF.aspx?q=..."
 echo "Stop with: ./start.sh stop"

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="Stubs.Web.SEFAZ.NFe.NfeConsulta2" %>
