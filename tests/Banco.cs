@@ -23,6 +23,17 @@ namespace DrateVio.Virtual.Tests
         public static readonly string Conexao = new Krypto().ConnectionStringDecrypt(ConfigurationManager.ConnectionStrings["default"].ConnectionString);
         static readonly string Provedor = ConfigurationManager.ConnectionStrings["default"].ProviderName;
 
+        /// <summary>Serial of the test certificate that start.sh puts in LocalMachine\TrustedPeople.</summary>
+        public static string Serial
+        {
+            get
+            {
+                var loja = new System.Security.Cryptography.X509Certificates.X509Store("TrustedPeople", System.Security.Cryptography.X509Certificates.StoreLocation.LocalMachine);
+                loja.Open(System.Security.Cryptography.X509Certificates.OpenFlags.OpenExistingOnly);
+                return loja.Certificates.Find(System.Security.Cryptography.X509Certificates.X509FindType.FindBySubjectName, "TRANSPORTES TESTE:11222333000181", false)[0].SerialNumber;
+            }
+        }
+
         /// <summary>Points the data layer at the test database, as the pages and the service do.</summary>
         public static void Configura()
         {
@@ -60,7 +71,7 @@ namespace DrateVio.Virtual.Tests
             Executar("INSERT INTO empresa (grupo, codigo, nome, cnpj) VALUES (@p0, 1, 'TRANSPORTES TESTE', '11222333000181')", g);
             Executar("INSERT INTO empresa_configuracao (grupo, empresa, chaveacessowebservicedocumentoeletronico, numeroserialcertificadodigital, " +
                      "inutilizardocumentoeletronicoaposrejeicao, consultarstatusservicodocumentoeletronico, portaservidorproxy) VALUES (@p0, 1, @p1, @p2, 2, 1, 0)",
-                     g, chave, null);
+                     g, chave, Serial);
             Executar("INSERT INTO filial (grupo, empresa, codigo, apelido, cidade, uf, pais, cnpj) VALUES (@p0, 1, 1, 'MATRIZ', 'SAO PAULO', 'SP', 'BR', '11222333000181')", g);
             Executar("INSERT INTO estado (pais, sigla, nome, ativoinativo, dtinc, codigoibge) SELECT 'BR', 'SP', 'SAO PAULO', 1, now(), 35 " +
                      "WHERE NOT EXISTS (SELECT 1 FROM estado WHERE pais = 'BR' AND sigla = 'SP')");
