@@ -60,7 +60,8 @@ CREATE TABLE IF NOT EXISTS unidade_parametro (
   emitirdocumentoeletronico integer NOT NULL, orientacaoformulariodocumentoeletronico integer NOT NULL,
   contingenciadocumentoeletronico integer NOT NULL, enviarxmlaposautorizacao integer NOT NULL,
   diferenciadornumeropadrao integer NOT NULL, emailcopiadocumentoeletronico varchar,
-  nomeformulariofaturaduplicata varchar,
+  nomeformulariofaturaduplicata varchar, nomeformulario varchar, nomeformulariocce varchar,
+  nomeformulariodocumentoeletronico varchar,
   PRIMARY KEY (grupo, empresa, filial, unidade, tipodocumento)
 );
 
@@ -1670,7 +1671,7 @@ BEGIN
     FROM regexp_split_to_table(p_requisicao, '&') par
    WHERE strpos(par, '=') > 0;
   INSERT INTO arquivo.solicitacao (tipo, acaolink, ediexportacao, dtinc)
-  VALUES (1, 1, 0, localtimestamp(0))
+  VALUES (1, 1, 2, localtimestamp(0))
   RETURNING id INTO v_id;
   INSERT INTO arquivo.solicitacao_item (idsolicitacao, sequencia, tipodocumento, grupo, empresa, filial, unidade,
     diferenciadornumero, serie, numeroinicial, numerofinal, cnpjcpfcodigoemissor, dtemissao, codigousuario,
@@ -1733,3 +1734,20 @@ BEGIN
   NULL;
 END
 $$;
+
+-- The authority's answer recorded on a batch document reaches the document itself: its situation
+-- (3 authorised, 4 cancelled) and protocol, by access key.
+CREATE OR REPLACE FUNCTION fnc_documentoeletronicolote_documento_situacao() RETURNS trigger LANGUAGE plpgsql AS $$
+BEGIN
+  UPDATE conhecimento SET situacaocte = NEW.situacao, numeroprotocolocte = NEW.numeroprotocolo
+   WHERE chaveacessocte = NEW.chaveacesso AND NEW.situacao IS NOT NULL;
+  UPDATE conhecimentoaereoproprio SET situacaocte = NEW.situacao, numeroprotocolocte = NEW.numeroprotocolo
+   WHERE chaveacessocte = NEW.chaveacesso AND NEW.situacao IS NOT NULL;
+  UPDATE notafiscalsaida SET situacaonfe = NEW.situacao, numeroprotocolonfe = NEW.numeroprotocolo
+   WHERE chaveacessonfe = NEW.chaveacesso AND NEW.situacao IS NOT NULL;
+  RETURN NEW;
+END
+$$;
+DROP TRIGGER IF EXISTS trg_documentoeletronicolote_documento_situacao ON documentoeletronicolote_documento;
+CREATE TRIGGER trg_documentoeletronicolote_documento_situacao AFTER UPDATE OF situacao, numeroprotocolo
+  ON documentoeletronicolote_documento FOR EACH ROW EXECUTE FUNCTION fnc_documentoeletronicolote_documento_situacao();

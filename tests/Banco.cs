@@ -34,6 +34,20 @@ namespace DrateVio.Virtual.Tests
             }
         }
 
+        /// <summary>
+        /// The back end's service class, built in this process as the host builds it. Under the
+        /// Mono test host, loading System.Web's configuration (every SOAP proxy does) replaces
+        /// ConfigurationManager's system with one that no longer reads this assembly's config, so
+        /// a client one is put back first.
+        /// </summary>
+        public static DrateVioVirtual Servico()
+        {
+            var campo = typeof(ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            if (campo.GetValue(null).GetType().Name != "ClientConfigurationSystem")
+                campo.SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
+            return new DrateVioVirtual();
+        }
+
         /// <summary>Points the data layer at the test database, as the pages and the service do.</summary>
         public static void Configura()
         {

@@ -395,7 +395,7 @@ public class DrateVioVirtual : WebService
     public string ExportarXmlDynamic(int pGrupo, int pEmpresa, string pUF, int pTipoDocumento, long pNumeroLote, string pChaveAcessoDocumentoEletronico, string versao)
     {
         var exportXml = new DrateVio.ExportXML(DALConnections.ConnectionString, UrlServico());
-        if (new BLL.DocumentoEletronicoCancelamento().SelectByChaveAcesso(pChaveAcessoDocumentoEletronico) != null)
+        if (!string.IsNullOrEmpty(new BLL.XmlDocumentoEletronicoCancelamento().SelectByChaveAcesso(pChaveAcessoDocumentoEletronico).XmlEnvio))
             return exportXml.GetXmlCancelamentoChaveAcesso(pTipoDocumento, pChaveAcessoDocumentoEletronico).OuterXml;
         return exportXml.GetXmlChaveAcesso(pGrupo, pEmpresa, pUF, pTipoDocumento, pNumeroLote, pChaveAcessoDocumentoEletronico).OuterXml;
     }
@@ -448,12 +448,14 @@ public class DrateVioVirtual : WebService
                 { "{sitecte}", Configuracoes.WebSiteConsultaCTe + "?q=" + qCTe },
                 { "{sitexml}", Configuracoes.WebSiteConsultaXML + "?q=" + qCTe }
             };
-            string titulo = EmailHelper.FormataTitulo("Fatura {Numero} - {Empresa}", macros);
+            string titulo = EmailHelper.FormataTitulo(Serializacao.MailHtmlFileFatura, macros);
             List<MailAddress> copias = string.IsNullOrEmpty(Configuracoes.EmailCopia) ? null : new List<MailAddress> { new MailAddress(Configuracoes.EmailCopia) };
             using (MailMessage mensagem = EmailHelper.FormatarEmail(new MailAddress(Types.Unidade.EmailEmpresa), destinatarios, copias, titulo,
                                                                     Serializacao.MailHtmlFileFatura, Serializacao.MailImagePath, macros))
             {
                 EmailHelper.ConfigurarClienteSmtp(Types.Unidade.HostSMTP, Types.Unidade.EmailName, Types.Unidade.EmailPassword, Types.Unidade.EnableSSL, Types.Unidade.HostSMTPPort).Send(mensagem);
+                if (mensagem.AlternateViews.Count > 0)
+                    mensagem.AlternateViews[0].ContentStream.Position = 0; // Send read the body to its end
 
                 new BLL.LogEmailEnviado().Insert(new Types.LogEmailEnviado
                 {
