@@ -1,0 +1,28 @@
+using System;
+using DrateVio.Virtual.LogSource;
+using Xunit;
+
+namespace DrateVio.Virtual.Tests
+{
+    /// <summary>
+    /// The database error log of 014 (LogSource.Log), library code nothing in the program starts.
+    /// </summary>
+    public class LogTests
+    {
+        [Fact]
+        public void GravarMensagemGravaOErroEmLogsistemaComOSistemaDoTipoDeDocumento()
+        {
+            string rotina = "LogTests " + Guid.NewGuid();
+            Banco.Executar("DELETE FROM usuario WHERE codigo = 9205");
+            Banco.Executar("INSERT INTO usuario (codigo, loginusuario, ativoinativo, nomecompleto) VALUES (9205, 'teste', 1, 'USUARIO TESTE')");
+
+            Log.GravarMensagem(6, new Exception("SMTP recusou"), 9205, rotina, Banco.Conexao, "Lote 12", "Chave 35");
+
+            Assert.Equal(4L, Convert.ToInt64(BancoDiversos.Valor("SELECT sistema FROM logsistema WHERE rotina = @p0", rotina)));
+            Assert.Equal("9205 - USUARIO TESTE", BancoDiversos.Valor("SELECT usuariosistema FROM logsistema WHERE rotina = @p0", rotina));
+            Assert.Equal("Erro ao envio do email: SMTP recusou", BancoDiversos.Valor("SELECT mensagem FROM logsistema WHERE rotina = @p0", rotina));
+            Assert.Equal(string.Format("Erro: SMTP recusou{0}{0}Lote 12{0}Chave 35", Environment.NewLine),
+                         BancoDiversos.Valor("SELECT contexto FROM logsistema WHERE rotina = @p0", rotina));
+        }
+    }
+}
