@@ -90,8 +90,13 @@ http {
   }
 }
 NGINX
-(cd web && nohup fastcgi-mono-server4 /applications=/:"$HERE/web" /socket=tcp:127.0.0.1:9000 > "$RUN/fastcgi.log" 2>&1 < /dev/null & echo $! > "$RUN/fastcgi.pid")
-(cd stubs/web && nohup fastcgi-mono-server4 /applications=/:"$HERE/stubs/web" /socket=tcp:127.0.0.1:9001 > "$RUN/fastcgi-stubs.log" 2>&1 < /dev/null & echo $! > "$RUN/fastcgi-stubs.pid")
+cd "$HERE/web"
+nohup fastcgi-mono-server4 /applications=/:"$HERE/web" /socket=tcp:127.0.0.1:9000 > "$RUN/fastcgi.log" 2>&1 < /dev/null &
+echo $! > "$RUN/fastcgi.pid"
+cd "$HERE/stubs/web"
+nohup fastcgi-mono-server4 /applications=/:"$HERE/stubs/web" /socket=tcp:127.0.0.1:9001 > "$RUN/fastcgi-stubs.log" 2>&1 < /dev/null &
+echo $! > "$RUN/fastcgi-stubs.pid"
+cd "$HERE"
 nginx -c "$RUN/nginx.conf" -p "$RUN/nginx/"
 for i in $(seq 1 60); do
   code=$(curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:8080/WS/DrateVioVirtual.asmx?wsdl" || true)

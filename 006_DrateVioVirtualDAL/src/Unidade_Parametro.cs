@@ -58,7 +58,10 @@ namespace DrateVio.Virtual.DAL
 			strSQL.Append("filial.uf, ");
 			strSQL.Append("filial.cnpj, ");
 			strSQL.Append("unidade_parametro.diferenciadornumeropadrao, ");
-			strSQL.Append("estado.codigoibge ");
+			strSQL.Append("estado.codigoibge, ");
+			strSQL.Append("unidade_parametro.nomeformulario, ");
+			strSQL.Append("unidade_parametro.nomeformulariocce, ");
+			strSQL.Append("unidade_parametro.nomeformulariodocumentoeletronico ");
 			strSQL.Append("FROM unidade_parametro ");
 			strSQL.Append("JOIN filial ON unidade_parametro.grupo = filial.grupo ");
 			strSQL.Append("AND unidade_parametro.empresa = filial.empresa ");
@@ -104,6 +107,9 @@ namespace DrateVio.Virtual.DAL
 					DrateVio.Virtual.Types.Unidade_Parametro.DiferenciadorNumeroPadrao = Convert.ToInt32(reader["diferenciadornumeropadrao"]);
 					DrateVio.Virtual.Types.Unidade_Parametro.CodigoIBGEEstado = Convert.ToString(reader["codigoibge"]);
 					DrateVio.Virtual.Types.Unidade_Parametro.EnviarXmlAposAutorizacao = Convert.ToInt32(reader["enviarXmlAposAutorizacao"]);
+					DrateVio.Virtual.Types.Unidade_Parametro.NomeFormulario = Convert.ToString(reader["nomeformulario"]);
+					DrateVio.Virtual.Types.Unidade_Parametro.NomeFormularioCCe = Convert.ToString(reader["nomeformulariocce"]);
+					DrateVio.Virtual.Types.Unidade_Parametro.NomeFormularioDocumentoEletronico = Convert.ToString(reader["nomeformulariodocumentoeletronico"]);
 				}
 			}
 			catch (Exception ex)
