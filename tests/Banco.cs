@@ -16,12 +16,16 @@ namespace DrateVio.Virtual.Tests
     {
         public const string UrlServico = "http://127.0.0.1:8080/WS/DrateVioVirtual.asmx";
 
-        /// <summary>
-        /// Read once: under Mono, building the ExportXML proxy (its Settings class) makes
-        /// ConfigurationManager lose the test assembly's connection strings.
-        /// </summary>
-        public static readonly string Conexao = new Krypto().ConnectionStringDecrypt(ConfigurationManager.ConnectionStrings["default"].ConnectionString);
-        static readonly string Provedor = ConfigurationManager.ConnectionStrings["default"].ProviderName;
+        public static readonly string Conexao;
+        static readonly string Provedor;
+
+        static Banco()
+        {
+            RestauraConfiguracao();
+            ConnectionStringSettings conexao = ConfigurationManager.ConnectionStrings["default"];
+            Conexao = new Krypto().ConnectionStringDecrypt(conexao.ConnectionString);
+            Provedor = conexao.ProviderName;
+        }
 
         /// <summary>Serial of the test certificate that start.sh puts in LocalMachine\TrustedPeople.</summary>
         public static string Serial
@@ -35,16 +39,21 @@ namespace DrateVio.Virtual.Tests
         }
 
         /// <summary>
-        /// The back end's service class, built in this process as the host builds it. Under the
-        /// Mono test host, loading System.Web's configuration (every SOAP proxy does) replaces
-        /// ConfigurationManager's system with one that no longer reads this assembly's config, so
-        /// a client one is put back first.
+        /// Under the Mono test host, loading System.Web's configuration (every SOAP proxy does)
+        /// replaces ConfigurationManager's system with one that no longer reads this assembly's
+        /// config; this puts a client one back.
         /// </summary>
-        public static DrateVioVirtual Servico()
+        static void RestauraConfiguracao()
         {
             var campo = typeof(ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
             if (campo.GetValue(null).GetType().Name != "ClientConfigurationSystem")
                 campo.SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
+        }
+
+        /// <summary>The back end's service class, built in this process as the host builds it.</summary>
+        public static DrateVioVirtual Servico()
+        {
+            RestauraConfiguracao();
             return new DrateVioVirtual();
         }
 

@@ -86,7 +86,6 @@ namespace DrateVio.Virtual.Tests
     /// Certificates and the SIM Consultas NF-e lookup of the back end's service on the running host,
     /// through the ExportXML proxy.
     /// </summary>
-    [Collection(OrdemColecoes.ProxyExportXML)]
     public class ServicoCertificadoSimTests
     {
         [Fact]

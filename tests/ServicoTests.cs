@@ -7,7 +7,6 @@ namespace DrateVio.Virtual.Tests
     /// The back end's service, WS/DrateVioVirtual.asmx on the running host, through the two proxies
     /// the program has.
     /// </summary>
-    [Collection(OrdemColecoes.ProxyExportXML)]
     public class ServicoTests
     {
         [Fact]
