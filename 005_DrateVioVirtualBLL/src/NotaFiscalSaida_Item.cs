@@ -167,13 +167,11 @@ namespace DrateVio.Virtual.BLL
           };
           break;
         case "03":
-          // The item has no COFINS amount per unit, so vAliqProd is worked out from the value
-          // and the quantity (vCOFINS = qBCProd x vAliqProd).
           cofins.Item = new TNFeInfNFeDetImpostoCOFINSCOFINSQtde
           {
             CST = TNFeInfNFeDetImpostoCOFINSCOFINSQtdeCST.Item03,
             qBCProd = item.QuantidadeVendidaCOFINS.ToString("0.0000", CultureInfo.InvariantCulture),
-            vAliqProd = (item.QuantidadeVendidaCOFINS > 0 ? item.ValorCOFINS / item.QuantidadeVendidaCOFINS : 0m).ToString("0.0000", CultureInfo.InvariantCulture),
+            vAliqProd = item.ValorAliquotaCOFINS.ToString("0.0000", CultureInfo.InvariantCulture),
             vCOFINS = item.ValorCOFINS.ToString("0.00", CultureInfo.InvariantCulture)
           };
           break;

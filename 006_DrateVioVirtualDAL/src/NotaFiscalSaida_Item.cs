@@ -274,10 +274,7 @@ namespace DrateVio.Virtual.DAL
                                     _obj.ValorCOFINS = Convert.ToDecimal(reader["valorcofins"]);
                                     if (!Convert.IsDBNull(reader["quantidadevendidacofins"]))
                                         _obj.QuantidadeVendidaCOFINS = Convert.ToDecimal(reader["quantidadevendidacofins"]);
-                                    // This assignment overwrites ValorBaseCOFINS, set a few lines
-                                    // above, with the valoraliquotacofins column, so the base read
-                                    // earlier does not survive.
-                                    _obj.ValorBaseCOFINS = Convert.ToDecimal(reader["valoraliquotacofins"]);
+                                    _obj.ValorAliquotaCOFINS = Convert.ToDecimal(reader["valoraliquotacofins"]);
 
                                     // This check tests the PIS tax code, not the COFINS one, even
                                     // though its message names COFINS.

@@ -62,6 +62,7 @@ namespace DrateVio.Virtual.Types
         private decimal valorPIS;
         private decimal quantidadeVendidaPIS;
         private decimal valorAliquotaPIS;
+        private decimal valorAliquotaCOFINS;
         private string situacaoTributariaCOFINS;
         private decimal valorBaseCOFINS;
         private decimal percAliquotaCOFINS;
@@ -409,6 +410,12 @@ namespace DrateVio.Virtual.Types
         {
             get { return valorAliquotaPIS; }
             set { valorAliquotaPIS = value; }
+        }
+
+        public decimal ValorAliquotaCOFINS
+        {
+            get { return valorAliquotaCOFINS; }
+            set { valorAliquotaCOFINS = value; }
         }
 
         public string SituacaoTributariaCOFINS

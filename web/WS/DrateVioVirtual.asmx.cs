@@ -31,7 +31,8 @@ public class DrateVioVirtual : WebService
     const string Pais = "BR";
 
     /// <summary>
-    /// Códigos de servicodocumentoeletronico, na ordem dos web services da SEFAZ.
+    /// Códigos de servicodocumentoeletronico, na ordem dos web services da SEFAZ: os do CT-e; cada
+    /// serviço da NF-e, com o seu próprio schema, vem seis códigos depois (ver Estado).
     /// </summary>
     const int ServicoRecepcao = 1, ServicoRetornoRecepcao = 2, ServicoCancelamento = 3, ServicoInutilizacao = 4,
               ServicoConsultaSituacao = 5, ServicoStatusServico = 6;
@@ -88,7 +89,12 @@ public class DrateVioVirtual : WebService
 
     static Types.Estado_ParametroDocumentoEletronico Estado(int pTipoDocumento, int pServico)
     {
-        return new BLL.Estado_ParametroDocumentoEletronico().Select(Pais, Types.Unidade_Parametro.UFEmissor, pTipoDocumento, pServico);
+        return Estado(Types.Unidade_Parametro.UFEmissor, pTipoDocumento, pServico);
+    }
+
+    static Types.Estado_ParametroDocumentoEletronico Estado(string pUF, int pTipoDocumento, int pServico)
+    {
+        return new BLL.Estado_ParametroDocumentoEletronico().Select(Pais, pUF, pTipoDocumento, pTipoDocumento == 12 ? pServico + 6 : pServico);
     }
 
     /// <summary>Loads the issuer context and checks the company's web-service key.</summary>
@@ -147,7 +153,7 @@ public class DrateVioVirtual : WebService
     public bool GerarXmlEnvio(int pGrupo, int pEmpresa, int pTipoDocumento, int pFilial, int pUnidade, string pUF, int pCodigoUsuario, long pNumeroLote)
     {
         Configuracoes.GetParametros(pGrupo, pEmpresa, pFilial, pUnidade, pTipoDocumento);
-        Types.Estado_ParametroDocumentoEletronico estado = new BLL.Estado_ParametroDocumentoEletronico().Select(Pais, pUF, pTipoDocumento, ServicoRecepcao);
+        Types.Estado_ParametroDocumentoEletronico estado = Estado(pUF, pTipoDocumento, ServicoRecepcao);
         XmlDocument xmlEnvio = new Serializacao().ExportaDocumento(Types.Empresa_Configuracao.ChaveAcessoWebServiceDocumentoEletronico, pGrupo, pEmpresa, pFilial, pUnidade,
                                                                    pTipoDocumento, pNumeroLote, true, estado, pCodigoUsuario);
         if (xmlEnvio == null)
