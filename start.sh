@@ -1,6 +1,7 @@
 #!/bin/bash
-# Starts the back end on this machine: PostgreSQL (database dratevio, schema db/schema.sql), the
-# build, and the web site web/ under nginx + fastcgi-mono-server4 on http://127.0.0.1:8080/.
+# Starts the back end on this machine: PostgreSQL (database dratevio, db/schema.sql and the rows of
+# configuration in db/configuracao.sql), the build, and the web site web/ under nginx +
+# fastcgi-mono-server4 on http://127.0.0.1:8080/.
 # "./start.sh stop" ends what it started (by process id).
 set -euo pipefail
 HERE=$(cd "$(dirname "$0")" && pwd); cd "$HERE"
@@ -34,14 +35,20 @@ su postgres -c "psql -v ON_ERROR_STOP=1 -q" <<'SQL'
 DO $$ BEGIN IF NOT EXISTS (SELECT FROM pg_roles WHERE rolname='dratevio') THEN CREATE ROLE dratevio LOGIN PASSWORD 'dratevio'; END IF; END $$;
 SELECT 'CREATE DATABASE dratevio OWNER dratevio' WHERE NOT EXISTS (SELECT FROM pg_database WHERE datname='dratevio')\gexec
 SQL
-PGPASSWORD=dratevio psql -h 127.0.0.1 -U dratevio -d dratevio -v ON_ERROR_STOP=1 -q -f db/schema.sql
+for f in db/schema.sql db/configuracao.sql; do PGPASSWORD=dratevio psql -h 127.0.0.1 -U dratevio -d dratevio -v ON_ERROR_STOP=1 -q -f $f; done
 
 # Self-signed test certificate of the company, in Mono's LocalMachine TrustedPeople store (where
 # AssinaturaDigital looks), its private key in the machine key pairs
 CERT=$RUN/certificado
 if [ ! -f "$CERT/certificado.pfx" ]; then
   mkdir -p "$CERT"
-  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -keyout "$CERT/chave.pem" -out "$CERT/certificado.pem" \
+  # Mono hands the key to BoringSSL with each part padded to full length, and BoringSSL refuses a
+  # part that then starts with a zero byte ("Assigning private key failed"): draw until none does
+  until [ "$(openssl rsa -in "$CERT/chave.pem" -traditional -outform DER 2>/dev/null | openssl asn1parse -inform DER |
+             awk -F: '/INTEGER/ { printf "%d ", length($NF) }')" = "2 512 6 512 256 256 256 256 256 " ]; do
+    openssl genrsa -out "$CERT/chave.pem" 2048 2>/dev/null
+  done
+  openssl req -x509 -new -key "$CERT/chave.pem" -days 3650 -out "$CERT/certificado.pem" \
     -subj "/CN=TRANSPORTES TESTE:11222333000181" -addext "keyUsage=critical,digitalSignature,nonRepudiation" 2>/dev/null
   openssl pkcs12 -export -in "$CERT/certificado.pem" -inkey "$CERT/chave.pem" -out "$CERT/certificado.pfx" -passout pass:teste \
     -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1

@@ -384,7 +384,7 @@ CREATE TABLE IF NOT EXISTS documentoeletronicolote (
   dtinc timestamp NOT NULL, dtalt timestamp, dtenvio timestamp, dtresposta timestamp, usuario integer NOT NULL,
   filial integer NOT NULL, unidade integer NOT NULL, situacao integer, ambienteemissao integer NOT NULL,
   contingencia integer NOT NULL, codigostatusenvio integer, descricaostatusenvio varchar,
-  numeroreciboentrega bigint, tempomedioresposta integer, codigostatusresposta integer,
+  numeroreciboentrega bigint DEFAULT 0, tempomedioresposta integer, codigostatusresposta integer DEFAULT 0,
   descricaostatusresposta varchar, versaolayout varchar,
   PRIMARY KEY (grupo, empresa, uf, tipodocumento, numerolote)
 );
@@ -394,8 +394,8 @@ CREATE TABLE IF NOT EXISTS documentoeletronicolote_documento (
   dtinc timestamp NOT NULL, dtalt timestamp, dtprocessamento timestamp, filialdocumento integer NOT NULL,
   unidadedocumento integer NOT NULL, cnpjcpfcodigoemissordocumento varchar,
   diferenciadornumerodocumento integer NOT NULL, seriedocumento integer NOT NULL,
-  dtemissaodocumento date NOT NULL, numerosequenciadocumento integer NOT NULL, situacao integer,
-  codigostatusresposta integer, descricaostatusresposta varchar, chaveacesso varchar, numeroprotocolo bigint,
+  dtemissaodocumento date NOT NULL, numerosequenciadocumento integer NOT NULL, situacao integer DEFAULT 1,
+  codigostatusresposta integer, descricaostatusresposta varchar, chaveacesso varchar, numeroprotocolo bigint DEFAULT 0,
   PRIMARY KEY (grupo, empresa, uf, tipodocumento, numerolote, sequencia)
 );
 

@@ -43,7 +43,7 @@ namespace DrateVio.Virtual.Tests
         /// replaces ConfigurationManager's system with one that no longer reads this assembly's
         /// config; this puts a client one back.
         /// </summary>
-        static void RestauraConfiguracao()
+        public static void RestauraConfiguracao()
         {
             var campo = typeof(ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
             if (campo.GetValue(null).GetType().Name != "ClientConfigurationSystem")
@@ -96,8 +96,6 @@ namespace DrateVio.Virtual.Tests
                      "inutilizardocumentoeletronicoaposrejeicao, consultarstatusservicodocumentoeletronico, portaservidorproxy) VALUES (@p0, 1, @p1, @p2, 2, 1, 0)",
                      g, chave, Serial);
             Executar("INSERT INTO filial (grupo, empresa, codigo, apelido, cidade, uf, pais, cnpj) VALUES (@p0, 1, 1, 'MATRIZ', 'SAO PAULO', 'SP', 'BR', '11222333000181')", g);
-            Executar("INSERT INTO estado (pais, sigla, nome, ativoinativo, dtinc, codigoibge) SELECT 'BR', 'SP', 'SAO PAULO', 1, now(), 35 " +
-                     "WHERE NOT EXISTS (SELECT 1 FROM estado WHERE pais = 'BR' AND sigla = 'SP')");
             Executar("INSERT INTO empresa_parametro (grupo, empresa, tipodocumento, enviarplacaveiculonaobservacaoxml) VALUES (@p0, 1, 6, 2)", g);
             foreach (int tipo in tipos)
                 Executar("INSERT INTO unidade_parametro (grupo, empresa, filial, unidade, tipodocumento, emitirdocumentoeletronico, orientacaoformulariodocumentoeletronico, " +

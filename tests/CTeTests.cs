@@ -13,7 +13,6 @@ namespace DrateVio.Virtual.Tests
     {
         public const int Grupo = 9010;
         public const string ChaveWS = "CHAVE-CTE";
-        const string Sefaz = "http://127.0.0.1:8081/SEFAZ/CTe/";
 
         public EmissorCTe()
         {
@@ -23,10 +22,6 @@ namespace DrateVio.Virtual.Tests
                                               "documentoeletronicocancelamento", "xmldocumentoeletronicocancelamento", "documentoeletronicoinutilizacao", "xmldocumentoeletronicoinutilizacao" })
                 Banco.Executar("DELETE FROM " + tabela + " WHERE grupo = @p0", Grupo);
             Banco.Executar("INSERT INTO serie (grupo, empresa, codigo, descricao, serie) VALUES (@p0, 1, 1, 'SERIE 1', '1')", Grupo);
-            Banco.Executar("INSERT INTO pais (codigo, nome, ativoinativo, dtinc, dtalt, codigoisoalfa2, codigonormaexecucaocief) SELECT 'BR', 'BRASIL', 1, now(), now(), 'BR', '1058' " +
-                           "WHERE NOT EXISTS (SELECT 1 FROM pais WHERE codigo = 'BR')");
-            Banco.Executar("INSERT INTO estado (pais, sigla, nome, ativoinativo, dtinc, codigoibge) SELECT 'BR', 'RJ', 'RIO DE JANEIRO', 1, now(), 33 " +
-                           "WHERE NOT EXISTS (SELECT 1 FROM estado WHERE pais = 'BR' AND sigla = 'RJ')");
             Banco.Executar("DELETE FROM cidade_parametro WHERE pais = 'BR' AND nome IN ('SAO PAULO', 'RIO DE JANEIRO')");
             Banco.Executar("INSERT INTO cidade_parametro (pais, uf, nome, codigomunicipio, codigoibge) VALUES ('BR', 'SP', 'SAO PAULO', 3550308, 3550308), ('BR', 'RJ', 'RIO DE JANEIRO', 3304557, 3304557)");
             Banco.Executar("DELETE FROM cadastro WHERE codigo IN ('11222333000181', '44555666000190', '77888999000106')");
@@ -34,22 +29,6 @@ namespace DrateVio.Virtual.Tests
                                       new[] { "77888999000106", "DESTINATARIO TESTE", "RJ", "RIO DE JANEIRO" } })
                 Banco.Executar("INSERT INTO cadastro (codigo, pais, uf, cidade, razaosocial, nomefantasia, endereco, numero, bairro, cep, inscricaoestadual, optantesimples) " +
                                "VALUES (@p0, 'BR', @p2, @p3, @p1, @p1, 'RUA TESTE', 100, 'CENTRO', 1000000, '111222333444', 2)", c[0], c[1], c[2], c[3]);
-            // SEFAZ answers and what they make of a document: tipo 1 authorised, 2 refused, 3 cancelled.
-            foreach (var r in new[] { new object[] { 100, "Autorizado o uso do CT-e", 1 }, new object[] { 101, "Cancelamento de CT-e homologado", 3 }, new object[] { 204, "Rejeição: Duplicidade de CT-e", 2 } })
-            {
-                Banco.Executar("DELETE FROM documentoeletronicoretorno WHERE tipodocumento = 6 AND codigo = @p0", r[0]);
-                Banco.Executar("INSERT INTO documentoeletronicoretorno (tipodocumento, codigo, dtinc, descricao, tipo) VALUES (6, @p0, current_date, @p1, @p2)", r[0], r[1], r[2]);
-            }
-            string[] servicos = { "CteRecepcao", "CteRetRecepcao", "CteCancelamento", "CteInutilizacao", "CteConsulta", "CteStatusServico" };
-            string[] xsd = { "enviCTe_v{0}.xsd", null, "cancCTe_v{0}.xsd", "inutCTe_v{0}.xsd", null, null };
-            Banco.Executar("DELETE FROM estado_parametrodocumentoeletronico WHERE pais = 'BR' AND sigla = 'SP' AND tipodocumento = 6");
-            for (int s = 1; s <= servicos.Length; s++)
-            {
-                Banco.Executar("DELETE FROM servicodocumentoeletronico WHERE codigo = @p0", s);
-                Banco.Executar("INSERT INTO servicodocumentoeletronico (codigo, schemaxsd) VALUES (@p0, @p1)", s, xsd[s - 1]);
-                Banco.Executar("INSERT INTO estado_parametrodocumentoeletronico (pais, sigla, tipodocumento, servicodocumentoeletronico, urlwebservicedocumentoeletronicoproducao, " +
-                               "urlwebservicedocumentoeletronicohomologacao, versaolayout) VALUES ('BR', 'SP', 6, @p0, @p1, @p1, '1.04')", s, Sefaz + servicos[s - 1] + ".asmx");
-            }
         }
 
         /// <summary>Numeric code of this run's keys: the SEFAZ stand-in remembers keys for as long as it runs.</summary>
@@ -139,6 +118,10 @@ namespace DrateVio.Virtual.Tests
             Assert.Equal("enviCTe", envio.DocumentElement.LocalName);
             Assert.Equal("CTe" + EmissorCTe.Chave(101), envio.GetElementsByTagName("infCte")[0].Attributes["Id"].Value);
             Assert.Single(envio.GetElementsByTagName("Signature", "http://www.w3.org/2000/09/xmldsig#"));
+            // Before its receipt the document reads as sent, here and, on the EDIWS route, through the web host.
+            Assert.Equal(long.Parse(EmissorCTe.Recibo(lote)), Banco.Servico().SelectDocumentoByChaveAcesso(EmissorCTe.Chave(101)).NumeroReciboEntrega);
+            var ediws = new local.DrateVioVirtual { Url = Banco.UrlServico }.ConsultarSituacaoDocumento(EmissorCTe.ChaveWS, 6, EmissorCTe.Grupo, 1, 1, 1, "11222333000181", 1, 1, 101);
+            Assert.Equal(EmissorCTe.Chave(101), ediws["chaveAcesso"].InnerText);
         }
 
         [Fact]

@@ -12,6 +12,7 @@ namespace DrateVio.Virtual.Tests
         [Fact]
         public void GravarMensagemGravaOErroEmLogsistemaComOSistemaDoTipoDeDocumento()
         {
+            Banco.RestauraConfiguracao();
             string rotina = "LogTests " + Guid.NewGuid();
             Banco.Executar("DELETE FROM usuario WHERE codigo = 9205");
             Banco.Executar("INSERT INTO usuario (codigo, loginusuario, ativoinativo, nomecompleto) VALUES (9205, 'teste', 1, 'USUARIO TESTE')");

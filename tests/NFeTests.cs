@@ -48,6 +48,26 @@ namespace DrateVio.Virtual.Tests
             Assert.Equal("PROD-C", notas[1].SelectSingleNode("n:infNFe/n:det[@nItem='1']/n:prod/n:cProd", ns).InnerText);
         }
 
+        [Fact]
+        public void NFeAutorizadaConsultadaECancelada()
+        {
+            Emissor();
+            Nota(3, "PROD-A");
+            long lote = Convert.ToInt64(Valor("SELECT fnc_NFe_notafiscalsaida_documentoeletronicolote_insert(@p0, 1, 1, 1, 1, 50)", Grupo));
+            var servico = Banco.Servico();
+            Assert.True(servico.EnviarDocumentoEletronico(ChaveWS, 12, Grupo, 1, 1, 1, 1, lote).CodigoRetorno);
+            string recibo = Convert.ToString(Valor("SELECT numeroreciboentrega FROM documentoeletronicolote WHERE grupo = @p0 AND tipodocumento = 12 AND numerolote = @p1", Grupo, lote));
+
+            Types.Retorno retorno = servico.RetornoRecepcaoDocumentoEletronico(ChaveWS, 12, Grupo, 1, 1, 1, recibo);
+            string situacao = servico.ConsultaDocumento(Chave(3))["cStat"].InnerText;
+            Types.Retorno cancelamento = servico.CancelamentoDocumentoEletronico(ChaveWS, 12, Grupo, 1, 1, 1, Emitente, 1, 1, 3, 1, "Cancelamento de teste do documento");
+
+            Assert.True(retorno.CodigoRetorno, retorno.DescricaoRetorno);
+            Assert.Equal("100", situacao);
+            Assert.True(cancelamento.CodigoRetorno, cancelamento.DescricaoRetorno);
+            Assert.Equal("101", servico.ConsultaDocumento(Chave(3))["cStat"].InnerText);
+        }
+
         static object Valor(string sql, params object[] valores)
         {
             var conexao = new Devart.Data.PostgreSql.PgSqlConnection(Banco.Conexao);
@@ -76,29 +96,22 @@ namespace DrateVio.Virtual.Tests
             return semDV + (dv >= 10 ? 0 : dv);
         }
 
-        /// <summary>The issuing company (SP, homologation), its parties and the state's NF-e reception URL.</summary>
+        /// <summary>The issuing company (SP, homologation) and its parties.</summary>
         static void Emissor()
         {
             Banco.Configura();
             Banco.Empresa(Grupo, ChaveWS, 12);
             foreach (string tabela in new[] { "notafiscalsaida", "notafiscalsaida_item", "notafiscalsaida_obs", "notafiscalsaida_referenciado",
-                                              "documentoeletronicolote", "documentoeletronicolote_documento", "xmldocumentoeletronicolote" })
+                                              "documentoeletronicolote", "documentoeletronicolote_documento", "xmldocumentoeletronicolote",
+                                              "documentoeletronicocancelamento", "xmldocumentoeletronicocancelamento" })
                 Banco.Executar("DELETE FROM " + tabela + " WHERE grupo = @p0", Grupo);
             Banco.Executar("INSERT INTO serie (grupo, empresa, codigo, descricao, serie) VALUES (@p0, 1, 1, 'SERIE 1', '1')", Grupo);
-            Banco.Executar("INSERT INTO pais (codigo, nome, ativoinativo, dtinc, dtalt, codigoisoalfa2, codigonormaexecucaocief) VALUES ('BR', 'BRASIL', 1, now(), now(), 'BR', '1058') " +
-                           "ON CONFLICT DO NOTHING");
             Banco.Executar("INSERT INTO cidade_parametro (pais, uf, nome, codigomunicipio, codigoibge) VALUES ('BR', 'SP', 'CAMPINAS', 3509502, 3509502), ('BR', 'RJ', 'NITEROI', 3303302, 3303302) " +
                            "ON CONFLICT DO NOTHING");
             Banco.Executar("DELETE FROM cadastro WHERE codigo IN (@p0, @p1)", Emitente, Destinatario);
             foreach (var c in new[] { new[] { Emitente, "INDUSTRIA TESTE", "SP", "CAMPINAS" }, new[] { Destinatario, "CLIENTE TESTE", "RJ", "NITEROI" } })
                 Banco.Executar("INSERT INTO cadastro (codigo, pais, uf, cidade, razaosocial, nomefantasia, endereco, numero, bairro, cep, inscricaoestadual, optantesimples) " +
                                "VALUES (@p0, 'BR', @p2, @p3, @p1, @p1, 'RUA TESTE', 100, 'CENTRO', 13000000, '111222333444', 2)", c[0], c[1], c[2], c[3]);
-            // The NF-e reception (service 7, its own schema) goes, as the code routes it, to the CT-e reception service.
-            Banco.Executar("DELETE FROM servicodocumentoeletronico WHERE codigo = 7");
-            Banco.Executar("INSERT INTO servicodocumentoeletronico (codigo, schemaxsd) VALUES (7, 'enviNFe_v{0}.xsd')");
-            Banco.Executar("DELETE FROM estado_parametrodocumentoeletronico WHERE pais = 'BR' AND sigla = 'SP' AND tipodocumento = 12 AND servicodocumentoeletronico = 7");
-            Banco.Executar("INSERT INTO estado_parametrodocumentoeletronico (pais, sigla, tipodocumento, servicodocumentoeletronico, urlwebservicedocumentoeletronicoproducao, " +
-                           "urlwebservicedocumentoeletronicohomologacao, versaolayout) VALUES ('BR', 'SP', 12, 7, @p0, @p0, '2.00')", "http://127.0.0.1:8081/SEFAZ/CTe/CteRecepcao.asmx");
         }
 
         /// <summary>
