@@ -118,6 +118,7 @@ namespace DrateVio.Virtual.Tests
             Assert.Equal("enviCTe", envio.DocumentElement.LocalName);
             Assert.Equal("CTe" + EmissorCTe.Chave(101), envio.GetElementsByTagName("infCte")[0].Attributes["Id"].Value);
             Assert.Single(envio.GetElementsByTagName("Signature", "http://www.w3.org/2000/09/xmldsig#"));
+            Assert.Equal("http://www.w3.org/2000/09/xmldsig#rsa-sha1", ((XmlElement)envio.GetElementsByTagName("SignatureMethod", "http://www.w3.org/2000/09/xmldsig#")[0]).GetAttribute("Algorithm"));
             // Before its receipt the document reads as sent, here and, on the EDIWS route, through the web host.
             Assert.Equal(long.Parse(EmissorCTe.Recibo(lote)), Banco.Servico().SelectDocumentoByChaveAcesso(EmissorCTe.Chave(101)).NumeroReciboEntrega);
             var ediws = new local.DrateVioVirtual { Url = Banco.UrlServico }.ConsultarSituacaoDocumento(EmissorCTe.ChaveWS, 6, EmissorCTe.Grupo, 1, 1, 1, "11222333000181", 1, 1, 101);
@@ -162,7 +163,7 @@ namespace DrateVio.Virtual.Tests
             Assert.StartsWith("101", retorno.DescricaoRetorno);
             Assert.NotNull(EmissorCTe.Valor("SELECT dtcancelamento FROM conhecimento WHERE chaveacessocte = @p0", chave) as DateTime?);
             Assert.Equal("101", servico.ConsultaDocumento(chave)["cStat"].InnerText);
-            Assert.False(denovo.CodigoRetorno);
+            Assert.Equal("Documento já cancelado", denovo.DescricaoRetorno);
         }
 
         [Fact]

@@ -60,12 +60,21 @@ namespace DrateVio.Virtual.Tests
 
             Types.Retorno retorno = servico.RetornoRecepcaoDocumentoEletronico(ChaveWS, 12, Grupo, 1, 1, 1, recibo);
             string situacao = servico.ConsultaDocumento(Chave(3))["cStat"].InnerText;
+            var proc = new XmlDocument { InnerXml = servico.ExportarXmlDynamic(Grupo, 1, "SP", 12, lote, Chave(3), "2.00") };
             Types.Retorno cancelamento = servico.CancelamentoDocumentoEletronico(ChaveWS, 12, Grupo, 1, 1, 1, Emitente, 1, 1, 3, 1, "Cancelamento de teste do documento");
 
             Assert.True(retorno.CodigoRetorno, retorno.DescricaoRetorno);
             Assert.Equal("100", situacao);
+            Assert.Equal("nfeProc", proc.DocumentElement.LocalName);
+            Assert.Equal(Chave(3), proc.GetElementsByTagName("chNFe")[0].InnerText);
+            Assert.Equal("NFe" + Chave(3), proc.GetElementsByTagName("infNFe")[0].Attributes["Id"].Value);
+            Assert.Equal(proc.OuterXml, new XmlDocument { InnerXml = servico.ExportXML(Chave(3)) }.OuterXml);
             Assert.True(cancelamento.CodigoRetorno, cancelamento.DescricaoRetorno);
             Assert.Equal("101", servico.ConsultaDocumento(Chave(3))["cStat"].InnerText);
+            var procCanc = new XmlDocument { InnerXml = servico.ExportarXmlDynamic(Grupo, 1, "SP", 12, lote, Chave(3), "2.00") };
+            Assert.Equal("procCancNFe", procCanc.DocumentElement.LocalName);
+            Assert.Equal(Chave(3), procCanc.SelectSingleNode("//*[local-name()='retCancNFe']//*[local-name()='chNFe']").InnerText);
+            Assert.NotEmpty(procCanc.SelectSingleNode("//*[local-name()='retCancNFe']//*[local-name()='nProt']").InnerText);
         }
 
         static object Valor(string sql, params object[] valores)

@@ -179,8 +179,11 @@ public class DrateVioVirtual : WebService
             var lote = new BLL.DocumentoEletronicoLote(DALConnections.ConnectionString);
             long numeroLote = lote.SelectNumeroLote(pGrupo, pEmpresa, estado.Sigla, pTipoDocumento, recibo, Types.Unidade_Parametro.Emitirdocumentoeletronico);
             lote.UpdateStatus(pGrupo, pEmpresa, pTipoDocumento, recibo, int.Parse(retorno.cStat), retorno.xMotivo, DateTime.Now);
-            new BLL.XmlDocumentoEletronicoLote().UpdateRetornoProcessamento(pGrupo, pEmpresa, estado.Sigla, pTipoDocumento, numeroLote,
-                                                                             XmlDe(typeof(TRetConsReciCTe), retorno, "http://www.portalfiscal.inf.br/cte").OuterXml);
+            string xmlRetorno = XmlDe(typeof(TRetConsReciCTe), retorno, "http://www.portalfiscal.inf.br/cte").OuterXml;
+            // The NF-e batch comes back through the CT-e service; it is kept as the retConsReciNFe that ExportXML reads.
+            if (pTipoDocumento == 12)
+                xmlRetorno = xmlRetorno.Replace("portalfiscal.inf.br/cte", "portalfiscal.inf.br/nfe").Replace("ReciCTe", "ReciNFe").Replace("protCTe", "protNFe").Replace("chCTe", "chNFe");
+            new BLL.XmlDocumentoEletronicoLote().UpdateRetornoProcessamento(pGrupo, pEmpresa, estado.Sigla, pTipoDocumento, numeroLote, xmlRetorno);
 
             // 104: lote processado; each protocol carries the document's own answer.
             if (retorno.protCTe != null)
@@ -288,7 +291,8 @@ public class DrateVioVirtual : WebService
             var cancelamento = new BLL.DocumentoEletronicoCancelamento();
             if (!cancelamento.DocumentoEletronicoAutorizado(pTipoDocumento, pGrupo, pEmpresa, pFilial, pUnidade, pCnpjCpfCodigoEmissorDocumento, pDiferenciadorNumero, pSerie, pNumero))
                 return Retorno(false, "Documento não autorizado");
-            if (cancelamento.VerificaCancelamentoAnterior(pTipoDocumento, pGrupo, pEmpresa, pFilial, pUnidade, pCnpjCpfCodigoEmissorDocumento, pDiferenciadorNumero, pSerie, pNumero))
+            // A CT-e's cancellation row holds no CNPJ (InsertByWSCTe), so only an NF-e's is matched on it.
+            if (cancelamento.VerificaCancelamentoAnterior(pTipoDocumento, pGrupo, pEmpresa, pFilial, pUnidade, pTipoDocumento == 12 ? pCnpjCpfCodigoEmissorDocumento : string.Empty, pDiferenciadorNumero, pSerie, pNumero))
                 return Retorno(false, "Documento já cancelado");
 
             Types.Estado_ParametroDocumentoEletronico estado = Estado(pTipoDocumento, ServicoCancelamento);
@@ -301,16 +305,18 @@ public class DrateVioVirtual : WebService
             if (pTipoDocumento == 12)
             {
                 var servico = new DrateVio.Virtual.Services.NFe.Cancelamento.CancelamentoNFe();
-                TRetCancNFeInfCanc infCanc = servico.RetornaCancelaNFe(servico.WSCancelaNFe(xmlEnvio, estado, pGrupo, pEmpresa));
-                xmlRetorno = XmlDe(typeof(TRetCancNFeInfCanc), infCanc, "http://www.portalfiscal.inf.br/nfe").OuterXml;
+                TRetCancNFe retCanc = servico.WSCancelaNFe(xmlEnvio, estado, pGrupo, pEmpresa);
+                TRetCancNFeInfCanc infCanc = servico.RetornaCancelaNFe(retCanc);
+                xmlRetorno = XmlDe(typeof(TRetCancNFe), retCanc, "http://www.portalfiscal.inf.br/nfe").OuterXml;
                 cancelamento.InsertByWSNFe(infCanc, pTipoDocumento, pGrupo, pEmpresa, pFilial, pUnidade, pCnpjCpfCodigoEmissorDocumento, pDiferenciadorNumero, pSerie, pNumero, pCodigoUsuario, pJustificativa, xmlEnvio.OuterXml, xmlRetorno);
                 cStat = infCanc.cStat; xMotivo = infCanc.xMotivo; nProt = string.IsNullOrEmpty(infCanc.nProt) ? 0 : long.Parse(infCanc.nProt); dhRecbto = infCanc.dhRecbto;
             }
             else
             {
                 var servico = new DrateVio.Virtual.Services.CTe.Cancelamento.CancelamentoCTe();
-                TRetCancCTeInfCanc infCanc = servico.RetornaCancelaCTe(servico.WSCancelaCTe(xmlEnvio, Configuracoes.AmbienteEmissao, estado, pGrupo, pEmpresa));
-                xmlRetorno = XmlDe(typeof(TRetCancCTeInfCanc), infCanc, "http://www.portalfiscal.inf.br/cte").OuterXml;
+                TRetCancCTe retCanc = servico.WSCancelaCTe(xmlEnvio, Configuracoes.AmbienteEmissao, estado, pGrupo, pEmpresa);
+                TRetCancCTeInfCanc infCanc = servico.RetornaCancelaCTe(retCanc);
+                xmlRetorno = XmlDe(typeof(TRetCancCTe), retCanc, "http://www.portalfiscal.inf.br/cte").OuterXml;
                 cancelamento.InsertByWSCTe(infCanc, pTipoDocumento, pGrupo, pEmpresa, pFilial, pUnidade, pDiferenciadorNumero, pSerie, pNumero, pCodigoUsuario, pJustificativa, xmlEnvio.OuterXml, xmlRetorno);
                 cStat = infCanc.cStat; xMotivo = infCanc.xMotivo; nProt = string.IsNullOrEmpty(infCanc.nProt) ? 0 : long.Parse(infCanc.nProt); dhRecbto = infCanc.dhRecbto;
             }
@@ -409,7 +415,7 @@ public class DrateVioVirtual : WebService
     [WebMethod]
     public string ExportXML(string ChaveAcesso)
     {
-        Types.XmlDocumentoEletronicoLote lote = new BLL.XmlDocumentoEletronicoLote().SelectXmlEnvio(ChaveAcesso);
+        Types.DocumentoEletronicoLote_Documento lote = new BLL.DocumentoEletronicoLote_Documento().Select(ChaveAcesso);
         return new DrateVio.ExportXML(DALConnections.ConnectionString, UrlServico())
             .GetXmlChaveAcesso(lote.Grupo, lote.Empresa, lote.UF, lote.TipoDocumento, lote.NumeroLote, ChaveAcesso).OuterXml;
     }

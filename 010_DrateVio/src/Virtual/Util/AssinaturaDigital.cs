@@ -170,6 +170,9 @@ namespace DrateVio.Virtual.Util
                     reference.Uri = string.Format("#{0}", attributeZero["Id"].InnerText);
                     reference.AddTransform(envelopedSignature);
                     reference.AddTransform(canonicalizedXml);
+                    // The layouts sign with RSA-SHA1 and SHA1, which net48's SignedXml no longer takes by default.
+                    reference.DigestMethod = SignedXml.XmlDsigSHA1Url;
+                    signedXml.SignedInfo.SignatureMethod = SignedXml.XmlDsigRSASHA1Url;
 
                     signedXml.SigningKey = certificadoDigital.PrivateKey;                   
                     signedXml.AddReference(reference);
@@ -225,6 +228,8 @@ namespace DrateVio.Virtual.Util
 
                 reference.AddTransform(envelopedSignature);
                 reference.AddTransform(canonicalizedXml);
+                reference.DigestMethod = SignedXml.XmlDsigSHA1Url;
+                signedXml.SignedInfo.SignatureMethod = SignedXml.XmlDsigRSASHA1Url;
 
                 signedXml.AddReference(reference);
                 keyInfo.AddClause(new KeyInfoX509Data(certificadoDigital));
