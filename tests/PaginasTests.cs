@@ -194,11 +194,11 @@ namespace DrateVio.Virtual.Tests
             }
         }
 
-        static void Documento(int numero, string chave, byte[] pdf)
+        static void Documento(int numero, string chave, byte[] pdf, int tipo = 6)
         {
             Banco.Executar("INSERT INTO conhecimento (grupo, empresa, filial, unidade, diferenciadornumero, serie, numero, tipodocumento, dtemissao, usuario, " +
-                           "emissaoeletronica, situacaocte, chaveacessocte, conteudopdf, valortotalprestacao) VALUES (@p0, 1, 1, 1, 1, 1, @p1, 6, now(), 5, 1, 3, @p2, @p3, 100)",
-                           G, numero, chave, pdf);
+                           "emissaoeletronica, situacaocte, chaveacessocte, conteudopdf, valortotalprestacao) VALUES (@p0, 1, 1, 1, 1, 1, @p1, @p4, now(), 5, 1, 3, @p2, @p3, 100)",
+                           G, numero, chave, pdf, tipo);
             Banco.Executar("INSERT INTO fatura_composicao (grupo, empresa, filial, unidade, sequencia, grupodocumentoorigem, empresadocumentoorigem, filialdocumentoorigem, " +
                            "unidadedocumentoorigem, diferenciadornumerodocumentoorigem, seriedocumentoorigem, numerosequenciadocumentoorigem) VALUES (@p0, 1, 1, 1, 1, @p0, 1, 1, 1, 1, 1, @p1)",
                            G, numero);
@@ -206,7 +206,8 @@ namespace DrateVio.Virtual.Tests
 
         /// <summary>
         /// CT-e 21 has its PDF stored; CT-e 22 has none and is rendered from the unit's electronic
-        /// document form. Both end up in one PDF, in number order.
+        /// document form; a recibo (8) and a CRT (13) without access keys have theirs stored. All end
+        /// up in one PDF, by type and number.
         /// </summary>
         [Fact]
         public void DocumentosDaFaturaNumPdfSoGuardadoEGerado()
@@ -217,13 +218,17 @@ namespace DrateVio.Virtual.Tests
             PaginasCopia.Formulario("CtePaginas.rpt");
             Documento(21, "35300111222333000181570010000000211000000210", PdfGuardado("DACTE GUARDADO 21"));
             Documento(22, "35300111222333000181570010000000221000000220", null);
+            Documento(23, null, PdfGuardado("RECIBO GUARDADO 23"), 8);
+            Documento(24, null, PdfGuardado("CRT GUARDADO 24"), 13);
             string texto = "CTE|" + G + "|1|1|1|1", q = PaginasCopia.Q(texto);
             PaginasCopia.ApagarTemp(q + ".pdf");
 
             string[] paginas = PaginasCopia.Textos(PaginasCopia.Redirecionado(PaginasCopia.Pagina("CopiaCte.aspx", texto), q + ".pdf"));
 
-            Assert.Equal(2, paginas.Length);
+            Assert.Equal(4, paginas.Length);
             Assert.Contains("DACTE GUARDADO 21", paginas[0]);
+            Assert.Contains("RECIBO GUARDADO 23", paginas[2]);
+            Assert.Contains("CRT GUARDADO 24", paginas[3]);
             Assert.Contains("rio: CtePaginas.rpt", paginas[1]);
             Assert.Contains("Arquivo gerado: CT-e_22-35300111222333000181570010000000221000000220.pdf", paginas[1]);
             Assert.Contains("Grupo = " + G, paginas[1]);
@@ -240,12 +245,14 @@ namespace DrateVio.Virtual.Tests
             Banco.Executar("DELETE FROM arquivo.solicitacao_item_parametro WHERE idsolicitacaoitem IN (SELECT id FROM arquivo.solicitacao_item WHERE grupo = @p0)", G);
             Banco.Executar("DELETE FROM arquivo.solicitacao WHERE id IN (SELECT idsolicitacao FROM arquivo.solicitacao_item WHERE grupo = @p0)", G);
             Banco.Executar("DELETE FROM arquivo.solicitacao_item WHERE grupo = @p0", G);
+            Banco.Executar("DELETE FROM conhecimento WHERE grupo = @p0", G);
             PaginasCopia.Formulario("SolicitacaoPaginas.rpt");
         }
 
         /// <summary>
-        /// A stored request of one CT-e item with its own parameters, merged into the request's
-        /// file and served inline (1), as an attachment (2) or by redirect (3).
+        /// A stored request of two CT-e items of the same number, the first in series 1 with its own
+        /// parameters and access key, the second in series 2; merged into the request's file in
+        /// their order and served inline (1), as an attachment (2) or by redirect (3).
         /// </summary>
         [Theory]
         [InlineData(1, "inline")]
@@ -259,6 +266,13 @@ namespace DrateVio.Virtual.Tests
             long item = PaginasCopia.Inserir("INSERT INTO arquivo.solicitacao_item (idsolicitacao, sequencia, tipodocumento, grupo, empresa, filial, unidade, diferenciadornumero, serie, " +
                                         "numeroinicial, numerofinal, codigousuario, nomerelatorio, importarparametro) VALUES (@p0, 1, 6, @p1, 1, 1, 1, 1, 1, 31, 31, 5, 'SolicitacaoPaginas.rpt', 0) RETURNING id",
                                         id, G);
+            long item2 = PaginasCopia.Inserir("INSERT INTO arquivo.solicitacao_item (idsolicitacao, sequencia, tipodocumento, grupo, empresa, filial, unidade, diferenciadornumero, serie, " +
+                                              "numeroinicial, numerofinal, codigousuario, nomerelatorio, importarparametro) VALUES (@p0, 2, 6, @p1, 1, 1, 1, 1, 2, 31, 31, 5, 'SolicitacaoPaginas.rpt', 0) RETURNING id",
+                                              id, G);
+            Banco.Executar("INSERT INTO arquivo.solicitacao_item_parametro (id, idsolicitacaoitem, nomeparametro, valorparametro, sequencia) " +
+                           "SELECT COALESCE(max(id), 0) + 1, @p0, 'Titulo', 'Serie 2', 1 FROM arquivo.solicitacao_item_parametro", item2);
+            Banco.Executar("INSERT INTO conhecimento (grupo, empresa, filial, unidade, diferenciadornumero, serie, numero, tipodocumento, dtemissao, usuario, emissaoeletronica, " +
+                           "situacaocte, chaveacessocte, valortotalprestacao) VALUES (@p0, 1, 1, 1, 1, 1, 31, 6, now(), 5, 1, 3, '35300111222333000181570010000000311000000310', 100)", G);
             Banco.Executar("INSERT INTO arquivo.solicitacao_item_parametro (id, idsolicitacaoitem, nomeparametro, valorparametro, sequencia) " +
                            "SELECT COALESCE(max(id), 0) + 1, @p0, 'Grupo', '{GRUPO}', 1 FROM arquivo.solicitacao_item_parametro", item);
             Banco.Executar("INSERT INTO arquivo.solicitacao_item_parametro (id, idsolicitacaoitem, nomeparametro, valorparametro, sequencia) " +
@@ -275,10 +289,14 @@ namespace DrateVio.Virtual.Tests
                 pdf = PaginasCopia.Pdf(resposta);
             }
 
-            string pagina = Assert.Single(PaginasCopia.Textos(pdf));
-            Assert.Contains("rio: SolicitacaoPaginas.rpt", pagina);
-            Assert.Contains("Grupo = " + G, pagina);
-            Assert.Contains("Titulo = Copia de teste", pagina);
+            string[] paginas = PaginasCopia.Textos(pdf);
+            Assert.Equal(2, paginas.Length);
+            Assert.Contains("rio: SolicitacaoPaginas.rpt", paginas[0]);
+            Assert.Contains("CT-e_31-35300111222333000181570010000000311000000310.pdf", paginas[0]);
+            Assert.Contains("Grupo = " + G, paginas[0]);
+            Assert.Contains("Titulo = Copia de teste", paginas[0]);
+            Assert.Contains("CT-e_31-.pdf", paginas[1]);
+            Assert.Contains("Titulo = Serie 2", paginas[1]);
         }
 
         /// <summary>

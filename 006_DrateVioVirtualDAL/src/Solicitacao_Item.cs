@@ -307,6 +307,10 @@ namespace DrateVio.Virtual.DAL
                                 {
                                     docfnc.TipoImpressao = Convert.ToInt32(dataReader["tipoimpressao"]);
                                 }
+                                if (!Convert.IsDBNull(dataReader["chaveacesso"]))
+                                {
+                                    docfnc.ChaveAcessoCte = Convert.ToString(dataReader["chaveacesso"]);
+                                }
                                 // Each of the livre01 to livre10 columns is copied only when not
                                 // null, and is otherwise left at its default.
                                 if (!Convert.IsDBNull(dataReader["livre01"]))

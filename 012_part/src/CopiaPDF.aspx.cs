@@ -260,8 +260,8 @@ public partial class CopiaPDF : System.Web.UI.Page
                                 else
                                 {
                                     // The GUID keeps documents from separate requests with the
-                                    // same number from clashing in Temp.
-                                    fName = String.Format("{0}_{1}_{2}.pdf", "DOC", doc.Numero, sGUID);
+                                    // same number from clashing in Temp, the sequence those of one request.
+                                    fName = String.Format("{0}_{1}_{2}_{3}.pdf", "DOC", doc.Numero, iCountSeq, sGUID);
                                 }
 
                                 byte[] pdfData = null;

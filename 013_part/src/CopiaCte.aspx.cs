@@ -142,8 +142,8 @@ public partial class CopiaCte : System.Web.UI.Page
 
                         // The GUID suffix keeps per-document file names unique across concurrent
                         // requests for the same access key, so one request's cleanup cannot delete
-                        // another's file.
-                        String filePath = string.Format("{0}_{1}_{2}.pdf", "DOC", itemCte.ChaveAcessoCte, docPrefix);
+                        // another's file; type, series and number part the documents without a key.
+                        String filePath = string.Format("{0}_{1}_{2}_{3}_{4}_{5}.pdf", "DOC", itemCte.ChaveAcessoCte, itemCte.TipoDocumento, itemCte.Serie, itemCte.Numero, docPrefix);
                         DrateVio.Virtual.BLL.ColdCTe cCte = new DrateVio.Virtual.BLL.ColdCTe();
 
                         // A stored PDF is preferred; generation below runs only when none is
