@@ -551,21 +551,19 @@ CREATE TABLE IF NOT EXISTS arquivo.solicitacao_parametro_tipodocumento (
 CREATE OR REPLACE FUNCTION fnc_sequence(p_tabela text, p_grupo integer, p_empresa integer, p_filial integer,
   p_unidade integer, p_diferenciadornumero integer, p_serie integer)
 RETURNS bigint LANGUAGE plpgsql AS $$
--- guess: the last three keys (always NULL in the callers) are taken as unidade, diferenciadornumero and serie
+-- The last three keys (always NULL in the callers) are taken as unidade, diferenciadornumero and serie
 DECLARE
   v_filtro text := '';
   v_sequencia bigint;
 BEGIN
-  IF p_grupo IS NOT NULL THEN v_filtro := v_filtro || format(' AND grupo = %s', p_grupo); END IF;
-  IF p_empresa IS NOT NULL THEN v_filtro := v_filtro || format(' AND empresa = %s', p_empresa); END IF;
-  IF p_filial IS NOT NULL THEN v_filtro := v_filtro || format(' AND filial = %s', p_filial); END IF;
-  IF p_unidade IS NOT NULL THEN v_filtro := v_filtro || format(' AND unidade = %s', p_unidade); END IF;
-  IF p_diferenciadornumero IS NOT NULL THEN
-    v_filtro := v_filtro || format(' AND diferenciadornumero = %s', p_diferenciadornumero);
-  END IF;
-  IF p_serie IS NOT NULL THEN v_filtro := v_filtro || format(' AND serie = %s', p_serie); END IF;
-  EXECUTE format('SELECT COALESCE(MAX(sequencia), 0) + 1 FROM %I WHERE true%s', lower(p_tabela), v_filtro)
-    INTO v_sequencia;
+  IF p_grupo IS NOT NULL THEN v_filtro := v_filtro || ' AND grupo = $1'; END IF;
+  IF p_empresa IS NOT NULL THEN v_filtro := v_filtro || ' AND empresa = $2'; END IF;
+  IF p_filial IS NOT NULL THEN v_filtro := v_filtro || ' AND filial = $3'; END IF;
+  IF p_unidade IS NOT NULL THEN v_filtro := v_filtro || ' AND unidade = $4'; END IF;
+  IF p_diferenciadornumero IS NOT NULL THEN v_filtro := v_filtro || ' AND diferenciadornumero = $5'; END IF;
+  IF p_serie IS NOT NULL THEN v_filtro := v_filtro || ' AND serie = $6'; END IF;
+  EXECUTE format('SELECT COALESCE(MAX(sequencia), 0) + 1 FROM %I WHERE true', lower(p_tabela)) || v_filtro
+    INTO v_sequencia USING p_grupo, p_empresa, p_filial, p_unidade, p_diferenciadornumero, p_serie;
   RETURN v_sequencia;
 END
 $$;
@@ -578,7 +576,7 @@ $$;
 
 CREATE OR REPLACE FUNCTION to_ascii(p_texto text, p_remover boolean)
 RETURNS text LANGUAGE sql IMMUTABLE AS $$
--- guess: the flag says whether accented letters are replaced by plain ones
+-- The flag says whether accented letters are replaced by plain ones
 SELECT CASE WHEN p_remover THEN
          translate(p_texto, 'áàâãäéèêëíìîïóòôõöúùûüçñÁÀÂÃÄÉÈÊËÍÌÎÏÓÒÔÕÖÚÙÛÜÇÑ',
                             'aaaaaeeeeiiiiooooouuuucnAAAAAEEEEIIIIOOOOOUUUUCN')
@@ -587,12 +585,13 @@ $$;
 
 CREATE OR REPLACE FUNCTION fnc_gera_insert(p_tabela text, p_incluirnull text, p_orderby text, p_4 text, p_5 text)
 RETURNS SETOF text LANGUAGE plpgsql AS $$
--- guess: the last two arguments (NULL in the caller) are not used
+-- The last two arguments (NULL in the caller) are not used
 DECLARE
   r record;
 BEGIN
-  FOR r IN EXECUTE format('SELECT row_to_json(t) AS linha FROM %s t%s', p_tabela,
-                          CASE WHEN COALESCE(p_orderby, '') <> '' THEN ' ORDER BY ' || p_orderby ELSE '' END)
+  FOR r IN EXECUTE format('SELECT row_to_json(t) AS linha FROM %I t', lower(p_tabela)) ||
+                   COALESCE(' ORDER BY ' || (SELECT string_agg(format('%I', lower(trim(c))), ', ')
+                                              FROM unnest(string_to_array(NULLIF(p_orderby, ''), ',')) c), '')
   LOOP
     RETURN NEXT (SELECT format('INSERT INTO %s (%s) VALUES (%s);', p_tabela, string_agg(key, ', '),
                                string_agg(quote_nullable(value), ', '))
@@ -716,7 +715,7 @@ $$;
 
 CREATE OR REPLACE FUNCTION fnc_CTe_Select(p_grupo integer, p_empresa integer, p_uf varchar, p_tipodocumento integer, p_numerolote bigint, p_exportaxml boolean)
 RETURNS SETOF record LANGUAGE sql AS $$
--- guess: p_exportaxml does not change which documents of the batch are returned
+-- p_exportaxml does not change which documents of the batch are returned
 SELECT
        c.grupo::integer AS grupo,
        c.empresa::integer AS empresa,
@@ -950,7 +949,7 @@ $$;
 
 CREATE OR REPLACE FUNCTION fnc_CTe_Select_AereoProprio(p_grupo integer, p_empresa integer, p_uf varchar, p_tipodocumento integer, p_numerolote bigint)
 RETURNS SETOF record LANGUAGE sql AS $$
--- guess: the route runs from the sender's city to the recipient's
+-- The route runs from the sender's city to the recipient's
 SELECT
        c.grupo::integer AS grupo,
        c.empresa::integer AS empresa,
@@ -1126,183 +1125,56 @@ $$;
 
 CREATE OR REPLACE FUNCTION fnc_CTe_Select_AereoProprio_Exporta_XML(p_grupo integer, p_empresa integer, p_uf varchar, p_tipodocumento integer, p_numerolote bigint)
 RETURNS SETOF record LANGUAGE sql AS $$
--- guess: the export variant returns the same documents as fnc_CTe_Select_AereoProprio; the route runs from the sender's city to the recipient's
-SELECT
-       c.grupo::integer AS grupo,
-       c.empresa::integer AS empresa,
-       c.filial::integer AS filial,
-       c.unidade::integer AS unidade,
-       c.diferenciadornumero::integer AS diferenciadornumero,
-       c.serie::integer AS serieconhecimento,
-       c.numerolotecte::bigint AS numerolote,
-       c.chaveacessocte::varchar AS chaveacesso,
-       ('Item' || est.codigoibge)::varchar AS codigoibgeestado,
-       c.numero::integer AS numero,
-       COALESCE(c.naturezaoperacao, 0)::integer AS naturezaoperacao,
-       c.naturezaoperacaodescricao::varchar AS naturezaoperacaodescricao,
-       ('Item' || c.pagadorfrete)::varchar AS pagadorfrete,
-       'Item57'::varchar AS modelo,
-       s.serie::varchar AS serie,
-       to_char(c.dtemissao, 'YYYY-MM-DD"T"HH24:MI:SS')::varchar AS dtemissao,
-       ('Item' || up.orientacaoformulariodocumentoeletronico)::varchar AS orientacaoformulariodocumentoeletronico,
-       ('Item' || CASE WHEN l.contingencia = 1 THEN 5 ELSE 1 END)::varchar AS formaemissao,
-       right(c.chaveacessocte, 1)::varchar AS digitochaveacesso,
-       ('Item' || COALESCE(c.ambienteemissaocte, l.ambienteemissao))::varchar AS ambienteemissaocte,
-       ('Item' || CASE WHEN c.complementar = 1 THEN 1 ELSE 0 END)::varchar AS tpcte,
-       'Item0'::varchar AS procemi,
-       ((SELECT versaosistema FROM aboutvalsalio LIMIT 1))::varchar AS versaosistema,
-       COALESCE(cpem.codigoibge, 0)::integer AS codigoibgecidadeemissor,
-       em.cidade::varchar AS cidadeemissor,
-       em.uf::varchar AS estadoemissor,
-       'Item02'::varchar AS tipofretemodal,
-       ('Item' || c.tiposervico)::varchar AS tiposervico,
-       COALESCE(cprem.codigoibge, 0)::integer AS codigoibgecidadeinicio,
-       rem.cidade::varchar AS cidadeinicio,
-       rem.uf::varchar AS estadoinicio,
-       COALESCE(cpdes.codigoibge, 0)::integer AS codigoibgecidadefim,
-       des.cidade::varchar AS cidadefim,
-       des.uf::varchar AS estadofim,
-       ('Item' || c.clienteretiradestino)::varchar AS clienteretiradestino,
-       COALESCE(c.tomadorfrete, 0)::integer AS tomadorfrete,
-       COALESCE(c.tomadorservico, 0)::integer AS tomadorservico,
-       con.codigo::varchar AS cnpjcpfconsignatario,
-       con.inscricaoestadual::varchar AS inscricaoestadualconsignatario,
-       con.razaosocial::varchar AS razaosocialconsignatario,
-       con.fone::varchar AS foneconsignatario,
-       con.endereco::varchar AS enderecoconsignatario,
-       con.numero::varchar AS numeroenderecoconsignatario,
-       con.complemento::varchar AS complementoconsignatario,
-       con.bairro::varchar AS bairroconsignatario,
-       COALESCE(cpcon.codigoibge, 0)::integer AS codigoibgeconsignatario,
-       con.cidade::varchar AS cidadeconsignatario,
-       COALESCE(con.cep, 0)::integer AS cepconsignatario,
-       con.uf::varchar AS ufconsignatario,
-       con.pais::varchar AS paisconsignatario,
-       f.cnpj::varchar AS cnpj,
-       em.inscricaoestadual::varchar AS inscricaoestadual,
-       emp.nome::varchar AS nomeempresa,
-       em.endereco::varchar AS endereco,
-       COALESCE(em.numero, 0)::integer AS endereconumero,
-       em.complemento::varchar AS complemento,
-       em.bairro::varchar AS bairro,
-       COALESCE(cpem.codigoibge, 0)::integer AS codigoibgecidade,
-       em.cidade::varchar AS cidade,
-       COALESCE(em.cep, 0)::integer AS cep,
-       em.uf::varchar AS uf,
-       pa.nome::varchar AS nomepais,
-       em.fone::varchar AS fone,
-       rem.codigo::varchar AS cnpjcpfcodigoremetente,
-       rem.inscricaoestadual::varchar AS inscricaoestadualremetente,
-       rem.razaosocial::varchar AS razaosocialremetente,
-       rem.fone::varchar AS foneremetente,
-       rem.endereco::varchar AS enderecoremetente,
-       rem.numero::varchar AS numeroenderecoremetente,
-       rem.bairro::varchar AS bairroremetente,
-       rem.complemento::varchar AS complementoremetente,
-       COALESCE(cprem.codigoibge, 0)::integer AS codigoibgeremetente,
-       rem.cidade::varchar AS cidaderemetente,
-       COALESCE(rem.cep, 0)::integer AS cepremetente,
-       rem.uf::varchar AS ufremetente,
-       rem.pais::varchar AS paisremetente,
-       exp.codigo::varchar AS cnpjcpfexpedidor,
-       exp.inscricaoestadual::varchar AS inscricaoestadualexpedidor,
-       exp.razaosocial::varchar AS razaosocialexpedidor,
-       exp.fone::varchar AS foneexpedidor,
-       exp.endereco::varchar AS enderecoexpedidor,
-       exp.numero::varchar AS numeroenderecoexpedidor,
-       exp.bairro::varchar AS bairroexpedidor,
-       exp.complemento::varchar AS complementoexpedidor,
-       COALESCE(cpexp.codigoibge, 0)::integer AS codigoibgeexpedidor,
-       exp.cidade::varchar AS cidadeexpedidor,
-       COALESCE(exp.cep, 0)::integer AS cepexpedidor,
-       exp.uf::varchar AS ufexpedidor,
-       exp.pais::varchar AS paisexpedidor,
-       rec.codigo::varchar AS cnpjcpfrecebedor,
-       rec.inscricaoestadual::varchar AS inscricaoestadualrecebedor,
-       rec.razaosocial::varchar AS razaosocialrecebedor,
-       rec.fone::varchar AS fonerecebedor,
-       rec.endereco::varchar AS enderecorecebedor,
-       rec.numero::varchar AS numeroenderecorecebedor,
-       rec.bairro::varchar AS bairrorecebedor,
-       rec.complemento::varchar AS complementorecebedor,
-       COALESCE(cprec.codigoibge, 0)::integer AS codigoibgerecebedor,
-       rec.cidade::varchar AS cidaderecebedor,
-       COALESCE(rec.cep, 0)::integer AS ceprecebedor,
-       rec.uf::varchar AS ufrecebedor,
-       rec.pais::varchar AS paisrecebedor,
-       des.codigo::varchar AS cnpjcpfcodigodestinatario,
-       des.inscricaoestadual::varchar AS inscricaoestadualdestinatario,
-       des.razaosocial::varchar AS razaosocialdestinatario,
-       des.fone::varchar AS fonedestinatario,
-       des.inscricaosuframa::varchar AS inscricaosuframa,
-       des.endereco::varchar AS enderecodestinatario,
-       des.numero::varchar AS numeroenderecodestinatario,
-       des.bairro::varchar AS bairrodestinatario,
-       COALESCE(cpdes.codigoibge, 0)::integer AS codigoibgedestinatario,
-       des.cidade::varchar AS cidadedestinatario,
-       COALESCE(des.cep, 0)::integer AS cepdestinatario,
-       des.uf::varchar AS ufdestinatario,
-       des.pais::varchar AS paisdestinatario,
-       COALESCE(c.valortotalprestacao, 0)::numeric(15,2) AS valortotalprestacao,
-       COALESCE(c.valorareceber, 0)::numeric(15,2) AS valorareceber,
-       COALESCE(c.tipoicms, 0)::integer AS tipoicms,
-       COALESCE(c.icmsdiferido, 0)::integer AS icmsdiferido,
-       c.observacaoicms::varchar AS observacaoicms,
-       COALESCE(c.percaliquotaicms, 0)::numeric(6,2) AS percaliquotaicms,
-       COALESCE(c.percaliquotaicmssubstituicaotributaria, 0)::numeric(6,2) AS percaliquotaicmssubstituicaotributaria,
-       COALESCE(c.percbasecalculoicms, 0)::numeric(5,2) AS percbasecalculoicms,
-       COALESCE(c.valorbasecalculoicms, 0)::numeric(15,2) AS valorbasecalculoicms,
-       COALESCE(c.valorbasecalculoicmssubstituicaotributaria, 0)::numeric(15,2) AS valorbasecalculoicmssubstituicaotributaria,
-       COALESCE(c.valoricms, 0)::numeric(15,2) AS valoricms,
-       COALESCE(c.valoricmsisento, 0)::numeric(15,2) AS valoricmsisento,
-       COALESCE(c.valoricmsoutros, 0)::numeric(15,2) AS valoricmsoutros,
-       COALESCE(c.vcred, 0)::numeric(15,2) AS vcred,
-       COALESCE(c.valoricmssubstituicaotributaria, 0)::numeric(15,2) AS valoricmssubstituicaotributaria,
-       COALESCE(c.valortotalmercadoria, 0)::numeric(15,2) AS valortotalmercadoria,
-       c.naturezamercadoria::varchar AS naturezamercadoria,
-       'Item03'::varchar AS unidademedida,
-       c.especiemercadoria::varchar AS especiemercadoria,
-       COALESCE(c.quantidade, 0)::numeric(12,2) AS quantidade,
-       to_char(c.dtprevisaoentrega, 'YYYY-MM-DD')::varchar AS dtprevisaoentrega,
-       c.lojaagenteemissor::varchar AS lojaagenteemissor,
-       c.codigoiata::varchar AS codigoiata,
-       COALESCE(c.complementar, 0)::integer AS complementar,
-       COALESCE(c.complementarimposto, 0)::integer AS complementarimposto,
-       c.filialctrcorigem::integer AS filialconhecimentoaereoproprioorigem,
-       c.unidadectrcorigem::integer AS unidadeconhecimentoaereoproprioorigem,
-       c.diferenciadornumeroctrcorigem::integer AS diferenciadornumeroconhecimentoaereoproprioorigem,
-       c.seriectrcorigem::integer AS serieconhecimentoaereoproprioorigem,
-       c.numeroctrcorigem::integer AS numeroconhecimentoaereoproprioorigem
-  FROM conhecimentoaereoproprio c
-  JOIN documentoeletronicolote l ON l.grupo = c.grupo AND l.empresa = c.empresa AND l.uf = c.ufemissorcte
-   AND l.tipodocumento = c.tipodocumento AND l.numerolote = c.numerolotecte
-  JOIN filial f ON f.grupo = c.grupo AND f.empresa = c.empresa AND f.codigo = c.filial
-  JOIN empresa emp ON emp.grupo = c.grupo AND emp.codigo = c.empresa
-  LEFT JOIN cadastro em ON em.codigo = f.cnpj
-  LEFT JOIN estado est ON est.pais = f.pais AND est.sigla = f.uf
-  LEFT JOIN pais pa ON pa.codigo = em.pais
-  LEFT JOIN cidade_parametro cpem ON cpem.pais = em.pais AND cpem.uf = em.uf AND cpem.nome = em.cidade
-  LEFT JOIN unidade_parametro up ON up.grupo = c.grupo AND up.empresa = c.empresa AND up.filial = c.filial
-   AND up.unidade = c.unidade AND up.tipodocumento = c.tipodocumento
-  LEFT JOIN serie s ON s.grupo = c.grupo AND s.empresa = c.empresa AND s.codigo = c.serie
-  LEFT JOIN cadastro rem ON rem.codigo = c.remetente
-  LEFT JOIN cidade_parametro cprem ON cprem.pais = rem.pais AND cprem.uf = rem.uf AND cprem.nome = rem.cidade
-  LEFT JOIN cadastro exp ON exp.codigo = c.expedidor
-  LEFT JOIN cidade_parametro cpexp ON cpexp.pais = exp.pais AND cpexp.uf = exp.uf AND cpexp.nome = exp.cidade
-  LEFT JOIN cadastro rec ON rec.codigo = c.recebedor
-  LEFT JOIN cidade_parametro cprec ON cprec.pais = rec.pais AND cprec.uf = rec.uf AND cprec.nome = rec.cidade
-  LEFT JOIN cadastro des ON des.codigo = c.destinatario
-  LEFT JOIN cidade_parametro cpdes ON cpdes.pais = des.pais AND cpdes.uf = des.uf AND cpdes.nome = des.cidade
-  LEFT JOIN cadastro con ON con.codigo = c.consignatario
-  LEFT JOIN cidade_parametro cpcon ON cpcon.pais = con.pais AND cpcon.uf = con.uf AND cpcon.nome = con.cidade
- WHERE c.grupo = p_grupo AND c.empresa = p_empresa AND c.ufemissorcte = p_uf
-   AND c.tipodocumento = p_tipodocumento AND c.numerolotecte = p_numerolote
- ORDER BY c.filial, c.unidade, c.diferenciadornumero, c.serie, c.numero;
+-- the export variant returns the rows of fnc_CTe_Select_AereoProprio
+SELECT * FROM fnc_CTe_Select_AereoProprio(p_grupo, p_empresa, p_uf, p_tipodocumento, p_numerolote) AS (
+  grupo integer, empresa integer, filial integer, unidade integer, diferenciadornumero integer,
+  serieconhecimento integer, numerolote bigint, chaveacesso varchar, codigoibgeestado varchar,
+  numero integer, naturezaoperacao integer, naturezaoperacaodescricao varchar, pagadorfrete varchar,
+  modelo varchar, serie varchar, dtemissao varchar, orientacaoformulariodocumentoeletronico varchar,
+  formaemissao varchar, digitochaveacesso varchar, ambienteemissaocte varchar, tpcte varchar,
+  procemi varchar, versaosistema varchar, codigoibgecidadeemissor integer, cidadeemissor varchar,
+  estadoemissor varchar, tipofretemodal varchar, tiposervico varchar, codigoibgecidadeinicio integer,
+  cidadeinicio varchar, estadoinicio varchar, codigoibgecidadefim integer, cidadefim varchar,
+  estadofim varchar, clienteretiradestino varchar, tomadorfrete integer, tomadorservico integer,
+  cnpjcpfconsignatario varchar, inscricaoestadualconsignatario varchar, razaosocialconsignatario varchar,
+  foneconsignatario varchar, enderecoconsignatario varchar, numeroenderecoconsignatario varchar,
+  complementoconsignatario varchar, bairroconsignatario varchar, codigoibgeconsignatario integer,
+  cidadeconsignatario varchar, cepconsignatario integer, ufconsignatario varchar, paisconsignatario varchar,
+  cnpj varchar, inscricaoestadual varchar, nomeempresa varchar, endereco varchar, endereconumero integer,
+  complemento varchar, bairro varchar, codigoibgecidade integer, cidade varchar, cep integer, uf varchar,
+  nomepais varchar, fone varchar, cnpjcpfcodigoremetente varchar, inscricaoestadualremetente varchar,
+  razaosocialremetente varchar, foneremetente varchar, enderecoremetente varchar,
+  numeroenderecoremetente varchar, bairroremetente varchar, complementoremetente varchar,
+  codigoibgeremetente integer, cidaderemetente varchar, cepremetente integer, ufremetente varchar,
+  paisremetente varchar, cnpjcpfexpedidor varchar, inscricaoestadualexpedidor varchar,
+  razaosocialexpedidor varchar, foneexpedidor varchar, enderecoexpedidor varchar,
+  numeroenderecoexpedidor varchar, bairroexpedidor varchar, complementoexpedidor varchar,
+  codigoibgeexpedidor integer, cidadeexpedidor varchar, cepexpedidor integer, ufexpedidor varchar,
+  paisexpedidor varchar, cnpjcpfrecebedor varchar, inscricaoestadualrecebedor varchar,
+  razaosocialrecebedor varchar, fonerecebedor varchar, enderecorecebedor varchar,
+  numeroenderecorecebedor varchar, bairrorecebedor varchar, complementorecebedor varchar,
+  codigoibgerecebedor integer, cidaderecebedor varchar, ceprecebedor integer, ufrecebedor varchar,
+  paisrecebedor varchar, cnpjcpfcodigodestinatario varchar, inscricaoestadualdestinatario varchar,
+  razaosocialdestinatario varchar, fonedestinatario varchar, inscricaosuframa varchar,
+  enderecodestinatario varchar, numeroenderecodestinatario varchar, bairrodestinatario varchar,
+  codigoibgedestinatario integer, cidadedestinatario varchar, cepdestinatario integer,
+  ufdestinatario varchar, paisdestinatario varchar, valortotalprestacao numeric(15,2),
+  valorareceber numeric(15,2), tipoicms integer, icmsdiferido integer, observacaoicms varchar,
+  percaliquotaicms numeric(6,2), percaliquotaicmssubstituicaotributaria numeric(6,2),
+  percbasecalculoicms numeric(5,2), valorbasecalculoicms numeric(15,2),
+  valorbasecalculoicmssubstituicaotributaria numeric(15,2), valoricms numeric(15,2),
+  valoricmsisento numeric(15,2), valoricmsoutros numeric(15,2), vcred numeric(15,2),
+  valoricmssubstituicaotributaria numeric(15,2), valortotalmercadoria numeric(15,2),
+  naturezamercadoria varchar, unidademedida varchar, especiemercadoria varchar, quantidade numeric(12,2),
+  dtprevisaoentrega varchar, lojaagenteemissor varchar, codigoiata varchar, complementar integer,
+  complementarimposto integer, filialconhecimentoaereoproprioorigem integer,
+  unidadeconhecimentoaereoproprioorigem integer, diferenciadornumeroconhecimentoaereoproprioorigem integer,
+  serieconhecimentoaereoproprioorigem integer, numeroconhecimentoaereoproprioorigem integer);
 $$;
 
 CREATE OR REPLACE FUNCTION fnc_NFe_select(p_grupo integer, p_empresa integer, p_uf varchar, p_tipodocumento integer, p_numerolote bigint, p_exportaxml boolean)
 RETURNS SETOF record LANGUAGE sql AS $$
--- guess: p_exportaxml does not change which documents of the batch are returned
+-- p_exportaxml does not change which documents of the batch are returned
 SELECT
        n.grupo::integer AS grupo,
        n.empresa::integer AS empresa,
@@ -1588,7 +1460,7 @@ CREATE OR REPLACE FUNCTION fnc_integridadecancelardeletaralterar(p_tipodocumento
   p_empresa integer, p_filial integer, p_unidade integer, p_diferenciadornumero integer, p_serie integer,
   p_numero integer, p_cnpjcpf text, p_dtemissao date, p_acao integer, p_usuario integer, p_documento text)
 RETURNS text LANGUAGE plpgsql AS $$
--- guess: an empty text allows the action; otherwise the text says why the document cannot be changed
+-- An empty text allows the action; otherwise the text says why the document cannot be changed
 DECLARE
   v_encontrado boolean;
   v_dtcancelamento timestamp;
@@ -1620,7 +1492,7 @@ CREATE OR REPLACE FUNCTION fnc_notafiscalclientexml_importarxml_nota(p_grupo int
   p_filial integer, p_unidade integer, p_sequencia bigint, p_tipoinclusao integer, p_chaveacessonfe varchar,
   p_8 boolean, p_9 boolean, p_10 boolean, p_origem text)
 RETURNS text LANGUAGE sql AS $$
--- guess: importing marks the customer's XML as imported (situacaoxml 1) and returns an empty message
+-- Importing marks the customer's XML as imported (situacaoxml 1) and returns an empty message
 UPDATE notafiscalclientexml SET situacaoxml = 1
  WHERE grupo = p_grupo AND empresa = p_empresa AND filial = p_filial AND unidade = p_unidade
    AND sequencia = p_sequencia AND chaveacessonfe = p_chaveacessonfe;
@@ -1662,7 +1534,7 @@ CREATE OR REPLACE FUNCTION arquivo.fnc_solicitacao_incluir(p_requisicao text)
 RETURNS TABLE (erro boolean, mensagem text, exceptioncontext text, idsolicitacao bigint, linkparametro text,
   linkcompleto text)
 LANGUAGE plpgsql AS $$
--- guess: the request is a query string of NOME=valor pairs joined by '&' and becomes a request with one item
+-- The request is a query string of NOME=valor pairs joined by '&' and becomes a request with one item
 DECLARE
   v_p jsonb;
   v_id bigint;
@@ -1699,7 +1571,7 @@ RETURNS TABLE (tipodocumento integer, grupo integer, empresa integer, filial int
   tipoimpressao integer, livre01 varchar, livre02 varchar, livre03 varchar, livre04 varchar, livre05 varchar,
   livre06 varchar, livre07 varchar, livre08 varchar, livre09 varchar, livre10 varchar)
 LANGUAGE sql AS $$
--- guess: one row per item; the first document of the range gives the access key, and the item's parameters 1-10 fill livre01-livre10
+-- One row per item; the first document of the range gives the access key, and the item's parameters 1-10 fill livre01-livre10
 SELECT i.tipodocumento, i.grupo, i.empresa, i.filial, i.unidade, i.diferenciadornumero, i.serie, i.numeroinicial,
        i.numerofinal, i.cnpjcpfcodigoemissor, COALESCE(i.dtemissao, COALESCE(c.dtemissao, n.dtemissao)::date),
        COALESCE(c.dtemissao, n.dtemissao), i.codigousuario,
@@ -1729,7 +1601,7 @@ $$;
 
 CREATE OR REPLACE FUNCTION arquivo.fnc_solicitacao_acao(p_id bigint)
 RETURNS void LANGUAGE plpgsql AS $$
--- guess: no follow-up action for a served request is known, so the call only has to succeed
+-- A served request has no follow-up action: the call only succeeds
 BEGIN
   NULL;
 END

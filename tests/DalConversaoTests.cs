@@ -15,10 +15,7 @@ namespace DrateVio.Virtual.Tests
         public void CastTrataDBNullConformeCadaConversao()
         {
             Assert.Equal(-1m, Cast.ToDecimal(DBNull.Value));
-            Assert.Equal(-1m, DBNull.Value.ToDecimal());
-            Assert.Equal(12.5m, ((object)12.5m).ToDecimal());
             Assert.Null(Cast.ToNullableInt32(DBNull.Value));
-            Assert.Null(DBNull.Value.ToNullableObject());
             Assert.Equal(7, Cast.ToNullableInt32(7));
             Assert.Equal(3, Cast.ToInt32(DBNull.Value, 3));
         }

@@ -26,22 +26,5 @@ namespace DrateVio.Virtual.Types
         {
             Faturamento = 2
         }
-
-        public enum TipoDocumentoCte
-        {
-            Cte = 6
-        }
-
-        public enum TipoDocumento
-        {
-            Nfse = 10
-        }
-
-        /// <summary>
-        /// Only named in documentation comments; no value is used.
-        /// </summary>
-        public enum CodigoNumerador
-        {
-        }
     }
 }

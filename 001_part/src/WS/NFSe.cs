@@ -17,19 +17,6 @@ namespace WS.NFSe {
             this.Url = "http://localhost/EDIWS/NFSe.asmx";
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("valsalio/PegarXmlEnvioPrefeitura", RequestNamespace="valsalio", ResponseNamespace="valsalio", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        public string PegarXmlEnvioPrefeitura(int pGrupo, int pEmpresa, int pFilial, int pUnidade, int pDiferenciadorNumero, int pSerie, int pNumeroSequencia) {
-            object[] results = this.Invoke("PegarXmlEnvioPrefeitura", new object[] {
-                        pGrupo,
-                        pEmpresa,
-                        pFilial,
-                        pUnidade,
-                        pDiferenciadorNumero,
-                        pSerie,
-                        pNumeroSequencia});
-            return ((string)(results[0]));
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("valsalio/GerarDANFSe", RequestNamespace="valsalio", ResponseNamespace="valsalio", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] GerarDANFSe(int pGrupo, int pEmpresa, int pFilial, int pUnidade, int pDiferenciadorNumero, int pSerie, int pNumeroSequenciaInicial) {
