@@ -57,7 +57,8 @@ namespace DrateVio.Virtual.Tests
                            "@p2, 'BR', 'SP', 'SAO PAULO', 'BR', 'RJ', 'RIO DE JANEIRO', 5353, 'PRESTACAO DE SERVICO', 0, 0, 0, 1, 0, 1, '00', 1000.00, 'CARGA GERAL', 10, 1, 'CAIXA', 0, 'SEGURADORA TESTE', '123', 1000.00)",
                            Grupo, numero, Chave(numero));
             Banco.Executar("INSERT INTO conhecimento_notafiscal (grupo, empresa, filial, unidade, diferenciadornumero, serie, numero, serienotafiscal, numeronotafiscal, dtemissao, " +
-                           "valorproduto, valormercadoria, naturezaoperacao, peso, modelo) VALUES (@p0, 1, 1, 1, 1, 1, @p1, '1', 5000 + @p1, current_date, 1000.00, 1000.00, 5102, 10, '01')",
+                           "valorbasecalculoicms, valorbasecalculoicmssubstituicaotributaria, valorproduto, valormercadoria, naturezaoperacao, peso, modelo) " +
+                           "VALUES (@p0, 1, 1, 1, 1, 1, @p1, '1', 5000 + @p1, current_date, 3150.80, 0, 1000.00, 1000.00, 5102, 10, '01')",
                            Grupo, numero);
             var lote = new Devart.Data.PostgreSql.PgSqlCommand("SELECT fnc_cte_documentoeletronicolote_insert(@p0, 1, 1, 1, 6, 1, 50)", new Devart.Data.PostgreSql.PgSqlConnection(Banco.Conexao));
             lote.Parameters.AddWithValue("@p0", Grupo);
@@ -118,6 +119,7 @@ namespace DrateVio.Virtual.Tests
             Assert.Equal("enviCTe", envio.DocumentElement.LocalName);
             Assert.Equal("CTe" + EmissorCTe.Chave(101), envio.GetElementsByTagName("infCte")[0].Attributes["Id"].Value);
             Assert.Single(envio.GetElementsByTagName("Signature", "http://www.w3.org/2000/09/xmldsig#"));
+            Assert.Equal("0.00", envio.GetElementsByTagName("vBCST")[0].InnerText);
             Assert.Equal("http://www.w3.org/2000/09/xmldsig#rsa-sha1", ((XmlElement)envio.GetElementsByTagName("SignatureMethod", "http://www.w3.org/2000/09/xmldsig#")[0]).GetAttribute("Algorithm"));
             // Before its receipt the document reads as sent, here and, on the EDIWS route, through the web host.
             Assert.Equal(long.Parse(EmissorCTe.Recibo(lote)), Banco.Servico().SelectDocumentoByChaveAcesso(EmissorCTe.Chave(101)).NumeroReciboEntrega);

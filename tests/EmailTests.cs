@@ -58,6 +58,7 @@ namespace DrateVio.Virtual.Tests
                 pop3.Quit();
 
                 Assert.Equal("NF-e 123", mime.Assunto);
+                Assert.Equal("xml@transportes.com.br", mime.Destinatario.Single());
                 Assert.Equal("nfe123@fornecedor.com.br", mime.MensagemID);
                 MIMEHelper.MIMEPart anexo = mime.MIMEParts.Single(p => p.Filename == "nfe123.xml");
                 Assert.Equal("attachment", anexo.Content_Disposition);

@@ -17,7 +17,11 @@ namespace DrateVio.Virtual.Tests
             Banco.Executar("DELETE FROM usuario WHERE codigo = 9205");
             Banco.Executar("INSERT INTO usuario (codigo, loginusuario, ativoinativo, nomecompleto) VALUES (9205, 'teste', 1, 'USUARIO TESTE')");
 
+            // First call in the process, without a connection string: the configured one serves.
+            Log.GravarMensagem(6, new Exception("SMTP recusou"), 9205, rotina + " configurada", new[] { "Lote 7505" });
             Log.GravarMensagem(6, new Exception("SMTP recusou"), 9205, rotina, Banco.Conexao, "Lote 12", "Chave 35");
+
+            Assert.Equal("9205 - USUARIO TESTE", BancoDiversos.Valor("SELECT usuariosistema FROM logsistema WHERE rotina = @p0", rotina + " configurada"));
 
             Assert.Equal(4L, Convert.ToInt64(BancoDiversos.Valor("SELECT sistema FROM logsistema WHERE rotina = @p0", rotina)));
             Assert.Equal("9205 - USUARIO TESTE", BancoDiversos.Valor("SELECT usuariosistema FROM logsistema WHERE rotina = @p0", rotina));

@@ -181,7 +181,7 @@ namespace DrateVio.Virtual.Tests
     {
         const int G = 9110;
 
-        static byte[] PdfGuardado(string texto)
+        internal static byte[] PdfGuardado(string texto)
         {
             using (var ms = new MemoryStream())
             {
@@ -250,9 +250,10 @@ namespace DrateVio.Virtual.Tests
         }
 
         /// <summary>
-        /// A stored request of two CT-e items of the same number, the first in series 1 with its own
-        /// parameters and access key, the second in series 2; merged into the request's file in
-        /// their order and served inline (1), as an attachment (2) or by redirect (3).
+        /// A stored request of three CT-e items of the same number, the first in series 1 with its own
+        /// parameters and access key, the second in series 2, the third in series 3 with its PDF
+        /// stored; merged into the request's file in their order and served inline (1), as an
+        /// attachment (2) or by redirect (3).
         /// </summary>
         [Theory]
         [InlineData(1, "inline")]
@@ -269,6 +270,11 @@ namespace DrateVio.Virtual.Tests
             long item2 = PaginasCopia.Inserir("INSERT INTO arquivo.solicitacao_item (idsolicitacao, sequencia, tipodocumento, grupo, empresa, filial, unidade, diferenciadornumero, serie, " +
                                               "numeroinicial, numerofinal, codigousuario, nomerelatorio, importarparametro) VALUES (@p0, 2, 6, @p1, 1, 1, 1, 1, 2, 31, 31, 5, 'SolicitacaoPaginas.rpt', 0) RETURNING id",
                                               id, G);
+            PaginasCopia.Inserir("INSERT INTO arquivo.solicitacao_item (idsolicitacao, sequencia, tipodocumento, grupo, empresa, filial, unidade, diferenciadornumero, serie, " +
+                                 "numeroinicial, numerofinal, codigousuario, nomerelatorio, importarparametro) VALUES (@p0, 3, 6, @p1, 1, 1, 1, 1, 3, 31, 31, 5, 'SolicitacaoPaginas.rpt', 0) RETURNING id",
+                                 id, G);
+            Banco.Executar("INSERT INTO conhecimento (grupo, empresa, filial, unidade, diferenciadornumero, serie, numero, tipodocumento, dtemissao, usuario, emissaoeletronica, " +
+                           "situacaocte, conteudopdf, valortotalprestacao) VALUES (@p0, 1, 1, 1, 1, 3, 31, 6, now(), 5, 1, 3, @p1, 100)", G, CopiaCteTests.PdfGuardado("DACTE GUARDADO 3/31"));
             Banco.Executar("INSERT INTO arquivo.solicitacao_item_parametro (id, idsolicitacaoitem, nomeparametro, valorparametro, sequencia) " +
                            "SELECT COALESCE(max(id), 0) + 1, @p0, 'Titulo', 'Serie 2', 1 FROM arquivo.solicitacao_item_parametro", item2);
             Banco.Executar("INSERT INTO conhecimento (grupo, empresa, filial, unidade, diferenciadornumero, serie, numero, tipodocumento, dtemissao, usuario, emissaoeletronica, " +
@@ -290,13 +296,14 @@ namespace DrateVio.Virtual.Tests
             }
 
             string[] paginas = PaginasCopia.Textos(pdf);
-            Assert.Equal(2, paginas.Length);
+            Assert.Equal(3, paginas.Length);
             Assert.Contains("rio: SolicitacaoPaginas.rpt", paginas[0]);
             Assert.Contains("CT-e_31-35300111222333000181570010000000311000000310.pdf", paginas[0]);
             Assert.Contains("Grupo = " + G, paginas[0]);
             Assert.Contains("Titulo = Copia de teste", paginas[0]);
             Assert.Contains("CT-e_31-.pdf", paginas[1]);
             Assert.Contains("Titulo = Serie 2", paginas[1]);
+            Assert.Contains("DACTE GUARDADO 3/31", paginas[2]);
         }
 
         /// <summary>

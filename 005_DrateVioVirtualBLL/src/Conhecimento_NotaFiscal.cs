@@ -102,8 +102,7 @@ namespace DrateVio.Virtual.BLL
                         itemNF.dEmi = nf.DtEmissaoNotaFical;
                         itemNF.vBC = nf.ValorBaseCalculoICMSNotaFiscal.ToString("0.00", CultureInfo.InvariantCulture);
                         itemNF.vICMS = nf.ValorICMSNotaFiscal.ToString("0.00", CultureInfo.InvariantCulture);
-                        // The substitution base is filled from the same ICMS base value as vBC.
-                        itemNF.vBCST = nf.ValorBaseCalculoICMSNotaFiscal.ToString("0.00", CultureInfo.InvariantCulture);
+                        itemNF.vBCST = nf.ValorBaseCalculoICMSSubstituicaoTributariaNotaFiscal.ToString("0.00", CultureInfo.InvariantCulture);
                         itemNF.vST = nf.ValorICMSSubstituicaoTributariaNotaFiscal.ToString("0.00", CultureInfo.InvariantCulture);
                         itemNF.vProd = nf.ValorProdutoNotaFiscal.ToString("0.00", CultureInfo.InvariantCulture);
                         itemNF.vNF = nf.ValorMercadoriaNotaFiscal.ToString("0.00", CultureInfo.InvariantCulture);

@@ -269,12 +269,10 @@ public partial class CopiaPDF : System.Web.UI.Page
                                 #region Gerar PDF
                                 if (doc.TipoDocumento != 999)
                                 {
-                                    // The result of SelectPDF is not assigned, so pdfData is still
-                                    // null and GerarPDF always runs.
                                     if (doc.Numero == doc.NumeroSequenciaFinal && doc.NumeroSequenciaFinal != null)
                                     {
                                         DrateVio.Virtual.BLL.ColdCTe objColdCTe = new DrateVio.Virtual.BLL.ColdCTe();
-                                        objColdCTe.SelectPDF(doc.TipoDocumento, doc.Grupo, doc.Empresa, doc.Filial, doc.Unidade, doc.DiferenciadorNumero, doc.Serie, doc.Numero, null);
+                                        pdfData = objColdCTe.SelectPDF(doc.TipoDocumento, doc.Grupo, doc.Empresa, doc.Filial, doc.Unidade, doc.DiferenciadorNumero, doc.Serie, doc.Numero, null);
                                     }
                                 }
 

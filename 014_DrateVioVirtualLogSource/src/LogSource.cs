@@ -28,7 +28,7 @@ namespace DrateVio.Virtual.LogSource
 
     public static class Log
     {
-        private static PgSqlConnection connection = new PgSqlConnection();
+        private static PgSqlConnection connection;
         public static void GravarMensagem(int pTipoDocumento, Exception pExcecao, int pUsuario, string pNomeRotina, string connectionString, params string[] pDadosOpcionais)
         {
             // Replaces the shared connection for every later call on any thread, so the last
@@ -45,9 +45,7 @@ namespace DrateVio.Virtual.LogSource
             sqlScript.Append("RETURNING sequencia; ");
 
             var con = new PgSqlConnection(Krypto.TextDecrypt(ConfigurationManager.ConnectionStrings["default"].ConnectionString));                   
-            // The field is assigned at type load and never set to null here, so the command always
-            // runs on it and the decrypted configuration connection is only built, never used.
-            using (var comando = new PgSqlCommand(sqlScript.ToString(), connection ?? con))
+            using (var comando = new PgSqlCommand(sqlScript.ToString(), connection = connection ?? con))
             {
                 var codigoSistema = BuscaCodigoSistema(pTipoDocumento);
                 // Looked up before the insert opens the connection, because BuscaUsuario opens and
@@ -73,9 +71,6 @@ namespace DrateVio.Virtual.LogSource
                 // caller and a lost record leaves no trace.
                 try
                 {
-                    // Opens the shared static field, not the local connection built from the
-                    // configuration string, so one of the public overloads must have run first to
-                    // set it.
                     connection.Open();
                     comando.ExecuteNonQuery();
                 }

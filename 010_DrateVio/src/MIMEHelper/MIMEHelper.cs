@@ -494,8 +494,8 @@ namespace MIMEHelper
 
             // Without Multiline or IgnoreCase this matches the first literal "To: ", and
             // Singleline lets a folded list continue over CRLFs up to a line not ending in "," or
-            // a space; the final character is left out of the group.
-            rgxMIMEDefaults = new Regex(@"\bTo: (.*?)[^, ]\r\n", RegexOptions.Singleline);
+            // a space.
+            rgxMIMEDefaults = new Regex(@"\bTo: (.*?[^, ])\r\n", RegexOptions.Singleline);
             sTo = rgxMIMEDefaults.Match(mimeReader).Groups[1].Value;
             sTo = sTo.Replace("\r\n", string.Empty).Replace("\t", string.Empty).Replace("\"", string.Empty);
 
