@@ -35,7 +35,7 @@ public class PDF
                     // The unit parameters are loaded only when the caller supplied neither a form
                     // name nor an uploaded template. Those are the only paths that read them
                     // further down.
-                    if (pIdRelatorio_Upload == 0)
+                    if ((pIdRelatorio_Upload ?? 0) == 0)
                     {
                         // The return value is not used. The call is made for the Unidade_Parametro
                         // form names read further down, and they are read only on the branch where
@@ -87,7 +87,7 @@ public class PDF
                 byte[] arquivoRPT = null;
                 // With no upload id, the template is read from disk under the system path. With an
                 // upload id, it comes from the stored revision bytes.
-                if (pIdRelatorio_Upload == 0)
+                if ((pIdRelatorio_Upload ?? 0) == 0)
                 {
                     //nome formulario na chamada da NF-e, DACTE, CT-e, MDF-e, NFS-e, Carta de correção e documentoeletronico
                     if (!String.IsNullOrEmpty(pNomeFormulario))
