@@ -123,6 +123,11 @@ public partial class CopiaCte : System.Web.UI.Page
             catch (Exception ex)
             {
                 Console.Error.WriteLine("Erro: " + ex.ToString());
+                Response.ClearHeaders();
+                Response.Clear();
+                Response.StatusCode = 500;
+                Response.ContentType = "text/plain";
+                Response.Write("Erro ao gerar o arquivo zip.");
             }
             finally
             {
