@@ -152,6 +152,11 @@ public class CopiaCte : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
         }
         catch (Exception ex) {
             Console.Error.WriteLine("Erro: " + ex);
+            Response.ClearHeaders();
+            Response.Clear();
+            Response.StatusCode = 500;
+            Response.ContentType = "text/plain";
+            Response.Write("Erro ao gerar o arquivo.");
         }
         finally {
             // Ending the response stops the page lifecycle, so no page markup is appended after
