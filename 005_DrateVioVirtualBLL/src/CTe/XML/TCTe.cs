@@ -10,7 +10,7 @@ namespace DrateVio.Virtual.BLL.CTe.XML
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://www.portalfiscal.inf.br/cte", TypeName = "Cte")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://www.portalfiscal.inf.br/cte", TypeName = "CTe")]
     public partial class TCTe
     {
 
