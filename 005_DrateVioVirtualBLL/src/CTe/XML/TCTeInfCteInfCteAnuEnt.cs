@@ -8,7 +8,7 @@ namespace DrateVio.Virtual.BLL.CTe.XML {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.portalfiscal.inf.br/cte")]
-    [System.Xml.Serialization.XmlRootAttribute("infCTeAnuEnt", Namespace="")]
+    [System.Xml.Serialization.XmlRootAttribute("infCTeAnuEnt", Namespace="http://www.portalfiscal.inf.br/cte")]
     public class TCTeInfCteInfCteAnuEnt {
         
         private object chCteField;
@@ -16,6 +16,7 @@ namespace DrateVio.Virtual.BLL.CTe.XML {
         private string dEmiField;
         
         /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(typeof(string))]
         public object chCte {
             get {
                 return this.chCteField;
