@@ -8,7 +8,7 @@ namespace DrateVio.Virtual.BLL.CTe.XML {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.portalfiscal.inf.br/cte")]
-    [System.Xml.Serialization.XmlRootAttribute("infCTeNorm", Namespace="")]
+    [System.Xml.Serialization.XmlRootAttribute("infCTeNorm", Namespace="http://www.portalfiscal.inf.br/cte")]
     public class TCTeInfCteInfCTeNorm {
         
         private TCTeInfCteInfCTeNormInfCarga infCargaField;
