@@ -1190,8 +1190,8 @@ namespace DrateVio.Virtual.BLL
                 // ComplementarValor or ComplementarImposto is 1.
                 if (cteEnvio.TpCTe == "Item2")
                 {
-                    detalhamento.Add(RetornaDetalhamentoAnulacaoDeValores(cteEnvio.Grupo, cteEnvio.Empresa, cteEnvio.Filial,
-                                                                           cteEnvio.Unidade, cteEnvio.DiferenciadorNumeroCTRCOrigem,
+                    detalhamento.Add(RetornaDetalhamentoAnulacaoDeValores(cteEnvio.Grupo, cteEnvio.Empresa, cteEnvio.FilialCTRCOrigem,
+                                                                           cteEnvio.UnidadeCTRCOrigem, cteEnvio.DiferenciadorNumeroCTRCOrigem,
                                                                            cteEnvio.SerieCTRCOrigem, cteEnvio.NumeroCTRCOrigem, cteEnvio.TipoDocumento));
                 }
                 else
