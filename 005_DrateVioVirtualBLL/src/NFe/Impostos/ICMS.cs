@@ -237,9 +237,10 @@ namespace DrateVio.Virtual.BLL.NFe.Impostos
             TNFeInfNFeDetImpostoICMSICMS51 icms = new TNFeInfNFeDetImpostoICMSICMS51();
             icms.orig = (Torig)Enum.Parse(typeof(Torig), origemSituacaoTributariaICMS);
             icms.CST = TNFeInfNFeDetImpostoICMSICMS51CST.Item51;
-            // The lookup and parse run before the specified flag is set. An empty mode code is not
-            // a key in the table, so it throws here before the flag check is reached.
-            icms.modBC = (TNFeInfNFeDetImpostoICMSICMS51ModBC)Enum.Parse(typeof(TNFeInfNFeDetImpostoICMSICMS51ModBC), modBCHash[modalidadeDeterminacaoBaseCalculoICMS].ToString());
+            // The lookup and parse run only when a mode code is given. An empty mode code is not
+            // a key in the table, so it is skipped here and the specified flag below stays false.
+            if (modalidadeDeterminacaoBaseCalculoICMS != string.Empty)
+                icms.modBC = (TNFeInfNFeDetImpostoICMSICMS51ModBC)Enum.Parse(typeof(TNFeInfNFeDetImpostoICMSICMS51ModBC), modBCHash[modalidadeDeterminacaoBaseCalculoICMS].ToString());
             // The flag is false only for an empty string. A null mode code would compare as
             // different, but it fails at the lookup above anyway.
             icms.modBCSpecified = modalidadeDeterminacaoBaseCalculoICMS != string.Empty;
