@@ -141,8 +141,8 @@ namespace DrateVio.Virtual.BLL.NFe.Impostos {
         private TNFeInfNFeDetImpostoPISPISOutr pisOutros() {
             var pisST = new TNFeInfNFeDetImpostoPISPISOutr {
                 CST = (TNFeInfNFeDetImpostoPISPISOutrCST)Enum.Parse(typeof(TNFeInfNFeDetImpostoPISPISOutrCST), string.Format("Item{0}", situacaoTributariaPIS)),
-                Items = ValorBaseCalculoPercentual(),
-                ItemsElementName = ValorBaseCalculoPercentualEstrutura(),
+                Items = (valorBasePIS == 0 && quantidadeVendidaPIS != 0) ? QuantidadeVendidaValorAliquota() : ValorBaseCalculoPercentual(),
+                ItemsElementName = (valorBasePIS == 0 && quantidadeVendidaPIS != 0) ? QuantidadeVendidaValorAliquotaEstrutura() : ValorBaseCalculoPercentualEstrutura(),
                 vPIS = valorPIS.ToString("0.00", CultureInfo.InvariantCulture)
             };
             return pisST;
