@@ -228,12 +228,11 @@ namespace DrateVio.Virtual.BLL
                 //
                 if (Doc.ValorServicoICMS > 0)
                 {
-                    // These values use ToString without a culture, unlike the totals, so their
-                    // format follows the current thread culture.
-                    RETTRANSP.vServ = Doc.ValorServicoICMS.ToString();
-                    RETTRANSP.vBCRet = Doc.ValorBaseRetencaoICMS.ToString();
-                    RETTRANSP.pICMSRet = Doc.PercAliquotaRetencaoICMS.ToString();
-                    RETTRANSP.vICMSRet = Doc.ValorICMSRetido.ToString();
+                    // These values use the invariant culture with two decimals, like the totals.
+                    RETTRANSP.vServ = Doc.ValorServicoICMS.ToString("0.00", CultureInfo.InvariantCulture);
+                    RETTRANSP.vBCRet = Doc.ValorBaseRetencaoICMS.ToString("0.00", CultureInfo.InvariantCulture);
+                    RETTRANSP.pICMSRet = Doc.PercAliquotaRetencaoICMS.ToString("0.00", CultureInfo.InvariantCulture);
+                    RETTRANSP.vICMSRet = Doc.ValorICMSRetido.ToString("0.00", CultureInfo.InvariantCulture);
                     RETTRANSP.CFOP = (TCfop)Enum.Parse(typeof(TCfop), Doc.NaturezaOperacaoRetencao);
                     RETTRANSP.cMunFG = Doc.CodigoIBGERetencao.ToString();
                 }
@@ -295,7 +294,7 @@ namespace DrateVio.Virtual.BLL
                 //
                 // Atribui os valores em LACRES
                 //
-                if (Doc.NumeroLacre != null)
+                if (!string.IsNullOrEmpty(Doc.NumeroLacre))
                 {
                     N.nLacre = Doc.NumeroLacre;
                     ListN.Add(N);
