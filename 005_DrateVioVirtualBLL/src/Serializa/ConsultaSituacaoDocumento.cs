@@ -72,9 +72,8 @@ namespace DrateVio.Virtual.BLL.Serializa
 
       DrateVio.Virtual.Types.ConsultaSituacaoDocumento consultaDocumento = new DrateVio.Virtual.Types.ConsultaSituacaoDocumento();
 
-      // The file is read by the ChaveAcesso of a new, unfilled object, not from the retornoXML
-      // argument.
-      StreamReader reader = new StreamReader(@"C:\VALSALIO\Virtual\CTe\ConsultaCTe\" + consultaDocumento.ChaveAcesso + "-sit.xml");
+      // The reply is read from the retornoXML argument.
+      StringReader reader = new StringReader(retornoXML);
 
       XmlSerializer serializer = new XmlSerializer(typeof(DrateVio.Virtual.BLL.CTe.XML.TRetConsSitCTe));
 
@@ -97,7 +96,7 @@ namespace DrateVio.Virtual.BLL.Serializa
       }
       finally
       {
-        // Runs on success or failure so the file handle is released either way.
+        // Runs on success or failure so the reader is released either way.
         reader.Close();
         reader.Dispose();
       }
