@@ -123,6 +123,9 @@ namespace DrateVio.Virtual.DAL
                 }
             }
 
+            if (sqlCampos.Length == 0)
+                return;
+
             StringBuilder sqlComando = new StringBuilder();
             sqlComando.AppendLine("UPDATE " + this.tabela + " SET");
             sqlComando.AppendLine(sqlCampos.ToString());
@@ -269,7 +272,7 @@ namespace DrateVio.Virtual.DAL
              }
              else
              {
-                 return obj;
+                 return oLista.Count > 0 ? oLista[0] : obj;
              }
          }
         public virtual bool Exists(string pWhere)
@@ -289,7 +292,7 @@ namespace DrateVio.Virtual.DAL
                 {
                     this.CreateConnection();
 
-                    retorno = Convert.ToBoolean(Convert.ToInt16(SqlCommand.ExecuteScalar()) > 0);
+                    retorno = Convert.ToBoolean(Convert.ToInt64(SqlCommand.ExecuteScalar()) > 0);
                 }
                 finally
                 {
