@@ -234,8 +234,8 @@ namespace DrateVio.Virtual.DAL
         }
 
         /// <summary>
-        /// Reads an air transport document by its access key. Only the payer is joined, so no
-        /// recipient or sender name comes from the query.
+        /// Reads an air transport document by its access key. Only the payer and the branch are
+        /// joined, so no recipient or sender name comes from the query.
         /// </summary>
         private Cadastro_Vinculo_ParametroTipoDocumento SelectAereo(String pChaveAcesso)
         {
@@ -247,17 +247,25 @@ namespace DrateVio.Virtual.DAL
 
             vComando.Append("       conhecimentoaereoproprio.cnpjcpfcodigopagadorfrete, ");
 
-            vComando.Append("       conhecimentoaereoproprio.ufemissorcte, ");
+            vComando.Append("       conhecimentoaereoproprio.ufemissorcte AS ufemissor, ");
 
             vComando.Append("       conhecimentoaereoproprio.tipodocumento, ");
 
-            vComando.Append("       conhecimentoaereoproprio.numerolotecte, ");
+            vComando.Append("       conhecimentoaereoproprio.numerolotecte AS numerolote, ");
 
-            vComando.Append("       conhecimentoaereoproprio.numeroprotocolocte, ");
+            vComando.Append("       conhecimentoaereoproprio.numeroprotocolocte AS numeroprotocolo, ");
+
+            vComando.Append("       conhecimentoaereoproprio.numero, ");
+
+            vComando.Append("       filial.cnpj, ");
 
             vComando.Append("       cadastro.nomefantasia, ");
 
             vComando.Append("       cadastro.razaosocial, ");
+
+            vComando.Append("       NULL::VARCHAR AS razaosocialdestinatario, ");
+
+            vComando.Append("       NULL::VARCHAR AS razaosocialremetente, ");
 
             // Uses the same fallback as the road query: no settings row gives 2, which is read as
             // no e-mail.
@@ -270,6 +278,14 @@ namespace DrateVio.Virtual.DAL
             vComando.Append("JOIN cadastro ");
 
             vComando.Append("    ON     cadastro.codigo = conhecimentoaereoproprio.cnpjcpfcodigopagadorfrete ");
+
+            vComando.Append("LEFT JOIN filial ");
+
+            vComando.Append("    ON filial.grupo = conhecimentoaereoproprio.grupo ");
+
+            vComando.Append("    AND filial.empresa = conhecimentoaereoproprio.empresa ");
+
+            vComando.Append("    AND filial.codigo = conhecimentoaereoproprio.filial ");
 
             vComando.Append("LEFT JOIN cadastro_vinculo_parametrotipodocumento ");
 
