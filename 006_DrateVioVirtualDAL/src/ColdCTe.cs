@@ -142,9 +142,9 @@ namespace DrateVio.Virtual.DAL
                     {
                         CreateConnection();
 
-                        // CommandBehavior.CloseConnection closes the connection when the reader is
-                        // disposed, whether or not this instance owns it.
-                        using (PgSqlDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection))
+                        // Disposing the reader leaves the connection open. The finally block closes
+                        // it only when this instance owns it.
+                        using (PgSqlDataReader reader = cmd.ExecuteReader())
                         {
                             StringBuilder sb = new StringBuilder();
                             while (reader.Read())
