@@ -60,6 +60,19 @@ namespace DrateVio.Virtual.DAL
                 connection.Close();
         }
 
+        private PgSqlDataReader ExecuteReaderOrClose(PgSqlCommand command)
+        {
+            try
+            {
+                return command.ExecuteReader();
+            }
+            catch
+            {
+                CloseConnection();
+                throw;
+            }
+        }
+
         /// <summary>
         /// Returns the CT-e access keys of the documents grouped in one invoice, chosen by group,
         /// company, branch, unit and sequence. The keys come back as a single quoted,
@@ -113,10 +126,9 @@ namespace DrateVio.Virtual.DAL
                     try
                     {
                         CreateConnection();
-                        // CloseConnection on the reader closes the connection when the reader is
-                        // disposed, even on a connection borrowed from a transaction. The finally
-                        // block below does not close it in that case, but this flag still does.
-                        using (PgSqlDataReader rd = IDbCommand.ExecuteReader(CommandBehavior.CloseConnection))
+                        // The reader leaves the connection open when disposed; the finally block
+                        // below closes it only when this class owns it.
+                        using (PgSqlDataReader rd = IDbCommand.ExecuteReader())
                         {
                             StringBuilder List = new StringBuilder();
                             while (rd.Read())
@@ -226,10 +238,10 @@ namespace DrateVio.Virtual.DAL
                     IDbCommand.CommandTimeout = 0;
 
                     // The connection is opened outside the inner try block. If ExecuteReader
-                    // throws, the finally block is never entered, so a connection this class owns
-                    // stays open.
+                    // throws, ExecuteReaderOrClose closes a connection this class owns before
+                    // rethrowing.
                     CreateConnection();
-                    using (PgSqlDataReader dr = IDbCommand.ExecuteReader())
+                    using (PgSqlDataReader dr = ExecuteReaderOrClose(IDbCommand))
                     {
                         try
                         {
@@ -347,7 +359,7 @@ namespace DrateVio.Virtual.DAL
                     IDbCommand.CommandTimeout = 0;
 
                     CreateConnection();
-                    using (PgSqlDataReader dr = IDbCommand.ExecuteReader())
+                    using (PgSqlDataReader dr = ExecuteReaderOrClose(IDbCommand))
                     {
                         try
                         {
@@ -397,9 +409,8 @@ namespace DrateVio.Virtual.DAL
 
         /// <summary>
         /// Lists authorised CT-e documents (situacaocte = 3) for a group and company, newest first.
-        /// Only a start date is applied, and it is exclusive, so documents issued on dataInicial
-        /// itself are left out. The dataFinal, tipoDocumento and cnpjCpfCodigo parameters play no
-        /// part in the query.
+        /// Issue dates are filtered by an inclusive day range. The tipoDocumento and cnpjCpfCodigo
+        /// parameters play no part in the query.
         /// </summary>
         public List<Types.ColdWeb> Select(
             int grupo,
@@ -456,7 +467,7 @@ namespace DrateVio.Virtual.DAL
             Sql.Append("                           conhecimento.empresa = @Empresa  ");
             Sql.Append("                  ) ");
             Sql.Append("                  AND ( ");
-            Sql.Append("                           conhecimento.dtemissao::DATE > @DataInicial ");
+            Sql.Append("                           conhecimento.dtemissao::DATE BETWEEN @DataInicial AND @DataFinal ");
             Sql.Append("                  ) ");
             Sql.Append("         ORDER BY dtemissao DESC");
 
@@ -467,10 +478,11 @@ namespace DrateVio.Virtual.DAL
                     IDbCommand.Parameters.Add("@Grupo", PgSqlType.Integer).Value = grupo;
                     IDbCommand.Parameters.Add("@Empresa", PgSqlType.Integer).Value = empresa;
                     IDbCommand.Parameters.Add("@DataInicial", PgSqlType.Date).Value = dataInicial;
+                    IDbCommand.Parameters.Add("@DataFinal", PgSqlType.Date).Value = dataFinal;
                     IDbCommand.CommandTimeout = 0;
 
                     CreateConnection();
-                    using (PgSqlDataReader dr = IDbCommand.ExecuteReader())
+                    using (PgSqlDataReader dr = ExecuteReaderOrClose(IDbCommand))
                     {
                         try
                         {
@@ -594,7 +606,7 @@ namespace DrateVio.Virtual.DAL
                     IDbCommand.CommandTimeout = 0;
 
                     CreateConnection();
-                    using (PgSqlDataReader dr = IDbCommand.ExecuteReader())
+                    using (PgSqlDataReader dr = ExecuteReaderOrClose(IDbCommand))
                     {
                         try
                         {
