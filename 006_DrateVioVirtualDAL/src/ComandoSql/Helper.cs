@@ -78,7 +78,7 @@ namespace DrateVio.Virtual.DAL.ComandoSql
                     resultado = Convert.ToString(pValor);
                 }
 
-                if (!pTipoCampo.ToLower().StartsWith("int")
+                if ((!pTipoCampo.ToLower().StartsWith("int") || pTipoCampo.ToLower().StartsWith("interval"))
                     && !pTipoCampo.ToLower().StartsWith("bigint")
                     && !pTipoCampo.ToLower().StartsWith("smallint")
                     && !pTipoCampo.ToLower().Equals("numeric")
@@ -106,7 +106,7 @@ namespace DrateVio.Virtual.DAL.ComandoSql
                     else
                         resultado = DateTime.Parse(resultado).ToString("yyyy-MM-dd HH:mm:ss");
                 }
-                else if (pTipoCampo.ToLower().StartsWith("int") | pTipoCampo.ToLower().StartsWith("smallint") | pTipoCampo.ToLower().StartsWith("bigint") | pTipoCampo.ToLower() == "numeric")
+                else if ((pTipoCampo.ToLower().StartsWith("int") && !pTipoCampo.ToLower().StartsWith("interval")) | pTipoCampo.ToLower().StartsWith("smallint") | pTipoCampo.ToLower().StartsWith("bigint") | pTipoCampo.ToLower() == "numeric")
                 {
                     if (pValor.GetType().IsArray)
                     {
@@ -119,7 +119,11 @@ namespace DrateVio.Virtual.DAL.ComandoSql
                         if (Convert.ToString(pValor) == string.Empty)
                             resultado = "0";
                         else
+                        {
                             resultado = pValor.ToString().Replace(',', '.');
+                            if (pValor is string && !System.Text.RegularExpressions.Regex.IsMatch(resultado, @"^\s*[-+]?([0-9]+\.?[0-9]*|\.[0-9]+)([eE][-+]?[0-9]+)?\s*$"))
+                                throw new FormatException(String.Format("Valor inválido para o tipo \"{0}\" em \"ComandoSql.Helper\"", pTipoCampo));
+                        }
                 }
                 else if (pTipoCampo.ToLower().Equals("boolean"))
                 {
@@ -142,6 +146,7 @@ namespace DrateVio.Virtual.DAL.ComandoSql
                 }
                 else if (pTipoCampo.ToLower() == "anyelement")
                 {
+                    resultado = resultado.Replace("'", "''").Replace("\\", "\\\\");
                     tipo = "::TEXT";
                 }
                 else
