@@ -75,10 +75,9 @@ namespace DrateVio.Virtual.DAL
 
 				CreateConnection();
 
-				// CloseConnection on the reader closes the connection when it is disposed, even
-				// when the connection was passed in by a caller, ending that caller's open
-				// transaction.
-				using (PgSqlDataReader reader = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection))
+				// CloseConnection on the reader closes the connection when it is disposed, but
+				// only when this instance owns the connection; a caller's connection stays open.
+				using (PgSqlDataReader reader = cmd.ExecuteReader(inTransaction ? System.Data.CommandBehavior.Default : System.Data.CommandBehavior.CloseConnection))
 				{
 					while (reader.Read())
 					{
