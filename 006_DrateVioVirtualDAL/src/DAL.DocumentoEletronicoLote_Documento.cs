@@ -589,8 +589,8 @@ namespace DrateVio.Virtual.DAL
                                 documentoEletronicoLote_Documento.Usuario = Convert.ToInt32(dataReader["usuario"]);
                                 documentoEletronicoLote_Documento.AmbienteEmissao = Convert.ToInt32(dataReader["ambienteemissao"]);
                                 // A zero protocol falls back to the batch delivery receipt. A NULL
-                                // protocol makes Convert.ToInt64 return 0, so it falls back too.
-                                documentoEletronicoLote_Documento.NumeroProtocolo = Convert.ToInt64(dataReader["numeroprotocolo"]) != 0 ?
+                                // protocol falls back too.
+                                documentoEletronicoLote_Documento.NumeroProtocolo = !Convert.IsDBNull(dataReader["numeroprotocolo"]) && Convert.ToInt64(dataReader["numeroprotocolo"]) != 0 ?
                                     Convert.ToInt64(dataReader["numeroprotocolo"]) : documentoEletronicoLote_Documento.NumeroReciboEntrega;
                                 documentos.Add(documentoEletronicoLote_Documento);
                             }
@@ -720,7 +720,7 @@ namespace DrateVio.Virtual.DAL
                                 documentoEletronicoLote_Documento.NumeroReciboEntrega = Convert.ToInt64(dataReader["numeroreciboentrega"]);
                                 documentoEletronicoLote_Documento.Usuario = Convert.ToInt32(dataReader["usuario"]);
                                 documentoEletronicoLote_Documento.AmbienteEmissao = Convert.ToInt32(dataReader["ambienteemissao"]);
-                                documentoEletronicoLote_Documento.NumeroProtocolo = Convert.ToInt64(dataReader["numeroprotocolo"]) != 0 ?
+                                documentoEletronicoLote_Documento.NumeroProtocolo = !Convert.IsDBNull(dataReader["numeroprotocolo"]) && Convert.ToInt64(dataReader["numeroprotocolo"]) != 0 ?
                                     Convert.ToInt64(dataReader["numeroprotocolo"]) : documentoEletronicoLote_Documento.NumeroReciboEntrega;
                             }
                         }
