@@ -220,15 +220,17 @@ namespace DrateVio.Virtual.DAL
                 try
                 {
                     this.CreateConnection();
-                    PgSqlDataReader drSelect = cmdSelect.ExecuteReader();
-                    // Returns true only when the row exists and its cancellation date is set. A
-                    // missing row counts as not cancelled.
-                    if (drSelect.Read())
+                    using (PgSqlDataReader drSelect = cmdSelect.ExecuteReader())
                     {
-                        return !Convert.IsDBNull(drSelect[0]);
-                    }
+                        // Returns true only when the row exists and its cancellation date is set. A
+                        // missing row counts as not cancelled.
+                        if (drSelect.Read())
+                        {
+                            return !Convert.IsDBNull(drSelect[0]);
+                        }
 
-                    return false;
+                        return false;
+                    }
                 }
                 finally
                 {
