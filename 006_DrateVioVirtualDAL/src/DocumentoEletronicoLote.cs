@@ -258,7 +258,8 @@ namespace DrateVio.Virtual.DAL
                             if (!Convert.IsDBNull(reader["dtalt"]))
                                 documentoEletronicoLote.DtAlt = Convert.ToDateTime(reader["dtalt"]);
 
-                            documentoEletronicoLote.DtEnvio = Convert.ToDateTime(reader["dtenvio"]);
+                            if (!Convert.IsDBNull(reader["dtenvio"]))
+                                documentoEletronicoLote.DtEnvio = Convert.ToDateTime(reader["dtenvio"]);
 
                             // A missing response date falls back to the insert date, so DtResposta
                             // is always set after this line.
@@ -287,9 +288,9 @@ namespace DrateVio.Virtual.DAL
                             if (!Convert.IsDBNull(reader["tempomedioresposta"]))
                                 documentoEletronicoLote.TempoMedioResposta = Convert.ToInt32(reader["tempomedioresposta"]);
 
-                            // Unlike the columns above, this one is read with no null check, so a
-                            // null codigostatusresposta fails the conversion and the whole read.
-                            documentoEletronicoLote.CodigoStatusResposta = Convert.ToInt32(reader["codigostatusresposta"]);
+                            // A null codigostatusresposta leaves the property unset.
+                            if (!Convert.IsDBNull(reader["codigostatusresposta"]))
+                                documentoEletronicoLote.CodigoStatusResposta = Convert.ToInt32(reader["codigostatusresposta"]);
 
                             list.Add(documentoEletronicoLote);
                         }
@@ -443,14 +444,13 @@ namespace DrateVio.Virtual.DAL
                                 if (!Convert.IsDBNull(reader["dtalt"]))
                                     item.DtAlt = Convert.ToDateTime(reader["dtalt"]);
 
-                                // The send and response dates are written to DtAlt, not to their
-                                // own properties. When present, the response date overwrites the
-                                // other two.
+                                // The send and response dates are written to their own
+                                // properties when present.
                                 if (!Convert.IsDBNull(reader["dtenvio"]))
-                                    item.DtAlt = Convert.ToDateTime(reader["dtenvio"]);
+                                    item.DtEnvio = Convert.ToDateTime(reader["dtenvio"]);
 
                                 if (!Convert.IsDBNull(reader["dtresposta"]))
-                                    item.DtAlt = Convert.ToDateTime(reader["dtresposta"]);
+                                    item.DtResposta = Convert.ToDateTime(reader["dtresposta"]);
 
                                 item.Usuario = Convert.ToInt32(reader["usuario"]);
 
@@ -458,7 +458,8 @@ namespace DrateVio.Virtual.DAL
 
                                 item.Unidade = Convert.ToInt32(reader["unidade"]);
 
-                                item.Situacao = Convert.ToInt32(reader["situacao"]);
+                                if (!Convert.IsDBNull(reader["situacao"]))
+                                    item.Situacao = Convert.ToInt32(reader["situacao"]);
 
                                 item.AmbienteEmissao = Convert.ToInt32(reader["ambienteemissao"]);
 
@@ -470,9 +471,10 @@ namespace DrateVio.Virtual.DAL
 
                                 item.NumeroReciboEntrega = Convert.ToInt64(reader["numeroreciboentrega"]);
 
-                                // Unlike the Select above, tempomedioresposta and
-                                // codigostatusenvio are converted with no null check here.
-                                item.TempoMedioResposta = Convert.ToInt32(reader["tempomedioresposta"]);
+                                // Unlike the Select above, codigostatusenvio is converted with
+                                // no null check here.
+                                if (!Convert.IsDBNull(reader["tempomedioresposta"]))
+                                    item.TempoMedioResposta = Convert.ToInt32(reader["tempomedioresposta"]);
 
                                 if (!Convert.IsDBNull(reader["codigostatusresposta"]))
                                     item.CodigoStatusResposta = Convert.ToInt32(reader["codigostatusresposta"]);
@@ -636,9 +638,9 @@ namespace DrateVio.Virtual.DAL
             var situacaoSQL = "3";
 
             // Only codes below 200 consult statusHash, and a code under 200 that is not one of its
-            // keys leaves the indexer returning null, so ToString throws. Codes of 200 and above
+            // keys keeps the fallback "3". Codes of 200 and above
             // keep the fallback "3" no matter what the hash holds for them.
-            if (pCodigoStatusResposta < 200)
+            if (pCodigoStatusResposta < 200 && statusHash.ContainsKey(pCodigoStatusResposta))
                 situacaoSQL = statusHash[pCodigoStatusResposta].ToString();
 
             StringBuilder strSQL = new StringBuilder();
