@@ -158,7 +158,7 @@ namespace DrateVio.Virtual.DAL
                                     TipoDocumento = pTipoDocumento,
                                     Codigo = Convert.ToInt32(dr["codigo"]),
                                     DtInc = Convert.ToDateTime(dr["dtinc"]),
-                                    DtAlt = Convert.ToDateTime(dr["dtalt"]),
+                                    DtAlt = dr["dtalt"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(dr["dtalt"]),
                                     Descricao = Convert.ToString(dr["descricao"]),
                                     Tipo = Convert.ToInt32(dr["tipo"])
                                 });
