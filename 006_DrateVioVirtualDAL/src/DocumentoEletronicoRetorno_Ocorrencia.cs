@@ -95,11 +95,12 @@ namespace DrateVio.Virtual.DAL
 						documentoEletronicoRetorno_OcorrenciaInfo.Sequencia = Convert.ToInt32(reader["sequencia"]);
 						documentoEletronicoRetorno_OcorrenciaInfo.Ocorrencia = Convert.ToInt32(reader["ocorrencia"]);
 						documentoEletronicoRetorno_OcorrenciaInfo.AtivoInativo = Convert.ToInt32(reader["ativoinativo"]);
-						// Convert.ToDateTime throws on a database null, so every date column,
-						// including the inactivation date, must be filled for the read to succeed.
+						// Convert.ToDateTime throws on a database null, so the inclusion and change
+						// dates must be filled; the inactivation date is read only when present.
 						documentoEletronicoRetorno_OcorrenciaInfo.DtInc = Convert.ToDateTime(reader["dtinc"]);
 						documentoEletronicoRetorno_OcorrenciaInfo.DtAlt = Convert.ToDateTime(reader["dtalt"]);
-						documentoEletronicoRetorno_OcorrenciaInfo.DtInativo = Convert.ToDateTime(reader["dtinativo"]);
+						if (reader["dtinativo"] != DBNull.Value)
+							documentoEletronicoRetorno_OcorrenciaInfo.DtInativo = Convert.ToDateTime(reader["dtinativo"]);
 					}
 				}
 			}
