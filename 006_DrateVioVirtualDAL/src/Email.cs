@@ -65,24 +65,24 @@ namespace DrateVio.Virtual.DAL
 
             StringBuilder strSql = new StringBuilder();
 
-            strSql.Append("SELECT * FROM fnc_CTe_envia_email(@Grupo, @Empresa, @UF, @TipoDocumento, @NumeroLote) )");
-            strSql.Append("AS( grupo int )");
-            strSql.Append("empresa int, )");
-            strSql.Append("filial int, )");
-            strSql.Append("unidade int, )");
-            strSql.Append("diferenciadornumero int, )");
-            strSql.Append("serie int, )");
-            strSql.Append("numero int, )");
-            strSql.Append("codigousuario int, )");
-            strSql.Append("dacteimpressa int, )");
-            strSql.Append("chaveacesso varchar, )");
-            strSql.Append("nomeRemetente varchar, )");
-            strSql.Append("emailRemetente varchar, )");
-            strSql.Append("nomeDestinatario varchar, )");
-            strSql.Append("emailDestinatario varchar, )");
-            strSql.Append("nomeConsignatario varchar, )");
-            strSql.Append("emailConsignatario varchar, )");
-            strSql.Append("nomePagadorFrete varchar, )");
+            strSql.Append("SELECT * FROM fnc_CTe_envia_email(@Grupo, @Empresa, @UF, @TipoDocumento, @NumeroLote) ");
+            strSql.Append("AS ( grupo int, ");
+            strSql.Append("empresa int, ");
+            strSql.Append("filial int, ");
+            strSql.Append("unidade int, ");
+            strSql.Append("diferenciadornumero int, ");
+            strSql.Append("serie int, ");
+            strSql.Append("numero int, ");
+            strSql.Append("codigousuario int, ");
+            strSql.Append("dacteimpressa int, ");
+            strSql.Append("chaveacesso varchar, ");
+            strSql.Append("nomeRemetente varchar, ");
+            strSql.Append("emailRemetente varchar, ");
+            strSql.Append("nomeDestinatario varchar, ");
+            strSql.Append("emailDestinatario varchar, ");
+            strSql.Append("nomeConsignatario varchar, ");
+            strSql.Append("emailConsignatario varchar, ");
+            strSql.Append("nomePagadorFrete varchar, ");
             strSql.Append("emailPagadorFrete varchar )");
 
             try
@@ -119,12 +119,12 @@ namespace DrateVio.Virtual.DAL
                             {
                                 DrateVio.Virtual.Types.Email email = new DrateVio.Virtual.Types.Email();
 
-                                email.ConsignatarioEmail = Convert.ToString(dr["consignatarioemail"]);
-                                email.ConsignatarioNome = Convert.ToString(dr["consignatarionome"]);
-                                email.DestinatarioEmail = Convert.ToString(dr["destinatarioemail"]);
-                                email.DestinatarioNome = Convert.ToString(dr["destinatarionome"]);
-                                email.PagadorFreteEmail = Convert.ToString(dr["pagadorfreteemail"]);
-                                email.PagadorFreteNome = Convert.ToString(dr["pagadorfretenome"]);
+                                email.ConsignatarioEmail = Convert.ToString(dr["emailconsignatario"]);
+                                email.ConsignatarioNome = Convert.ToString(dr["nomeconsignatario"]);
+                                email.DestinatarioEmail = Convert.ToString(dr["emaildestinatario"]);
+                                email.DestinatarioNome = Convert.ToString(dr["nomedestinatario"]);
+                                email.PagadorFreteEmail = Convert.ToString(dr["emailpagadorfrete"]);
+                                email.PagadorFreteNome = Convert.ToString(dr["nomepagadorfrete"]);
 
                                 retorno.Add(email);
                             }
