@@ -170,13 +170,13 @@ namespace DrateVio.Virtual.DAL
                                 DrateVio.Virtual.Types.Empresa_Configuracao.NomeValorFreteFormulaC = Convert.ToString(drd["nomevalorfreteformulac"]);
                                 DrateVio.Virtual.Types.Empresa_Configuracao.NomeValorFreteFormulaD = Convert.ToString(drd["nomevalorfreteformulad"]);
                                 // Only the integer value 1 maps to true, and any other number maps
-                                // to false. A database null makes Convert.ToInt32 return 0, which
+                                // to false. A database null is read as 0, which
                                 // gives false.
-                                DrateVio.Virtual.Types.Empresa_Configuracao.InutilizarDocumentoEletronicoAposRejeicao = Convert.ToBoolean(Convert.ToInt32(drd["inutilizardocumentoeletronicoaposrejeicao"]) == 1 ? true : false);
-                                DrateVio.Virtual.Types.Empresa_Configuracao.ConsultarStatusServicoDocumentoEletronico = Convert.ToBoolean(Convert.ToInt32(drd["consultarstatusservicodocumentoeletronico"]) == 1 ? true : false);
+                                DrateVio.Virtual.Types.Empresa_Configuracao.InutilizarDocumentoEletronicoAposRejeicao = Convert.ToBoolean((drd["inutilizardocumentoeletronicoaposrejeicao"] is DBNull ? 0 : Convert.ToInt32(drd["inutilizardocumentoeletronicoaposrejeicao"])) == 1 ? true : false);
+                                DrateVio.Virtual.Types.Empresa_Configuracao.ConsultarStatusServicoDocumentoEletronico = Convert.ToBoolean((drd["consultarstatusservicodocumentoeletronico"] is DBNull ? 0 : Convert.ToInt32(drd["consultarstatusservicodocumentoeletronico"])) == 1 ? true : false);
                                 DrateVio.Virtual.Types.Empresa_Configuracao.EnderecoServidorProxy = Convert.ToString(drd["enderecoServidorProxy"]);
-                                // A null port becomes 0 through Convert.ToInt32.
-                                DrateVio.Virtual.Types.Empresa_Configuracao.PortaServidorProxy = Convert.ToInt32(drd["portaServidorProxy"]);
+                                // A null port becomes 0.
+                                DrateVio.Virtual.Types.Empresa_Configuracao.PortaServidorProxy = drd["portaServidorProxy"] is DBNull ? 0 : Convert.ToInt32(drd["portaServidorProxy"]);
                                 DrateVio.Virtual.Types.Empresa_Configuracao.UsuarioServidorProxy = Convert.ToString(drd["usuarioServidorProxy"]);
                                 DrateVio.Virtual.Types.Empresa_Configuracao.SenhaServidorProxy = Convert.ToString(drd["senhaServidorProxy"]);
 
