@@ -66,8 +66,8 @@ namespace DrateVio.Virtual.DAL
                 cmd.Parameters.AddWithValue("@DataHora", PgSqlType.Date).Value = DateTime.Now;
                 cmd.Parameters.AddWithValue("@Computador", PgSqlType.VarChar).Value = Environment.MachineName;
                 cmd.Parameters.AddWithValue("@UsuarioSistema", PgSqlType.VarChar).Value = BuscaUsuario(pUsuario);
-                cmd.Parameters.AddWithValue("@Rotina", PgSqlType.VarChar).Value = "Erro ao envio do email: " + pExcecao.Message;
-                cmd.Parameters.AddWithValue("@Mensagem", PgSqlType.VarChar).Value = pNomeRotina;
+                cmd.Parameters.AddWithValue("@Rotina", PgSqlType.VarChar).Value = pNomeRotina;
+                cmd.Parameters.AddWithValue("@Mensagem", PgSqlType.VarChar).Value = "Erro ao envio do email: " + pExcecao.Message;
                 // Format example: message "X" with optional data "a" and "b" gives "Erro: X", a
                 // blank line, then "a" and "b" on separate lines.
                 cmd.Parameters.AddWithValue("@Contexto", PgSqlType.VarChar).Value = string.Format("Erro: {1}{0}{0}" +
@@ -219,10 +219,9 @@ namespace DrateVio.Virtual.DAL
                     // The cast requires that the scalar arrives as a boxed long.
                     long cod = (long)cmd.ExecuteScalar();
 
-                    // CriarSistema runs while this connection is still open. On an owned
-                    // connection, it calls Open again before this method's finally block closes
-                    // it.
-                    if (cod == 0) { return CriarSistema(); }
+                    // An owned connection is closed before CriarSistema, which opens it again
+                    // itself.
+                    if (cod == 0) { CloseConnection(); return CriarSistema(); }
 
                     return cod;
                 }
