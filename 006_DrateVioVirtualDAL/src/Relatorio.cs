@@ -105,7 +105,7 @@ namespace DrateVio.Virtual.DAL
                     try
                     {
                         CreateConnection();
-                        using (PgSqlDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection))
+                        using (PgSqlDataReader reader = cmd.ExecuteReader(inTransaction ? CommandBehavior.Default : CommandBehavior.CloseConnection))
                         {
                             // If more than one row matched, each row replaces the previous object,
                             // so the last row read is the one returned.
@@ -172,7 +172,7 @@ namespace DrateVio.Virtual.DAL
                     try
                     {
                         CreateConnection();
-                        using (PgSqlDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection))
+                        using (PgSqlDataReader reader = cmd.ExecuteReader(inTransaction ? CommandBehavior.Default : CommandBehavior.CloseConnection))
                         {
                             while (reader.Read())
                             {
