@@ -157,10 +157,9 @@ namespace DrateVio.Virtual.DAL
 
                         using (PgSqlDataReader reader = cmd.ExecuteReader())
                         {
-                            // The result of Read is not checked. If no row matches, reading the
-                            // fields throws, and the caller receives the wrapped exception instead
-                            // of an empty Serie.
-                            reader.Read();
+                            // If no row matches, an empty Serie is returned.
+                            if (!reader.Read())
+                                return nSerie;
 
                             nSerie.Grupo = pGrupo;
                             nSerie.Empresa = pEmpresa;
@@ -221,9 +220,10 @@ namespace DrateVio.Virtual.DAL
 
                         using (PgSqlDataReader reader = cmd.ExecuteReader())
                         {
-                            // As in Select, a missing row is not checked for and surfaces as an
-                            // exception. If several rows match, only the first is used.
-                            reader.Read();
+                            // As in Select, a missing row gives an empty Serie. If several rows
+                            // match, only the first is used.
+                            if (!reader.Read())
+                                return nSerie;
 
                             nSerie.Grupo = pGrupo;
                             nSerie.Empresa = pEmpresa;
