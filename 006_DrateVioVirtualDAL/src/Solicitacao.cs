@@ -126,7 +126,7 @@ namespace DrateVio.Virtual.DAL
                     try
                     {
                         CreateConnection();
-                        using (PgSqlDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection))
+                        using (PgSqlDataReader reader = cmd.ExecuteReader(inTransaction ? CommandBehavior.Default : CommandBehavior.CloseConnection))
                         {
                             while (reader.Read())
                             {
