@@ -126,7 +126,7 @@ namespace DrateVio.Virtual.DAL
                     try
                     {
                         CreateConnection();
-                        using (PgSqlDataReader dataReader = cmd.ExecuteReader(CommandBehavior.CloseConnection))
+                        using (PgSqlDataReader dataReader = cmd.ExecuteReader())
                         {
                             while (dataReader.Read())
                             {
@@ -253,7 +253,7 @@ namespace DrateVio.Virtual.DAL
                     try
                     {
                         CreateConnection();
-                        using (PgSqlDataReader dataReader = cmd.ExecuteReader(CommandBehavior.CloseConnection))
+                        using (PgSqlDataReader dataReader = cmd.ExecuteReader())
                         {
                             while (dataReader.Read())
                             {
@@ -410,7 +410,7 @@ namespace DrateVio.Virtual.DAL
                     try
                     {
                         CreateConnection();
-                        using (PgSqlDataReader dataReader = cmd.ExecuteReader(CommandBehavior.CloseConnection))
+                        using (PgSqlDataReader dataReader = cmd.ExecuteReader())
                         {
                             while (dataReader.Read())
                             {
