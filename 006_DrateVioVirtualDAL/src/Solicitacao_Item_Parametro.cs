@@ -101,7 +101,7 @@ namespace DrateVio.Virtual.DAL
                     try
                     {
                         CreateConnection();
-                        using (PgSqlDataReader dataReader = cmd.ExecuteReader(CommandBehavior.CloseConnection))
+                        using (PgSqlDataReader dataReader = cmd.ExecuteReader())
                         {
                             while (dataReader.Read())
                             {
