@@ -104,7 +104,7 @@ namespace DrateVio.Virtual.DAL
                     try
                     {
                         CreateConnection();
-                        using (PgSqlDataReader dataReader = cmd.ExecuteReader(CommandBehavior.CloseConnection))
+                        using (PgSqlDataReader dataReader = cmd.ExecuteReader(inTransaction ? CommandBehavior.Default : CommandBehavior.CloseConnection))
                         {
                             while (dataReader.Read())
                             {
