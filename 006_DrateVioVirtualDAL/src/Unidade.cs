@@ -121,9 +121,9 @@ namespace DrateVio.Virtual.DAL
                             Types.Unidade.EmailPassword = Convert.ToString(dr["senhacontaemail"]);
                             Types.Unidade.HostSMTP = Convert.ToString(dr["servidorsmtp"]);
                             // A NULL port converts to 0 rather than throwing.
-                            Types.Unidade.HostSMTPPort = Convert.ToInt32(dr["servidorsmtpporta"]);
+                            Types.Unidade.HostSMTPPort = dr["servidorsmtpporta"] is DBNull ? 0 : Convert.ToInt32(dr["servidorsmtpporta"]);
                             Types.Unidade.HostPOP3 = Convert.ToString(dr["servidorpop3"]);
-                            Types.Unidade.HostPOP3Port = Convert.ToInt32(dr["servidorpop3porta"]);
+                            Types.Unidade.HostPOP3Port = dr["servidorpop3porta"] is DBNull ? 0 : Convert.ToInt32(dr["servidorpop3porta"]);
                             // Only a stored value of exactly 1 turns SSL on; 0, 2 or any other
                             // number leaves it off. A database NULL makes Convert.ToInt32 return
                             // 0, so it also leaves SSL off.
