@@ -117,8 +117,8 @@ namespace DrateVio.Virtual.DAL
             sb.Append("nomecompleto, ");
             sb.Append("email ");
             sb.Append("FROM usuario ");
-            // The login is used as an ILIKE pattern, so % and _ in it act as wildcards.
-            sb.Append("WHERE loginusuario ilike @Usuario ");//o ilike faz ser case insensitive em nivel de banco
+            // The login is compared literally, so % and _ in it have no special meaning.
+            sb.Append("WHERE lower(loginusuario) = lower(@Usuario) ");//o lower faz ser case insensitive em nivel de banco
             try
             {
                 using (PgSqlCommand comando = new PgSqlCommand(sb.ToString(), connection))
@@ -133,7 +133,7 @@ namespace DrateVio.Virtual.DAL
                             if (!Sdr.HasRows)
                                 throw new Exception("Não foi encontrado nenhum usuário com este login");
 
-                            // Only the first row is read; if case-insensitive or wildcard matching
+                            // Only the first row is read; if case-insensitive matching
                             // finds several users, which one comes back depends on row order,
                             // since there is no ORDER BY.
                             Sdr.Read();
