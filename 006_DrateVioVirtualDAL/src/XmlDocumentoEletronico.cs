@@ -290,9 +290,8 @@ namespace DrateVio.Virtual.DAL
                 try
                 {
                     CreateConnection();
-                    // The count is converted to Int16, so a count above 32767 overflows and throws
-                    // instead of returning true.
-                    exists = Convert.ToBoolean((Convert.ToInt16(cmd.ExecuteScalar()) > 0 ? true : false));
+                    // The count is converted to Int64, which holds any value COUNT can return.
+                    exists = Convert.ToBoolean((Convert.ToInt64(cmd.ExecuteScalar()) > 0 ? true : false));
                 }
                 finally
                 {
