@@ -61,6 +61,14 @@ namespace Devart.Data.PostgreSql
         }
 
         /// <summary>
+        /// Commands on this connection run in the transaction until it is committed or disposed.
+        /// </summary>
+        public PgSqlTransaction BeginTransaction()
+        {
+            return new PgSqlTransaction(Npgsql.BeginTransaction());
+        }
+
+        /// <summary>
         /// Turns the Devart keys the code writes or parses (User Id or User, Password, host,
         /// Database, Port, Unicode, Schema) into Npgsql's: Unicode is dropped (Npgsql always talks
         /// UTF-8), Schema becomes Search Path and User becomes Username; the other keys are names
@@ -89,6 +97,29 @@ namespace Devart.Data.PostgreSql
                 }
             }
             return target.ConnectionString;
+        }
+    }
+
+    /// <summary>
+    /// Disposing a transaction that was not committed rolls it back.
+    /// </summary>
+    public class PgSqlTransaction : IDisposable
+    {
+        readonly NpgsqlTransaction npgsql;
+
+        internal PgSqlTransaction(NpgsqlTransaction npgsql)
+        {
+            this.npgsql = npgsql;
+        }
+
+        public void Commit()
+        {
+            npgsql.Commit();
+        }
+
+        public void Dispose()
+        {
+            npgsql.Dispose();
         }
     }
 

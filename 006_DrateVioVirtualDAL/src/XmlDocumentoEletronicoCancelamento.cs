@@ -185,7 +185,17 @@ namespace DrateVio.Virtual.DAL
 					try
 					{
 						this.CreateConnection();
-						dbCommand.ExecuteNonQuery();
+						// Inserts are serialized until commit, so each one reads the maximum
+						// after the previous insert is visible.
+						using (PgSqlTransaction transaction = inTransaction ? null : connection.BeginTransaction())
+						{
+							using (PgSqlCommand lockCommand = new PgSqlCommand("SELECT pg_advisory_xact_lock(hashtext('xmldocumentoeletronicocancelamento'))", connection))
+							{
+								lockCommand.ExecuteNonQuery();
+							}
+							dbCommand.ExecuteNonQuery();
+							if (transaction != null) transaction.Commit();
+						}
                     }
 					finally
 					{
