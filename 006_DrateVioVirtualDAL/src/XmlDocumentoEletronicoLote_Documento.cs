@@ -236,7 +236,7 @@ namespace DrateVio.Virtual.DAL
         {
             StringBuilder sql = new StringBuilder();
             sql.Append("INSERT INTO xmldocumentoeletronicolote_documento ");
-            sql.Append("(grupo, empresa, uf, tipodocumento, numerolote, sequencia, filialdocumento, unidadedocumento, cnpjcpfcodigoemissordocumento ");
+            sql.Append("(grupo, empresa, uf, tipodocumento, numerolote, sequencia, filialdocumento, unidadedocumento, cnpjcpfcodigoemissordocumento, ");
             sql.Append("diferencidornumerodocumento, seriedocumento, dtemissaodocumento, numerosequenciadocumento, xmldocumento) ");
             sql.Append("VALUES ");
             sql.Append("(@Grupo, @Empresa, @UF, @TipoDocumento, @NumeroLote, ");
@@ -244,8 +244,8 @@ namespace DrateVio.Virtual.DAL
             // already has sequences 1, 2 and 5, the new row gets 6. An empty batch gets
             // COALESCE(NULL, 0) + 1 = 1.
             sql.Append("(SELECT COALESCE(MAX(sequencia ),0)+1 FROM xmldocumentoeletronicolote_documento WHERE grupo=@GrupoMax AND empresa=@EmpresaMax AND uf=@UFMax AND tipodocumento=@TipoDocumentoMax AND numerolote=@NumeroLoteMax), ");
-            sql.Append("filialdocumento=@Filial, unidadedocumento=@Unidade, cnpjcpfcodigoemissordocumento=@CnpjCpf, diferenciadornumerodocumento=@DiferenciadorNumero, ");
-            sql.Append("seriedocumento=@Serie, dtemissaodocumento=@DtEmissaoDocumento, numerosequenciadocumento=@NumeroSequenciaDocumento, xmldocumento=@XmlDocumento)");
+            sql.Append("@Filial, @Unidade, @CnpjCpf, @DiferenciadorNumero, ");
+            sql.Append("@Serie, @DtEmissaoDocumento, @NumeroSequenciaDocumento, @XmlDocumento)");
 
             try
             {
@@ -261,13 +261,14 @@ namespace DrateVio.Virtual.DAL
                     Cmd.Parameters.Add("@CnpjCpf", PgSqlType.VarChar).Value = xmlDocumentoEletronicoLote_Documento.CnpjCpfCodigoEmissorDocumento;
                     Cmd.Parameters.Add("@DiferenciadorNumero", PgSqlType.Integer).Value = xmlDocumentoEletronicoLote_Documento.DiferenciadorNumeroDocumento;
                     Cmd.Parameters.Add("@Serie", PgSqlType.Integer).Value = xmlDocumentoEletronicoLote_Documento.SerieDocumento;
-                    Cmd.Parameters.Add("@DtEmissao", PgSqlType.Date).Value = xmlDocumentoEletronicoLote_Documento.DtEmissaoDocumento;
+                    Cmd.Parameters.Add("@DtEmissaoDocumento", PgSqlType.Date).Value = xmlDocumentoEletronicoLote_Documento.DtEmissaoDocumento;
                     Cmd.Parameters.Add("@NumeroSequenciaDocumento", PgSqlType.Integer).Value = xmlDocumentoEletronicoLote_Documento.NumeroSequenciaDocumento;
+                    Cmd.Parameters.Add("@XmlDocumento", PgSqlType.Text).Value = xmlDocumentoEletronicoLote_Documento.XmlDocumento;
                     Cmd.Parameters.Add("@GrupoMax", PgSqlType.Integer).Value = xmlDocumentoEletronicoLote_Documento.Grupo;
                     Cmd.Parameters.Add("@EmpresaMax", PgSqlType.Integer).Value = xmlDocumentoEletronicoLote_Documento.Empresa;
-                    Cmd.Parameters.Add("@UF", PgSqlType.VarChar).Value = xmlDocumentoEletronicoLote_Documento.UF;
-                    Cmd.Parameters.Add("@TipoDocumento", PgSqlType.Integer).Value = xmlDocumentoEletronicoLote_Documento.TipoDocumento;
-                    Cmd.Parameters.Add("@NumeroLote", PgSqlType.BigInt).Value = xmlDocumentoEletronicoLote_Documento.NumeroLote;
+                    Cmd.Parameters.Add("@UFMax", PgSqlType.VarChar).Value = xmlDocumentoEletronicoLote_Documento.UF;
+                    Cmd.Parameters.Add("@TipoDocumentoMax", PgSqlType.Integer).Value = xmlDocumentoEletronicoLote_Documento.TipoDocumento;
+                    Cmd.Parameters.Add("@NumeroLoteMax", PgSqlType.BigInt).Value = xmlDocumentoEletronicoLote_Documento.NumeroLote;
                     Cmd.CommandTimeout = 0;
 
                     try
