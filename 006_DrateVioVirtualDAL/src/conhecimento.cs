@@ -511,8 +511,8 @@ namespace DrateVio.Virtual.DAL
                                     item.ValorICMSSubstituicaoTributaria = Convert.ToDecimal(reader["valoricmssubstituicaotributaria"]);
                                     item.ValorICMSOutros = Convert.ToDecimal(reader["valoricmsoutros"]);
                                     item.VCred = Convert.ToDecimal(reader["vcred"]);
-                                    item.SituacaoTributariaICMS = Convert.ToString(reader["situacaotributariaicms"]);
-                                    item.IndSN = Convert.ToString(reader["indsn"]);
+                                    // The air column list has no ICMS situation code and no
+                                    // Simples flag, so neither is read here.
                                     item.ValorTotalMercadoria = Convert.ToDecimal(reader["valortotalmercadoria"]);
                                     item.NaturezaMercadoria = Convert.ToString(reader["naturezamercadoria"]);
                                     item.UnidadeMedida = Convert.ToString(reader["unidademedida"]);
