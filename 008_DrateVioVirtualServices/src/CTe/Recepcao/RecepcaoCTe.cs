@@ -123,7 +123,7 @@ namespace DrateVio.Virtual.Services.CTe.Recepcao
 
                         if (!documentoEletronicoLote.LoteEmissaoContingencia(pGrupo, pEmpresa, estadoParametroDocumentoEletronico.Sigla, pTipoDocumento, pNumeroLote))
                         {
-                            documentoEletronicoLote.UpdateErroSchema(Empresa_Configuracao.Grupo, Empresa_Configuracao.Empresa, estadoParametroDocumentoEletronico.Sigla, pTipoDocumento, pNumeroLote, 225, mensagem);
+                            documentoEletronicoLote.UpdateErroSchema(pGrupo, pEmpresa, estadoParametroDocumentoEletronico.Sigla, pTipoDocumento, pNumeroLote, 225, mensagem);
                         }
                         throw new XmlException(mensagem);
                     }
