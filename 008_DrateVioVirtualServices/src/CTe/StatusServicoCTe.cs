@@ -66,6 +66,7 @@ namespace DrateVio.Virtual.Services.CTe
             {
                 //Pega o certificado digital a ser usado                            
                 FillHashTipoDocumento();
+                BLL.Empresa_Configuracao.Select(pGrupo, pEmpresa);
                 X509Certificate2 x509Certificado = GetCertificado(DrateVio.Virtual.Types.Empresa_Configuracao.NumeroSerialCertificadoDigital);
 
                 Serializacao serializar = new Serializacao();
