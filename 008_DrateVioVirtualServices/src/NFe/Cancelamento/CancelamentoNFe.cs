@@ -45,9 +45,9 @@ namespace DrateVio.Virtual.Services.NFe.Cancelamento
             {
                 var assinaturaDigital = new AssinaturaDigital();
 
-                // The certificate serial is read from configuration before
-                // Empresa_Configuracao.Select runs below, so it reflects the configuration loaded
-                // previously.
+                // The configuration for pGrupo and pEmpresa is loaded first, so the certificate
+                // serial belongs to that company.
+                BLL.Empresa_Configuracao.Select(pGrupo, pEmpresa);
                 var certificado = assinaturaDigital.GetCertificado(Types.Empresa_Configuracao.NumeroSerialCertificadoDigital);
 
                 var xmlRetorno = string.Empty;
