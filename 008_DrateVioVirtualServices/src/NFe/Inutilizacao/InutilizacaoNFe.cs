@@ -44,9 +44,9 @@ namespace DrateVio.Virtual.Services.NFe.Inutilizacao
             {
                 var assinaturaDigital = new AssinaturaDigital();
 
-                // The certificate is looked up with the serial already held in
-                // Types.Empresa_Configuracao. The Select for pGrupo and pEmpresa runs only further
-                // down, so this uses whatever company configuration was loaded before the call.
+                // The company configuration for pGrupo and pEmpresa is loaded first, so the
+                // certificate is looked up with that company's serial.
+                BLL.Empresa_Configuracao.Select(pGrupo, pEmpresa);
                 var certificado = assinaturaDigital.GetCertificado(Types.Empresa_Configuracao.NumeroSerialCertificadoDigital);
 
                 var tRetInutNFe = new TRetInutNFe();
