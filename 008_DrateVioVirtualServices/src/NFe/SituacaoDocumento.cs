@@ -116,8 +116,9 @@ namespace DrateVio.Virtual.Services.NFe
             TConsSitNFe oTConsSitNFe = new TConsSitNFe();
             TRetConsSitNFe oTRetConsSitNFe = new TRetConsSitNFe();
             Serializacao serializar = new Serializacao();
-            // Takes the certificate serial from whichever company configuration is currently
-            // loaded, before the Select for pGrupo and pEmpresa runs.
+            // Takes the certificate serial from the configuration of pGrupo and pEmpresa, which
+            // is loaded first.
+            DrateVio.Virtual.BLL.Empresa_Configuracao.Select(pGrupo, pEmpresa);
             X509Certificate2 certificado = new AssinaturaDigital().GetCertificado(DrateVio.Virtual.Types.Empresa_Configuracao.NumeroSerialCertificadoDigital);
 
             oTConsSitNFe.chNFe = pChaveAcesso;
