@@ -184,6 +184,7 @@ namespace DrateVio.Virtual.Services.NFe310_PR
             DrateVio.Virtual.BLL.NFe.XML.TRetConsSitNFe rConRet = new TRetConsSitNFe();
             Serializacao objNFeSerializacao = new Serializacao();
             //recupera os dados do certificado digital através do serial
+            DrateVio.Virtual.BLL.Empresa_Configuracao.Select(pGrupo, pEmpresa);
             X509Certificate2 x509 = new DrateVio.Virtual.Util.AssinaturaDigital().GetCertificado(DrateVio.Virtual.Types.Empresa_Configuracao.NumeroSerialCertificadoDigital);
             rConsS.chNFe = pChaveAcesso;
             rConsS.tpAmb = pAmbienteEmissaoDocumento == 01 ? TAmb.Item1 : TAmb.Item2;
