@@ -83,7 +83,7 @@ namespace DrateVio.Virtual.Services.SimConsultas
                 using (global::Services.EDIWS.SimConsulta.SimConsulta simWS = new global::Services.EDIWS.SimConsulta.SimConsulta())
                 {
                     simWS.Url = DrateVio.Virtual.Util.Configuracoes.UrlEDIWS.ToLower().Replace("drateviovirtual2.asmx", "SimConsulta.asmx");
-                    global::Services.EDIWS.SimConsulta.RetornoWSSimConsulta ret = simWS.ConsultaSimNFeCompleta(grupo, empresa, filial, chaveAcesso, false);
+                    global::Services.EDIWS.SimConsulta.RetornoWSSimConsulta ret = simWS.ConsultaSimNFeCompleta(grupo, empresa, filial, chaveAcesso, gravarXmlTabela);
 
                     if (ret.erro)
                         return null;
