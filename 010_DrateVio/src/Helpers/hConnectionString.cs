@@ -291,7 +291,7 @@ namespace DrateVio.Helpers
 
         /// <summary>
         /// Each key is looked up separately and case-insensitively. A value stops at the first
-        /// character outside letters, digits, '_', '.' and '/', so a password with other symbols is
+        /// character outside letters, digits, '_', '.' and '/' (the host also allows '-'), so a password with other symbols is
         /// cut short. A missing key yields "".
         /// </summary>
         void DesmontaConnDeviartPgSql(string pConnString)
@@ -302,7 +302,7 @@ namespace DrateVio.Helpers
             string pattern = @"({0})=(?<valor>[0-9a-zA-Z_./]+)";
             this.Usuario = Regex.Match(pConnString, string.Format(pattern, "user|user id"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             this.Senha = Regex.Match(pConnString, string.Format(pattern, "password|pwd"), RegexOptions.IgnoreCase).Groups["valor"].Value;
-            this.Servidor = Regex.Match(pConnString, string.Format(pattern, "host"), RegexOptions.IgnoreCase).Groups["valor"].Value;
+            this.Servidor = Regex.Match(pConnString, string.Format(@"({0})=(?<valor>[0-9a-zA-Z_./-]+)", "host"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             this.NomeBanco = Regex.Match(pConnString, string.Format(pattern, "database"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             // A missing or empty port makes Convert.ToInt32("") throw FormatException, so the
             // Devart string must carry a Port.
@@ -329,7 +329,7 @@ namespace DrateVio.Helpers
             string pattern = @"({0})=(?<valor>[0-9a-zA-Z_./]+)";
             this.Usuario = Regex.Match(pConnString, string.Format(pattern, "User Id"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             this.Senha = Regex.Match(pConnString, string.Format(pattern, "Password|pwd"), RegexOptions.IgnoreCase).Groups["valor"].Value;
-            this.Servidor = Regex.Match(pConnString, string.Format(pattern, "Data Source"), RegexOptions.IgnoreCase).Groups["valor"].Value;
+            this.Servidor = Regex.Match(pConnString, string.Format(@"({0})=(?<valor>[0-9a-zA-Z_./\\,-]+)", "Data Source"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             this.NomeBanco = Regex.Match(pConnString, string.Format(pattern, "Initial Catalog"), RegexOptions.IgnoreCase).Groups["valor"].Value;
         }
 
