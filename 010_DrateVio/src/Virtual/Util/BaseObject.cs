@@ -22,9 +22,9 @@ namespace DrateVio.Virtual.Util
             {
                 if (f.FieldType.GetInterface("ICloneable", true) != null)
                 {
-                    // A null ICloneable field throws NullReferenceException.
+                    // A null ICloneable field is copied as null.
                     ICloneable cloneable = (ICloneable)f.GetValue(this);
-                    fi[count].SetValue(vp, cloneable.Clone());
+                    fi[count].SetValue(vp, cloneable == null ? null : cloneable.Clone());
                 }
                 else
                     fi[count].SetValue(vp, f.GetValue(this));
@@ -33,7 +33,7 @@ namespace DrateVio.Virtual.Util
                 // match neither IList nor IDictionary. Collections that are themselves ICloneable
                 // are cloned and then have their ICloneable elements replaced by clones. Null
                 // elements throw.
-                if (f.FieldType.GetInterface("IEnumerable", true) != null)
+                if (f.FieldType.GetInterface("IEnumerable", true) != null && f.GetValue(this) != null)
                 {
                     IEnumerable objLista = (IEnumerable)f.GetValue(this);
                     Type l = fi[count].FieldType.GetInterface("IList", true);
@@ -44,6 +44,13 @@ namespace DrateVio.Virtual.Util
                         // List elements are replaced by position, so the cloned list must have the
                         // same element count as the source list.
                         IList ListaClone = (IList)fi[count].GetValue(vp);
+                        if (ReferenceEquals(ListaClone, objLista))
+                        {
+                            ListaClone = (IList)Activator.CreateInstance(objLista.GetType());
+                            foreach (object b in objLista)
+                                ListaClone.Add(b);
+                            fi[count].SetValue(vp, ListaClone);
+                        }
                         foreach (object b in objLista)
                         {
                             if (b.GetType().GetInterface("ICloneable", true) != null)
@@ -57,6 +64,13 @@ namespace DrateVio.Virtual.Util
                     else if (d != null)
                     {
                         IDictionary ListaClone = (IDictionary)fi[count].GetValue(vp);
+                        if (ReferenceEquals(ListaClone, objLista))
+                        {
+                            ListaClone = (IDictionary)Activator.CreateInstance(objLista.GetType());
+                            foreach (DictionaryEntry e in objLista)
+                                ListaClone[e.Key] = e.Value;
+                            fi[count].SetValue(vp, ListaClone);
+                        }
                         x = 0;
                         foreach (DictionaryEntry b in objLista)
                         {
