@@ -60,19 +60,19 @@ namespace DrateVio.Virtual.Util
                 mail.Body = string.Format("Prezado {0},\n\tClique no link para obter acesso a DACTE\n\t{1}", nomeDestinatario, mensagem);
                 mail.BodyEncoding = Encoding.UTF8;
 
-                // This method ignores the SMTP settings passed to the constructor and uses fixed
-                // credentials, host and port.
+                // This method uses the SMTP settings passed to the long constructor and falls back to
+                // fixed credentials, host and port when they are not set.
                 NetworkCredential credenciais = new NetworkCredential();
-                credenciais.UserName = "usuario";
-                credenciais.Password = "senha";
+                credenciais.UserName = usuario ?? "usuario";
+                credenciais.Password = senha ?? "senha";
 
                 SmtpClient smtp = new SmtpClient();
-                smtp.Host = "smtp.gmail.com";
+                smtp.Host = smtpHost ?? "smtp.gmail.com";
                 smtp.EnableSsl = true;
-                smtp.Port = 25;
-                // SmtpClient treats a timeout of 0 literally, so synchronous sends may time out at
-                // once rather than wait.
-                smtp.Timeout = 0;
+                smtp.Port = smtpPort != 0 ? smtpPort : 25;
+                // SmtpClient treats a timeout of 0 literally, so the default of 100 seconds is used
+                // for synchronous sends.
+                smtp.Timeout = 100000;
                 smtp.Credentials = credenciais;
 
                 smtp.Send(mail);
@@ -102,7 +102,7 @@ namespace DrateVio.Virtual.Util
                 smtp.Host = smtpHost;
                 smtp.EnableSsl = false;
                 smtp.Port = smtpPort;
-                smtp.Timeout = 0;
+                smtp.Timeout = 100000;
                 smtp.Credentials = credenciais;
 
                 smtp.Send(mail);
