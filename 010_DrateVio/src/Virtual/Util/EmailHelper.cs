@@ -123,9 +123,10 @@ namespace DrateVio.Virtual.Util
             }
             LinkedResource logo = new LinkedResource(caminhoLogotipo);
             logo.ContentId = "companylogo";
-            // The body goes in as an HTML alternate view; the logo resource is created but never
-            // linked to it, so a "cid:companylogo" image has no attachment.
+            // The body goes in as an HTML alternate view with the logo linked to it, so a
+            // "cid:companylogo" image is attached.
             AlternateView corpoEmail = AlternateView.CreateAlternateViewFromString(strCorpo, null, "text/html");
+            corpoEmail.LinkedResources.Add(logo);
             message.DeliveryNotificationOptions = DeliveryNotificationOptions.OnFailure;
             message.AlternateViews.Add(corpoEmail);
             
