@@ -55,6 +55,10 @@ namespace DrateVio.Virtual.Tests
                 pop3.Connect();
                 List<int> mensagens = pop3.GetListOfMessages();
                 var mime = new MIMEHelper.MIMEContent(pop3.GetMIMEContent(mensagens.Single()));
+                // The peer refuses TOP, as a server may; the headers then come from the whole message.
+                Task<string> cabecalho = Task.Run(() => pop3.GetMIMEReader(mensagens.Single()));
+                Assert.True(cabecalho.Wait(10000), "GetMIMEReader ainda espera o fim da resposta ao TOP");
+                Assert.Equal(mensagem.Substring(0, mensagem.IndexOf("\r\n\r\n")), cabecalho.Result);
                 pop3.Quit();
 
                 Assert.Equal("NF-e 123", mime.Assunto);
@@ -200,6 +204,8 @@ namespace DrateVio.Virtual.Tests
                         escritor.Write("+OK 1 mensagem\r\n1 " + mensagem.Length + "\r\n.\r\n");
                     else if (comando == "RETR")
                         escritor.Write("+OK " + mensagem.Length + " octetos\r\n" + Regex.Replace(mensagem, "^\\.", "..", RegexOptions.Multiline) + ".\r\n");
+                    else if (comando == "TOP")
+                        escritor.WriteLine("-ERR TOP nao suportado");
                     else if (comando == "QUIT")
                     {
                         escritor.WriteLine("+OK até logo");

@@ -94,6 +94,7 @@ namespace DrateVio.Virtual.Util
                     sb.AppendLine("Servidor Pop3: " + _pop3Server);
                     sb.AppendLine("Porta: " + _port);
                     sb.AppendLine("Conta: " + _userName);
+                    this.Disconnect();
                     throw new Exception(sb.ToString());
                 }
             }
@@ -130,15 +131,15 @@ namespace DrateVio.Virtual.Util
                     oStrm.Write(oBytes, 0, oBytes.Length);
                     oStrm.Flush();
                 }
-                catch (System.Net.Sockets.SocketException)
+                catch (Exception ex)
                 {
-                    if (this.AutoReconnect && !reconectou)
+                    if ((ex is System.Net.Sockets.SocketException || ex is IOException) && this.AutoReconnect && !reconectou)
                     {
                         reconectou = true;
                         this.Reconnect();
                         continue;
                     }
-                    throw new System.Net.Sockets.SocketException();
+                    throw;
                 }
                 break;
             }
@@ -151,6 +152,10 @@ namespace DrateVio.Virtual.Util
             if (pRetorno.Length > 0 && pRetorno[0] == '+')
             {
                 pRetorno = oStrmRdr.ReadLine();
+            }
+            else
+            {
+                throw new Exception(pRetorno);
             }
 
             StringBuilder oSbuf = new StringBuilder();
