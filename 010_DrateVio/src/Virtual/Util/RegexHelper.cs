@@ -15,15 +15,17 @@ namespace DrateVio.Virtual.Util
         {            
             RegexMatchEvaluator oEvaluator = delegate(Match m)
             {
-                string sTemp = string.Empty;
-                for (int i = 0; i < groups.Length; i++)
+                string sTemp = m.Value;
+                int[] order = (int[])groups.Clone();
+                System.Array.Sort(order, (a, b) => m.Groups[b].Index.CompareTo(m.Groups[a].Index));
+                for (int i = 0; i < order.Length; i++)
                 {
-                    string value = m.Groups[groups[i]].Value;
-                    int index = m.Groups[groups[i]].Index;
+                    string value = m.Groups[order[i]].Value;
+                    int index = m.Groups[order[i]].Index - m.Groups[0].Index;
                     int length = value.Length;
 
-                    string strAux1 = pInput.Substring(m.Groups[0].Index, index - m.Groups[0].Index);
-                    string strAux2 = pInput.Substring(index + length, (m.Groups[0].Length - strAux1.Length) - length);
+                    string strAux1 = sTemp.Substring(0, index);
+                    string strAux2 = sTemp.Substring(index + length);
                     sTemp = strAux1 + pReplacement + strAux2;
                 }
                 return sTemp;
