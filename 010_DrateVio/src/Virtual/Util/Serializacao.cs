@@ -427,8 +427,8 @@ namespace DrateVio.Virtual.Util
 
         /// <summary>
         /// Writes the sent batch under &lt;export&gt;Grupo-&lt;g&gt;\Empresa-&lt;e&gt;\&lt;type
-        /// folder&gt;&lt;state IBGE code&gt;\. A save failure is logged, but retorno still ends as
-        /// success because the success assignment runs after the catch.
+        /// folder&gt;&lt;state IBGE code&gt;\. A save failure is logged and retorno reports the
+        /// failure.
         /// </summary>
         private void SaveXmlSentAtFileSystem(int pGrupo, int pEmpresa, int tipoDocumento, string fileName, XmlDocument xmlEnvio)
         {
@@ -460,6 +460,7 @@ namespace DrateVio.Virtual.Util
                     retorno.CodigoRetorno = false;
                     retorno.DescricaoRetorno = "Falha ao Salvar arquivo " + exception.Message;                           
                     Util.GravaMensagem(string.Format("Falha ao Salvar arquivo {0} em {1}", exception.Message, exception.InnerException));
+                    return;
                 }
             }
             retorno.CodigoRetorno = true;
@@ -517,11 +518,12 @@ namespace DrateVio.Virtual.Util
                                            Empresa_Configuracao.NumeroSerialCertificadoDigital, "cancCTe",
                                            TipoAssinatura.Enveloping);
 
-                    // Appends to the static path and runs the directory-creating setter, so each
-                    // call grows the path further, e.g. "C:\Can\" turns into "C:\Can\CTe\Rodo\35"
-                    // and then "C:\Can\CTe\Rodo\35CTe\Rodo\35". Type 97 is also saved under Rodo.
-                    CaminhoCancelamento = string.Format("{0}{1}{2}", CaminhoCancelamento, "CTe\\Rodo\\", Unidade_Parametro.CodigoIBGEEstado); 
-                    xmlCancelamentoCTe.Save(string.Format("{0}\\{1}-ped-can.xml", CaminhoCancelamento, documento.ChaveAcesso));
+                    // Builds the folder from the static path without changing it, e.g. "C:\Can\"
+                    // gives "C:\Can\CTe\Rodo\35" on every call. Type 97 is also saved under Rodo.
+                    string caminhoCancelamentoCTe = string.Format("{0}{1}{2}", CaminhoCancelamento, "CTe\\Rodo\\", Unidade_Parametro.CodigoIBGEEstado);
+                    if (!Directory.Exists(caminhoCancelamentoCTe))
+                        Directory.CreateDirectory(caminhoCancelamentoCTe);
+                    xmlCancelamentoCTe.Save(string.Format("{0}\\{1}-ped-can.xml", caminhoCancelamentoCTe, documento.ChaveAcesso));
                     return xmlCancelamentoCTe;
                 case 12:
                     xmlSerializerNamespaces.Add("", "http://www.portalfiscal.inf.br/nfe");
@@ -534,10 +536,12 @@ namespace DrateVio.Virtual.Util
                                            Empresa_Configuracao.NumeroSerialCertificadoDigital, "cancNFe",
                                            TipoAssinatura.Enveloping);
 
-                    CaminhoCancelamento = string.Format("{0}{1}{2}", CaminhoCancelamento,
+                    string caminhoCancelamentoNFe = string.Format("{0}{1}{2}", CaminhoCancelamento,
                                                         @"NFe\", Unidade_Parametro.CodigoIBGEEstado);
+                    if (!Directory.Exists(caminhoCancelamentoNFe))
+                        Directory.CreateDirectory(caminhoCancelamentoNFe);
 
-                    xmlCancelamentoNFe.Save(string.Format("{0}\\{1}-ped-can.xml", CaminhoCancelamento, documento.ChaveAcesso));
+                    xmlCancelamentoNFe.Save(string.Format("{0}\\{1}-ped-can.xml", caminhoCancelamentoNFe, documento.ChaveAcesso));
                     return xmlCancelamentoNFe;
                 default:
                     break;
