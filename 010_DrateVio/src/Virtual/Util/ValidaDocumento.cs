@@ -15,8 +15,8 @@ namespace DrateVio.Virtual.Util
     {
         private Hashtable tipoDocumentoSchemaHash = new Hashtable();
         /// <summary>
-        /// Kept across calls on the same instance, so an error from an earlier XML call stays in
-        /// the result of the next one.
+        /// Cleared at the start of each XML call, so the result holds only errors of the current
+        /// document.
         /// </summary>
         private string cErro = string.Empty;
 
@@ -42,6 +42,7 @@ namespace DrateVio.Virtual.Util
 
         public string XML(XmlNode xmlNode, string caminhoXsd)
         {
+            cErro = string.Empty;
             try
             {
                 XmlSchemaSet schemaSet = new XmlSchemaSet();
