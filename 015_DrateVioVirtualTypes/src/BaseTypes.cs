@@ -46,9 +46,9 @@ namespace DrateVio.Virtual.Types
         /// <returns>Foi alterado</returns>
         public bool CampoFoiAlterado( string pNomeCampo )
         {
-            // Entries are stored lowercased by OnPropertyChanged, and the match here is exact, so
-            // a mixed-case name such as "Nome" never matches after it was recorded.
-            return CampoAlterado.Where( x => x == pNomeCampo ).Any();
+            // Entries are stored lowercased by OnPropertyChanged, and the match here ignores case, so
+            // a mixed-case name such as "Nome" matches after it was recorded.
+            return CampoAlterado.Where( x => string.Equals( x, pNomeCampo, StringComparison.CurrentCultureIgnoreCase ) ).Any();
         }
 
         /// <summary>
@@ -87,9 +87,9 @@ namespace DrateVio.Virtual.Types
                 IList listaNova = ( IList )objNovo;
                 for ( int i = 0; i < callOverload.Count; i++ )
                 {
-                    // Each element is cloned recursively; a null element reaches Clone(null) and
-                    // throws on GetType.
-                    listaNova.Add( Clone( callOverload[i] ) );
+                    // Nulls, strings and value types are copied directly; other elements are
+                    // cloned recursively.
+                    listaNova.Add( callOverload[i] == null || callOverload[i] is string || callOverload[i].GetType().IsValueType ? callOverload[i] : Clone( callOverload[i] ) );
                 }
 			}
 			else if ( _Types[1] != null )
@@ -110,6 +110,8 @@ namespace DrateVio.Virtual.Types
 
 				foreach ( PropertyInfo _Ref in propriedades )
 				{
+					if ( !_Ref.CanRead || !_Ref.CanWrite || _Ref.GetIndexParameters().Length > 0 )
+						continue;
 					object _Valor = _Ref.GetValue( objToClone, null );
 					// Value types, strings and Nullable values are assigned directly; any other
 					// non-null reference is cloned recursively, so a cycle between objects never
@@ -119,8 +121,7 @@ namespace DrateVio.Virtual.Types
 						|| _Ref.PropertyType.Name.StartsWith( "Nullable" ) // Verifica se é Nullable
 						|| _Valor == null )
 					{
-						// A property without a setter, or an indexed property, makes SetValue
-						// throw here.
+						// Only readable, writable, non-indexed properties reach this point.
 						_Ref.SetValue( objNovo, _Valor, null );
 					}
 					else
@@ -177,7 +178,7 @@ namespace DrateVio.Virtual.Types
                 {
                     // Lists compare by position, so the same elements in another order are
                     // unequal.
-                    if ( !Equals( listaA[i], listaB[i] ) )
+                    if ( listaA[i] is string || ( listaA[i] != null && listaA[i].GetType().IsValueType ) ? !object.Equals( listaA[i], listaB[i] ) : !Equals( listaA[i], listaB[i] ) )
                         return false;
                 }
             }
@@ -246,8 +247,8 @@ namespace DrateVio.Virtual.Types
             object objCopia = Clone( objOrigin );
             foreach ( PropertyInfo _Ref in objToFill.GetType().GetProperties( BindingFlags.Instance | BindingFlags.Public ) )
             {
-                // Read-only, write-only and indexed properties are skipped here, though Clone
-                // above does not skip them.
+                // Read-only, write-only and indexed properties are skipped here, as in Clone
+                // above.
                 if ( _Ref.CanRead && _Ref.CanWrite && _Ref.GetIndexParameters().Length == 0 )
                     _Ref.SetValue( objToFill, _Ref.GetValue( objCopia, null ), null );
             }
@@ -256,8 +257,8 @@ namespace DrateVio.Virtual.Types
         #region Validação de Eventos
         protected void OnPropertyChanged( string name )
         {
-            // The name is lowercased before it is stored, but the check uses the raw name, so a
-            // mixed-case name is added again on every change.
+            // The name is lowercased before it is stored, and the check ignores case, so each
+            // name is stored once.
             if ( !this.CampoFoiAlterado( name ) )
                 this.CampoAlterado.Add( name.ToLower() );
 
