@@ -115,16 +115,16 @@ namespace DrateVio.Virtual.Services.CTe
         }
 
         /// <summary>
-        /// Same query, but the certificate comes from the loaded company configuration and the
-        /// proxy comes from the given group and company.
+        /// Same query, but the certificate and the proxy come from the configuration of the given
+        /// group and company.
         /// </summary>
         public DrateVio.Virtual.BLL.CTe.XML.TRetConsSitCTe WSRetornaSituacaoCTe(string pChaveAcesso, int pAmbienteEmissaoDocumento, DrateVio.Virtual.Types.Estado_ParametroDocumentoEletronico estadoParametroDocumentoEletronico, int pGrupo = 1, int pEmpresa = 1)
         {
             DrateVio.Virtual.BLL.CTe.XML.TConsSitCTe ConsSitCTe = new DrateVio.Virtual.BLL.CTe.XML.TConsSitCTe();
             DrateVio.Virtual.BLL.CTe.XML.TRetConsSitCTe consSitCTe = new DrateVio.Virtual.BLL.CTe.XML.TRetConsSitCTe();
             DrateVio.Virtual.Util.Serializacao serializacao = new Serializacao();
-            // The serial comes from whatever configuration is already loaded when this runs, since
-            // Select with pGrupo and pEmpresa only runs further down.
+            // The serial comes from the configuration of pGrupo and pEmpresa, which is loaded first.
+            DrateVio.Virtual.BLL.Empresa_Configuracao.Select(pGrupo, pEmpresa);
             System.Security.Cryptography.X509Certificates.X509Certificate2 vCertificado =
                 new AssinaturaDigital().GetCertificado(DrateVio.Virtual.Types.Empresa_Configuracao.NumeroSerialCertificadoDigital);
 

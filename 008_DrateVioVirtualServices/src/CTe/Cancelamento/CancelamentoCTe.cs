@@ -43,8 +43,8 @@ namespace DrateVio.Virtual.Services.CTe.Cancelamento
 
         /// <summary>
         /// Validates the request against the schema, then sends it through the configured proxy and
-        /// parses the reply. pGrupo and pEmpresa default to 1 and only select the proxy
-        /// configuration.
+        /// parses the reply. pGrupo and pEmpresa default to 1 and select the company configuration,
+        /// for the certificate and the proxy.
         /// </summary>
         public TRetCancCTe WSCancelaCTe(System.Xml.XmlNode xmlNode, TAmb pAmbienteEmissao, Estado_ParametroDocumentoEletronico estadoParametroDocumentoEletronico, Int32 pGrupo = 1, Int32 pEmpresa = 1)
         {
@@ -52,6 +52,7 @@ namespace DrateVio.Virtual.Services.CTe.Cancelamento
             {
                 #region Certificado Digital
 
+                BLL.Empresa_Configuracao.Select(pGrupo, pEmpresa);
                 X509Certificate2 ObjX509Certificate2 = new AssinaturaDigital().GetCertificado(Types.Empresa_Configuracao.NumeroSerialCertificadoDigital);
 
                 #endregion

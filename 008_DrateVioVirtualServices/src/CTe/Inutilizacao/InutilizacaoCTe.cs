@@ -31,14 +31,15 @@ namespace DrateVio.Virtual.Services.CTe.Inutilizacao
         /// <summary>
         /// Validates the voiding request against the state XSD and posts it with the company
         /// certificate and proxy. The schema type comes from
-        /// estadoParametroDocumentoEletronico.TipoDocumento. Group and company default to 1 and are
-        /// used only for the proxy lookup.
+        /// estadoParametroDocumentoEletronico.TipoDocumento. Group and company default to 1 and
+        /// select the certificate and the proxy.
         /// </summary>
         public TRetInutCTe WSInutilizaCTe(XmlNode xmlNode, Estado_ParametroDocumentoEletronico estadoParametroDocumentoEletronico, int pGrupo = 1, int pEmpresa = 1)
         {
             try
             {
                 //Pega o certificado digital
+                BLL.Empresa_Configuracao.Select(pGrupo, pEmpresa);
                 X509Certificate2 certificado = new AssinaturaDigital().GetCertificado(Empresa_Configuracao.NumeroSerialCertificadoDigital);
                 TRetInutCTe retorno = new TRetInutCTe();                
 

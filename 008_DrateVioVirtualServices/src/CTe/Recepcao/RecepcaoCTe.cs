@@ -91,6 +91,7 @@ namespace DrateVio.Virtual.Services.CTe.Recepcao
 
                 String mensagem = String.Empty;
                 XmlDocument doc = new XmlDocument();
+                BLL.Empresa_Configuracao.Select(pGrupo, pEmpresa);
                 X509Certificate2 certificado = new AssinaturaDigital().GetCertificado(Empresa_Configuracao.NumeroSerialCertificadoDigital);
                 XmlNode retornoRecepcao = null;
 

@@ -43,8 +43,8 @@ namespace DrateVio.Virtual.Services.CTe.RetornoRecepcao
 
         /// <summary>
         /// Builds a TConsReciCTe for the receipt, posts it with the company certificate and proxy,
-        /// and returns the parsed TRetConsReciCTe. Group and company default to 1 and are used only
-        /// for the proxy lookup.
+        /// and returns the parsed TRetConsReciCTe. Group and company default to 1 and select
+        /// the certificate and the proxy.
         /// </summary>
         public TRetConsReciCTe WSRetornoReciboCTe(string numeroRecibo, int pTipoDocumento, Estado_ParametroDocumentoEletronico estadoParametroDocumentoEletronico, int pGrupo = 1, int pEmpresa = 1)
         {
@@ -57,6 +57,7 @@ namespace DrateVio.Virtual.Services.CTe.RetornoRecepcao
                 AssinaturaDigital assinaturaDigital = new AssinaturaDigital();
                 Serializacao serializacao = new Serializacao();
                 cteCabecMsg cabecMsg = new cteCabecMsg();
+                BLL.Empresa_Configuracao.Select(pGrupo, pEmpresa);
                 X509Certificate2 certificado = assinaturaDigital.GetCertificado(Empresa_Configuracao.NumeroSerialCertificadoDigital);
                 XmlSerializerNamespaces xmlNameSpace = new XmlSerializerNamespaces();
                 // The empty prefix makes the CTe namespace the default, so the elements are
