@@ -92,7 +92,7 @@ namespace DrateVio.Virtual.DAL
                 try
                 {
                     CreateConnection();
-                    ok = Convert.ToBoolean(Convert.ToInt16(command.ExecuteScalar()) > 0 ? true : false);
+                    ok = Convert.ToBoolean(Convert.ToInt64(command.ExecuteScalar()) > 0 ? true : false);
                 }
                 finally
                 {
@@ -128,7 +128,7 @@ namespace DrateVio.Virtual.DAL
                 try
                 {
                     CreateConnection();
-                    ok = Convert.ToBoolean(Convert.ToInt16(command.ExecuteScalar()) > 0 ? true : false);
+                    ok = Convert.ToBoolean(Convert.ToInt64(command.ExecuteScalar()) > 0 ? true : false);
                 }
                 finally
                 {

@@ -270,7 +270,7 @@ namespace DrateVio.Virtual.DAL
                 try
                 {
                     CreateConnection();
-                    exists = Convert.ToBoolean((Convert.ToInt16(cmd.ExecuteScalar()) > 0));
+                    exists = Convert.ToBoolean((Convert.ToInt64(cmd.ExecuteScalar()) > 0));
                 }
                 finally
                 {
