@@ -33,5 +33,17 @@ namespace DrateVio.Virtual.Tests
             Assert.Equal("segredo", conn.Senha);
             Assert.Throws<Exception>(() => new ConnectionString("Sem.Provider", "host=x;port=1"));
         }
+
+        [Fact]
+        public void ServidorComHifenEInstanciaSqlServerSaoLidosInteiros()
+        {
+            const string devart = "host=db-server;port=5432;database=dratevio;user=dratevio;password=segredo";
+            const string sqlServer = @"Data Source=sql-01\PROD,1433;Initial Catalog=dratevio;User Id=dratevio;Password=segredo";
+
+            Assert.Equal("db-server", new ConnectionString("Devart.Data.PostgreSql", devart).Servidor);
+            Assert.Equal("db-server", new DrateVio.Helpers.hConnectionString("Devart.Data.PostgreSql", devart).Servidor);
+            Assert.Equal(@"sql-01\PROD,1433", new ConnectionString("System.Data.SqlClient", sqlServer).Servidor);
+            Assert.Equal(@"sql-01\PROD,1433", new DrateVio.Helpers.hConnectionString("System.Data.SqlClient", sqlServer).Servidor);
+        }
     }
 }

@@ -317,7 +317,7 @@ namespace DrateVio.Helpers
             string pattern = @"({0})=(?<valor>[0-9a-zA-Z_./]+)";
             this.Usuario = Regex.Match(pConnString, string.Format(pattern, "user|user id"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             this.Senha = Regex.Match(pConnString, string.Format(pattern, "password|pwd"), RegexOptions.IgnoreCase).Groups["valor"].Value;
-            this.Servidor = Regex.Match(pConnString, string.Format(pattern, "server"), RegexOptions.IgnoreCase).Groups["valor"].Value;
+            this.Servidor = Regex.Match(pConnString, string.Format(@"({0})=(?<valor>[0-9a-zA-Z_./-]+)", "server"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             this.NomeBanco = Regex.Match(pConnString, string.Format(pattern, "database"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             // As with Devart, the Npgsql string must contain a numeric Port or parsing throws.
             this.Porta = Convert.ToInt32(Regex.Match(pConnString, string.Format(pattern, "port"), RegexOptions.IgnoreCase).Groups["valor"].Value);
@@ -338,7 +338,7 @@ namespace DrateVio.Helpers
             string pattern = @"({0})=(?<valor>[0-9a-zA-Z_./]+)";
             this.Usuario = Regex.Match(pConnString, string.Format(pattern, "User Id"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             this.Senha = Regex.Match(pConnString, string.Format(pattern, "Password|pwd"), RegexOptions.IgnoreCase).Groups["valor"].Value;
-            this.Servidor = Regex.Match(pConnString, string.Format(pattern, "Data Source"), RegexOptions.IgnoreCase).Groups["valor"].Value;
+            this.Servidor = Regex.Match(pConnString, string.Format(@"({0})=(?<valor>[0-9a-zA-Z_./-]+)", "Data Source"), RegexOptions.IgnoreCase).Groups["valor"].Value;
         }
 
         void DesmontaConnMySqlClient(string pConnString)
@@ -346,7 +346,7 @@ namespace DrateVio.Helpers
             string pattern = @"({0})=(?<valor>[0-9a-zA-Z_./]+)";
             this.Usuario = Regex.Match(pConnString, string.Format(pattern, "User Id|Uid"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             this.Senha = Regex.Match(pConnString, string.Format(pattern, "Password|pwd"), RegexOptions.IgnoreCase).Groups["valor"].Value;
-            this.Servidor = Regex.Match(pConnString, string.Format(pattern, "Server"), RegexOptions.IgnoreCase).Groups["valor"].Value;
+            this.Servidor = Regex.Match(pConnString, string.Format(@"({0})=(?<valor>[0-9a-zA-Z_./-]+)", "Server"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             this.NomeBanco = Regex.Match(pConnString, string.Format(pattern, "Database"), RegexOptions.IgnoreCase).Groups["valor"].Value;
         }
 

@@ -247,16 +247,16 @@ namespace DrateVio.Virtual.Util
 
         private void DesmontaConnDeviartPgSql(string pConnString)
         {
-            // Values may contain only letters, digits, "_", "." and "/"; a value with spaces, "-"
-            // or other symbols is cut at the first such character, and a missing key yields an
-            // empty string.
+            // Values may contain only letters, digits, "_", "." and "/" (the host also "-"); a value
+            // with spaces or other symbols is cut at the first such character, and a missing key
+            // yields an empty string.
             var regExValorPadrao = @"({0})=(?<valor>[0-9a-zA-Z_./]+)";
             // The alternation is tried left to right at each position, so "user" also matches the
             // start of "user id"; "User Id=bob" then fails at the space and the scan moves on, and
             // the value is empty unless the text also has "user=" or a later "id=" part.
             Usuario = Regex.Match(pConnString, string.Format(regExValorPadrao, "user|user id"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             Senha = Regex.Match(pConnString, string.Format(regExValorPadrao, "password|pwd"), RegexOptions.IgnoreCase).Groups["valor"].Value;
-            Servidor = Regex.Match(pConnString, string.Format(regExValorPadrao, "host"), RegexOptions.IgnoreCase).Groups["valor"].Value;
+            Servidor = Regex.Match(pConnString, string.Format(@"({0})=(?<valor>[0-9a-zA-Z_./-]+)", "host"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             NomeBanco = Regex.Match(pConnString, string.Format(regExValorPadrao, "database"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             // A missing or empty port gives Convert.ToInt32("") and throws FormatException, so a
             // port is required for both PostgreSQL forms.
@@ -269,7 +269,7 @@ namespace DrateVio.Virtual.Util
             var regExValorPadrao = @"({0})=(?<valor>[0-9a-zA-Z_./]+)";
             Usuario = Regex.Match(pConnString, string.Format(regExValorPadrao, "user|user id"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             Senha = Regex.Match(pConnString, string.Format(regExValorPadrao, "password|pwd"), RegexOptions.IgnoreCase).Groups["valor"].Value;
-            Servidor = Regex.Match(pConnString, string.Format(regExValorPadrao, "server"), RegexOptions.IgnoreCase).Groups["valor"].Value;
+            Servidor = Regex.Match(pConnString, string.Format(@"({0})=(?<valor>[0-9a-zA-Z_./-]+)", "server"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             NomeBanco = Regex.Match(pConnString, string.Format(regExValorPadrao, "database"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             Porta = Convert.ToInt32(Regex.Match(pConnString, string.Format(regExValorPadrao, "port"), RegexOptions.IgnoreCase).Groups["valor"].Value);
         }
@@ -281,7 +281,7 @@ namespace DrateVio.Virtual.Util
             // spaces and no space around "=" to match.
             Usuario = Regex.Match(pConnString, string.Format(regExValorPadrao, "User Id"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             Senha = Regex.Match(pConnString, string.Format(regExValorPadrao, "Password|pwd"), RegexOptions.IgnoreCase).Groups["valor"].Value;
-            Servidor = Regex.Match(pConnString, string.Format(regExValorPadrao, "Data Source"), RegexOptions.IgnoreCase).Groups["valor"].Value;
+            Servidor = Regex.Match(pConnString, string.Format(@"({0})=(?<valor>[0-9a-zA-Z_./\\,-]+)", "Data Source"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             NomeBanco = Regex.Match(pConnString, string.Format(regExValorPadrao, "Initial Catalog"), RegexOptions.IgnoreCase).Groups["valor"].Value;
         }
 
@@ -290,7 +290,7 @@ namespace DrateVio.Virtual.Util
             var regExValorPadrao = @"({0})=(?<valor>[0-9a-zA-Z_./]+)";
             Usuario = Regex.Match(pConnString, string.Format(regExValorPadrao, "User Id"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             Senha = Regex.Match(pConnString, string.Format(regExValorPadrao, "Password|pwd"), RegexOptions.IgnoreCase).Groups["valor"].Value;
-            Servidor = Regex.Match(pConnString, string.Format(regExValorPadrao, "Data Source"), RegexOptions.IgnoreCase).Groups["valor"].Value;
+            Servidor = Regex.Match(pConnString, string.Format(@"({0})=(?<valor>[0-9a-zA-Z_./-]+)", "Data Source"), RegexOptions.IgnoreCase).Groups["valor"].Value;
         }
 
         private void DesmontaConnMySqlClient(string pConnString)
@@ -298,7 +298,7 @@ namespace DrateVio.Virtual.Util
             var regExValorPadrao = @"({0})=(?<valor>[0-9a-zA-Z_./]+)";
             Usuario = Regex.Match(pConnString, string.Format(regExValorPadrao, "User Id|Uid"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             Senha = Regex.Match(pConnString, string.Format(regExValorPadrao, "Password|pwd"), RegexOptions.IgnoreCase).Groups["valor"].Value;
-            Servidor = Regex.Match(pConnString, string.Format(regExValorPadrao, "Server"), RegexOptions.IgnoreCase).Groups["valor"].Value;
+            Servidor = Regex.Match(pConnString, string.Format(@"({0})=(?<valor>[0-9a-zA-Z_./-]+)", "Server"), RegexOptions.IgnoreCase).Groups["valor"].Value;
             NomeBanco = Regex.Match(pConnString, string.Format(regExValorPadrao, "Database"), RegexOptions.IgnoreCase).Groups["valor"].Value;
         }
 
