@@ -76,11 +76,11 @@ namespace DrateVio.Helpers
             switch (GetProvider(pProviderName))
             {
                 case Provider.Devart_PostgreSql:
-                    DesmontaConnDeviartPgSql(pConnectionString);
+                    DesmontaConnDevartPgSql(pConnectionString);
                     this.Provider = Provider.Devart_PostgreSql;
                     break;
                 case Provider.Devart_Data_PostgreSql:
-                    DesmontaConnDeviartPgSql(pConnectionString);
+                    DesmontaConnDevartPgSql(pConnectionString);
                     this.Provider = Provider.Devart_PostgreSql;
                     break;
                 case Provider.Npgsql:
@@ -108,10 +108,10 @@ namespace DrateVio.Helpers
             switch (this.Provider)
             {
                 case Provider.Devart_PostgreSql:
-                    DesmontaConnDeviartPgSql(pConnectionString);
+                    DesmontaConnDevartPgSql(pConnectionString);
                     break;
                 case Provider.Devart_Data_PostgreSql:
-                    DesmontaConnDeviartPgSql(pConnectionString);
+                    DesmontaConnDevartPgSql(pConnectionString);
                     break;
                 case Provider.Npgsql:
                     DesmontaConnNpgsql(pConnectionString);
@@ -162,7 +162,7 @@ namespace DrateVio.Helpers
             {
                 case Provider.Devart_PostgreSql:
                 case Provider.Devart_Data_PostgreSql:
-                    return ConnDeviartPgSql();
+                    return ConnDevartPgSql();
                 case Provider.Npgsql:
                     return ConnNpgsql();
                 case Provider.System_Data_SqlClient:
@@ -203,7 +203,7 @@ namespace DrateVio.Helpers
             return pProvider.ToString().Replace("_", ".");
         }
 
-        string ConnDeviartPgSql()
+        string ConnDevartPgSql()
         {
             DbConnectionStringBuilder sbConn = new DbConnectionStringBuilder();
             sbConn.Add("User Id", this.Usuario);
@@ -294,7 +294,7 @@ namespace DrateVio.Helpers
         /// character outside letters, digits, '_', '.' and '/' (the host also allows '-'), so a password with other symbols is
         /// cut short. A missing key yields "".
         /// </summary>
-        void DesmontaConnDeviartPgSql(string pConnString)
+        void DesmontaConnDevartPgSql(string pConnString)
         {
 
             // The key alternation is not anchored to a word start, so "host" also matches inside a

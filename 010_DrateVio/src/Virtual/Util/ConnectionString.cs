@@ -52,7 +52,7 @@ namespace DrateVio.Virtual.Util
                     break;
                 case Provider.Devart_PostgreSql:
                 case Provider.Devart_Data_PostgreSql:
-                    DesmontaConnDeviartPgSql(pConnectionString);
+                    DesmontaConnDevartPgSql(pConnectionString);
                     // Both Devart names are stored as Devart_PostgreSql, so ProviderName
                     // afterwards can differ from the name passed in.
                     Provider = Provider.Devart_PostgreSql;
@@ -80,7 +80,7 @@ namespace DrateVio.Virtual.Util
                     break;
                 case Provider.Devart_PostgreSql:
                 case Provider.Devart_Data_PostgreSql:
-                    DesmontaConnDeviartPgSql(pConnectionString);
+                    DesmontaConnDevartPgSql(pConnectionString);
                     break;
                 case Provider.System_Data_SqlClient:
                     DesmontaConnSqlServer(pConnectionString);
@@ -120,7 +120,7 @@ namespace DrateVio.Virtual.Util
                     return ConnNpgsql();
                 case Provider.Devart_PostgreSql:
                 case Provider.Devart_Data_PostgreSql:
-                    return ConnDeviartPgSql();
+                    return ConnDevartPgSql();
                 case Provider.System_Data_SqlClient:
                     return ConnSqlServer();
                 case Provider.MySql_Data_MySqlClient:
@@ -163,7 +163,7 @@ namespace DrateVio.Virtual.Util
             return pProvider.ToString().Replace("_", ".");
         }
 
-        private string ConnDeviartPgSql()
+        private string ConnDevartPgSql()
         {
             var result = new System.Data.Common.DbConnectionStringBuilder();
             result.Add("User Id", Usuario);
@@ -245,7 +245,7 @@ namespace DrateVio.Virtual.Util
             return sb.ToString();
         }
 
-        private void DesmontaConnDeviartPgSql(string pConnString)
+        private void DesmontaConnDevartPgSql(string pConnString)
         {
             // Values may contain only letters, digits, "_", "." and "/" (the host also "-"); a value
             // with spaces or other symbols is cut at the first such character, and a missing key
