@@ -70,8 +70,6 @@ namespace DrateVio.Virtual.BLL.Serializa
     public DrateVio.Virtual.BLL.CTe.XML.TRetConsSitCTe RetornoConsultaSituacaoCTe(String retornoXML)
     {
 
-      DrateVio.Virtual.Types.ConsultaSituacaoDocumento consultaDocumento = new DrateVio.Virtual.Types.ConsultaSituacaoDocumento();
-
       // The reply is read from the retornoXML argument.
       StringReader reader = new StringReader(retornoXML);
 
