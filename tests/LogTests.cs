@@ -5,7 +5,7 @@ using Xunit;
 namespace DrateVio.Virtual.Tests
 {
     /// <summary>
-    /// The database error log of 014 (LogSource.Log), library code nothing in the program starts.
+    /// The database error log of LogSource.Log, library code nothing in the program starts.
     /// </summary>
     public class LogTests
     {

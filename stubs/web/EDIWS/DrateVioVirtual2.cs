@@ -1,8 +1,7 @@
 // Stand-in (not the real server) for the maker's EDIWS service DrateVioVirtual2.asmx (SOAP 1.1,
-// namespace "valsalio"), with the operations the proxy 008_DrateVioVirtualServices/src/EDIWS/
-// DrateVioVirtual2.cs calls. Answers are made from the arguments and from what earlier calls
-// recorded in memory (batches sent and their receipts, cancellations, voided ranges); an empty
-// web-service key is refused. ConsultarDocumentoEletronicoTerceiro describes the access key's parts.
+// namespace "valsalio"), with the operations the proxy Services/EDIWS/DrateVioVirtual2.cs calls.
+// Answers are made from the arguments and from what earlier calls recorded in memory (batches
+// sent and their receipts, cancellations, voided ranges); an empty web-service key is refused. ConsultarDocumentoEletronicoTerceiro describes the access key's parts.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
 // Stand-in (not the real server) for the maker's NFSe.asmx (SOAP 1.1, namespace "valsalio") that
-// the proxy 001_part/src/WS/NFSe.cs calls. It keeps no service invoices: GerarDANFSe makes a
+// the proxy WS/NFSe.cs calls. It keeps no service invoices: GerarDANFSe makes a
 // one-page PDF naming the NFS-e.
 using System.Web.Services;
 

@@ -1,5 +1,5 @@
 // Stand-in (not the real server) for the maker's SimConsulta.asmx (SOAP 1.1, namespace "valsalio"),
-// the NF-e lookup the proxy 008_DrateVioVirtualServices/src/EDIWS/SimConsulta.cs calls. It holds no
+// the NF-e lookup the proxy Services/EDIWS/SimConsulta.cs calls. It holds no
 // invoices: the summary and the nfeProc it answers are built from the parts of the 44-digit key it
 // is given (see ChaveAcesso in DrateVioVirtual2.cs); any other key answers erro=true.
 using System;

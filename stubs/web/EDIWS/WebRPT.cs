@@ -1,5 +1,5 @@
 // Stand-in (not the real server) for the maker's report server WebRPT.asmx (SOAP 1.1, namespace
-// "valsalio") that the proxy 001_part/src/WS/PelvivioWebRPT.cs calls from PDF.cs. It cannot run a
+// "valsalio") that the proxy WS/PelvivioWebRPT.cs calls from PDF.cs. It cannot run a
 // Crystal .rpt: for each print item it renders a one-page PDF (iTextSharp) naming the report, the
 // .rpt it was sent (file name and size), the parameters and values, and the database it was told
 // to use (never the password); an item whose name ends in ".txt" gets the same lines as text.

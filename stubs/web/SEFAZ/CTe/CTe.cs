@@ -1,5 +1,5 @@
 // Stand-in (not the real server) for SEFAZ's CT-e web services (SOAP 1.2, document/literal, bare,
-// header cteCabecMsg), as the proxies in 008_DrateVioVirtualServices/src/WS/CTe call them:
+// header cteCabecMsg), as the proxies in Services/WS/CTe call them:
 // CteRecepcao (cteRecepcaoLote: enviCTe, and the enviNFe the code also sends through it),
 // CteRetRecepcao (cteRetRecepcao), CteConsulta (cteConsultaCT), CteCancelamento
 // (cteCancelamentoCT), CteInutilizacao (cteInutilizacaoCT) and CteStatusServico

@@ -1,5 +1,5 @@
 // Stand-in (not the real server) for SEFAZ's NF-e web services (SOAP 1.2, document/literal, bare,
-// header nfeCabecMsg), as the proxies in 008_DrateVioVirtualServices/src/WS/NFe call them:
+// header nfeCabecMsg), as the proxies in Services/WS/NFe call them:
 // NfeCancelamento2 (nfeCancelamentoNF2), NfeInutilizacao2 (nfeInutilizacaoNF2), NfeConsulta2
 // (nfeConsultaNF2, layout 2.00), NfeConsulta (nfeConsultaNF, 3.10 as BA serves it) and NfeConsulta3
 // (nfeConsultaNF, 3.10 as PR serves it). NF-e batches reach the stand-in through CteRecepcao (see
