@@ -172,8 +172,8 @@ namespace DrateVio.Virtual.DAL
         /// <summary>
         /// Lists authorised invoices (situacaonfe = 3) for a group and company, with issue dates in
         /// an inclusive day range, newest first. Rows come back only if the batch and both registry
-        /// entries exist, because all three joins are inner joins. The tipoDocumento and
-        /// cnpjCpfCodigo parameters are accepted but play no part in the query.
+        /// entries exist, because all three joins are inner joins. Only the invoices of the client
+        /// cnpjCpfCodigo are listed; tipoDocumento plays no part in the query.
         /// </summary>
         public List<Types.ColdWeb> SelectNFe(
             int grupo,
@@ -219,6 +219,7 @@ namespace DrateVio.Virtual.DAL
             Sql.Append("WHERE (  notafiscalsaida.situacaonfe = 3    ) ");
             Sql.Append("  AND (  notafiscalsaida.grupo = @Grupo     ) ");
             Sql.Append("  AND (  notafiscalsaida.empresa = @Empresa ) ");
+            Sql.Append("  AND (  notafiscalsaida.cnpjcpfcodigo = @CnpjCpfCodigo ) ");
             // Casting to DATE drops the time of day, so BETWEEN includes every moment of both the
             // start day and the end day. For example, 2024-01-31 23:59 is included when the end
             // date is 2024-01-31.
@@ -232,6 +233,7 @@ namespace DrateVio.Virtual.DAL
                 {
                     IDbCommand.Parameters.Add("@Grupo", PgSqlType.Integer).Value = grupo;
                     IDbCommand.Parameters.Add("@Empresa", PgSqlType.Integer).Value = empresa;
+                    IDbCommand.Parameters.Add("@CnpjCpfCodigo", PgSqlType.VarChar).Value = cnpjCpfCodigo;
                     IDbCommand.Parameters.Add("@DataInicial", PgSqlType.Date).Value = dataInicial;
                     IDbCommand.Parameters.Add("@DataFinal", PgSqlType.Date).Value = dataFinal;
 
@@ -297,8 +299,8 @@ namespace DrateVio.Virtual.DAL
         }
 
         /// <summary>
-        /// Runs the same query and mapping as SelectNFe but without the cnpjCpfCodigo argument. Any
-        /// change to one should be made to both to keep their results the same.
+        /// Runs the same query and mapping as SelectNFe but without the cnpjCpfCodigo filter, so
+        /// every client's invoices are listed. Any other change to one should be made to both.
         /// </summary>
         public List<Types.ColdWeb> SelectNFeMaster(
             int grupo,
@@ -409,8 +411,8 @@ namespace DrateVio.Virtual.DAL
 
         /// <summary>
         /// Lists authorised CT-e documents (situacaocte = 3) for a group and company, newest first.
-        /// Issue dates are filtered by an inclusive day range. The tipoDocumento and cnpjCpfCodigo
-        /// parameters play no part in the query.
+        /// Issue dates are filtered by an inclusive day range. Only the documents whose freight payer
+        /// is cnpjCpfCodigo are listed; tipoDocumento plays no part in the query.
         /// </summary>
         public List<Types.ColdWeb> Select(
             int grupo,
@@ -467,6 +469,9 @@ namespace DrateVio.Virtual.DAL
             Sql.Append("                           conhecimento.empresa = @Empresa  ");
             Sql.Append("                  ) ");
             Sql.Append("                  AND ( ");
+            Sql.Append("                           conhecimento.cnpjcpfcodigopagadorfrete = @CnpjCpfCodigo ");
+            Sql.Append("                  ) ");
+            Sql.Append("                  AND ( ");
             Sql.Append("                           conhecimento.dtemissao::DATE BETWEEN @DataInicial AND @DataFinal ");
             Sql.Append("                  ) ");
             Sql.Append("         ORDER BY dtemissao DESC");
@@ -477,6 +482,7 @@ namespace DrateVio.Virtual.DAL
                 {
                     IDbCommand.Parameters.Add("@Grupo", PgSqlType.Integer).Value = grupo;
                     IDbCommand.Parameters.Add("@Empresa", PgSqlType.Integer).Value = empresa;
+                    IDbCommand.Parameters.Add("@CnpjCpfCodigo", PgSqlType.VarChar).Value = cnpjCpfCodigo;
                     IDbCommand.Parameters.Add("@DataInicial", PgSqlType.Date).Value = dataInicial;
                     IDbCommand.Parameters.Add("@DataFinal", PgSqlType.Date).Value = dataFinal;
                     IDbCommand.CommandTimeout = 0;
