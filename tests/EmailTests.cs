@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -81,17 +83,27 @@ namespace DrateVio.Virtual.Tests
         {
             using (var peer = new PeerSmtp())
             {
-                new Email("Transportes Teste", "cte@transportes.com.br", "Cliente Teste", "cliente@exemplo.com.br", "DACTE 123",
-                          "http://127.0.0.1/CopiaCte.aspx?q=abc", "usuario", "senha", "127.0.0.1", peer.Porta).EnviarDACTE();
+                // The peer's certificate is the self-signed test one.
+                ServicePointManager.ServerCertificateValidationCallback = (o, c, ch, e) => true;
+                try
+                {
+                    new Email("Transportes Teste", "cte@transportes.com.br", "Cliente Teste", "cliente@exemplo.com.br", "DACTE 123",
+                              "http://127.0.0.1/CopiaCte.aspx?q=abc", "usuario", "senha", "127.0.0.1", peer.Porta).EnviarDACTE();
+                }
+                finally
+                {
+                    ServicePointManager.ServerCertificateValidationCallback = null;
+                }
 
                 string mensagem = peer.Mensagem();
+                Assert.Contains("STARTTLS", peer.Comandos);
                 Assert.Contains("RCPT TO:<cliente@exemplo.com.br>", peer.Comandos);
                 Assert.Contains("Prezado Cliente Teste,\n\tClique no link para obter acesso a DACTE\n\thttp://127.0.0.1/CopiaCte.aspx?q=abc", PeerSmtp.Corpo(mensagem));
             }
         }
     }
 
-    /// <summary>A fake SMTP peer on a free local port that accepts one message.</summary>
+    /// <summary>A fake SMTP peer on a free local port that accepts one message, offering STARTTLS.</summary>
     sealed class PeerSmtp : IDisposable
     {
         readonly TcpListener escuta = new TcpListener(IPAddress.Loopback, 0);
@@ -118,7 +130,19 @@ namespace DrateVio.Virtual.Tests
                 while ((linha = leitor.ReadLine()) != null)
                 {
                     Comandos.Add(linha);
-                    if (linha.StartsWith("DATA", StringComparison.OrdinalIgnoreCase))
+                    if (linha.StartsWith("EHLO", StringComparison.OrdinalIgnoreCase))
+                        escritor.Write("250-peer\r\n250 STARTTLS\r\n");
+                    else if (linha.StartsWith("STARTTLS", StringComparison.OrdinalIgnoreCase))
+                    {
+                        escritor.WriteLine("220 pronto");
+                        var tls = new SslStream(cliente.GetStream());
+                        var loja = new X509Store(StoreName.TrustedPeople, StoreLocation.LocalMachine);
+                        loja.Open(OpenFlags.ReadOnly);
+                        tls.AuthenticateAsServer(loja.Certificates.Find(X509FindType.FindBySubjectName, "TRANSPORTES TESTE:11222333000181", false)[0]);
+                        leitor = new StreamReader(tls, Encoding.ASCII);
+                        escritor = new StreamWriter(tls, Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true };
+                    }
+                    else if (linha.StartsWith("DATA", StringComparison.OrdinalIgnoreCase))
                     {
                         escritor.WriteLine("354 termine com .");
                         while ((linha = leitor.ReadLine()) != ".")

@@ -80,7 +80,7 @@ namespace DrateVio.Virtual.Util
         }
 
         /// <summary>
-        /// Uses the account, host and port from the long constructor, with SSL off; after the short
+        /// Uses the account, host and port from the long constructor, with SSL on; after the short
         /// constructor these are null and 0.
         /// </summary>
         public void EnviarDACTE()
@@ -100,7 +100,7 @@ namespace DrateVio.Virtual.Util
 
                 SmtpClient smtp = new SmtpClient();
                 smtp.Host = smtpHost;
-                smtp.EnableSsl = false;
+                smtp.EnableSsl = true;
                 smtp.Port = smtpPort;
                 smtp.Timeout = 100000;
                 smtp.Credentials = credenciais;
