@@ -556,6 +556,8 @@ DECLARE
   v_filtro text := '';
   v_sequencia bigint;
 BEGIN
+  -- Held to the end of the caller's transaction, so two inserts at once never draw the same number
+  PERFORM pg_advisory_xact_lock(hashtext(lower(p_tabela)));
   IF p_grupo IS NOT NULL THEN v_filtro := v_filtro || ' AND grupo = $1'; END IF;
   IF p_empresa IS NOT NULL THEN v_filtro := v_filtro || ' AND empresa = $2'; END IF;
   IF p_filial IS NOT NULL THEN v_filtro := v_filtro || ' AND filial = $3'; END IF;

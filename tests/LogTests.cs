@@ -28,6 +28,10 @@ namespace DrateVio.Virtual.Tests
             Assert.Equal("Erro ao envio do email: SMTP recusou", BancoDiversos.Valor("SELECT mensagem FROM logsistema WHERE rotina = @p0", rotina));
             Assert.Equal(string.Format("Erro: SMTP recusou{0}{0}Lote 12{0}Chave 35", Environment.NewLine),
                          BancoDiversos.Valor("SELECT contexto FROM logsistema WHERE rotina = @p0", rotina));
+
+            // Errors logged at the same time by several requests are all kept.
+            System.Threading.Tasks.Parallel.For(0, 8, i => Log.GravarMensagem(6, new Exception("SMTP recusou"), 9205, rotina + " paralela", Banco.Conexao));
+            Assert.Equal(8L, Convert.ToInt64(BancoDiversos.Valor("SELECT count(*) FROM logsistema WHERE rotina = @p0", rotina + " paralela")));
         }
     }
 }

@@ -28,11 +28,12 @@ namespace DrateVio.Virtual.LogSource
 
     public static class Log
     {
+        [ThreadStatic]
         private static PgSqlConnection connection;
         public static void GravarMensagem(int pTipoDocumento, Exception pExcecao, int pUsuario, string pNomeRotina, string connectionString, params string[] pDadosOpcionais)
         {
-            // Replaces the shared connection for every later call on any thread, so the last
-            // connection string given wins for the two-argument-shorter overload too.
+            // Replaces this thread's connection for its later calls, so the last connection string
+            // given on the thread wins for the two-argument-shorter overload too.
             connection = new PgSqlConnection(connectionString);
             GravarMensagem(pTipoDocumento, pExcecao, pUsuario, pNomeRotina, pDadosOpcionais);
         }
