@@ -108,6 +108,8 @@ namespace DrateVio.Virtual.Tests
         public void LoteCTeEGeradoAssinadoValidadoEEnviadoASefaz()
         {
             long lote = emissor.Lote(101);
+            // A row of the batch whose sent XML is still empty is filled in.
+            Banco.Executar("INSERT INTO xmldocumentoeletronicolote (grupo, empresa, uf, tipodocumento, numerolote, dtinc, xmlenvio) VALUES (@p0, 1, 'SP', 6, @p1, now(), '')", EmissorCTe.Grupo, lote);
 
             Types.Retorno retorno = Banco.Servico().EnviarDocumentoEletronico(EmissorCTe.ChaveWS, 6, EmissorCTe.Grupo, 1, 1, 1, 1, lote);
 

@@ -351,9 +351,9 @@ namespace DrateVio.Virtual.BLL
                 // choose Insert.
                 Types.XmlDocumentoEletronicoLote XmlDocEL = Select(pGrupo, pEmpresa, pUF, pTipoDocumento, pNumeroLote);
 
-                // An existing row with an empty xmlenvio is treated as absent, so Insert runs for
-                // it as well as for no row at all.
-                if (string.IsNullOrEmpty(XmlDocEL.XmlEnvio))
+                // Select fills dtinc only from an existing row, so Insert runs only when there is
+                // none; an existing row, even with an empty xmlenvio, is updated.
+                if (XmlDocEL.DtInc == DateTime.MinValue)
                     Insert(xmlDocumentoEletronicoLote);
                 else
                     Update(xmlDocumentoEletronicoLote);
