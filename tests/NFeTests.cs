@@ -46,6 +46,14 @@ namespace DrateVio.Virtual.Tests
             Assert.Equal(new[] { "ICMS40", "IPINT", "PISNT", "COFINSNT" }, Impostos(det[1], ns));
             Assert.Equal("100.00", det[0].SelectSingleNode("n:imposto/n:COFINS/n:COFINSAliq/n:vBC", ns).InnerText);
             Assert.Equal("PROD-C", notas[1].SelectSingleNode("n:infNFe/n:det[@nItem='1']/n:prod/n:cProd", ns).InnerText);
+
+            // An item without its COFINS tax code stops the next batch, which says so.
+            Nota(4, "PROD-D");
+            Banco.Executar("UPDATE notafiscalsaida_item SET situacaotributariacofins = NULL WHERE grupo = @p0 AND numero = 4", Grupo);
+            lote = Convert.ToInt64(Valor("SELECT fnc_NFe_notafiscalsaida_documentoeletronicolote_insert(@p0, 1, 1, 1, 1, 50)", Grupo));
+            retorno = Banco.Servico().EnviarDocumentoEletronico(ChaveWS, 12, Grupo, 1, 1, 1, 1, lote);
+            Assert.False(retorno.CodigoRetorno);
+            Assert.Contains("Situação Tributária do COFINS", retorno.DescricaoRetorno);
         }
 
         [Fact]

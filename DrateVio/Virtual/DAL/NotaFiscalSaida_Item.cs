@@ -276,9 +276,7 @@ namespace DrateVio.Virtual.DAL
                                         _obj.QuantidadeVendidaCOFINS = Convert.ToDecimal(reader["quantidadevendidacofins"]);
                                     _obj.ValorAliquotaCOFINS = Convert.ToDecimal(reader["valoraliquotacofins"]);
 
-                                    // This check tests the PIS tax code, not the COFINS one, even
-                                    // though its message names COFINS.
-                                    if (string.IsNullOrEmpty(_obj.SituacaoTributariaPIS))
+                                    if (string.IsNullOrEmpty(_obj.SituacaoTributariaCOFINS))
                                         throw (new Exception(string.Format("Nota {0} - Produto '{1}' não possui o Código de Situação Tributária do COFINS no cadastro do Tipo de Operação", pNumero, _obj.Produto)));
 
                                     // ISSQN
