@@ -73,9 +73,9 @@ namespace DrateVio
 
 						w.Close();
 					}
-					catch (Exception)
+					catch (Exception exx)
 					{
-
+						throw new Exception(exx.Message);
 					}
 				}
 			}
@@ -84,8 +84,7 @@ namespace DrateVio
 		}
 
 		/// <summary>
-		/// Same as Serializer. On any failure the exception is discarded and an empty XmlDocument
-		/// with no DocumentElement is returned.
+		/// Same as Serializer. On any failure a plain Exception holding only the message is thrown.
 		/// </summary>
 		public XmlDocument WriteContentToXml(Type type, object objetoXML)
 		{
@@ -110,9 +109,9 @@ namespace DrateVio
 
 						w.Close();
 					}
-					catch (Exception)
+					catch (Exception exx)
 					{
-
+						throw new Exception(exx.Message);
 					}
 				}
 			}
