@@ -99,10 +99,9 @@ namespace DrateVio.Virtual.Services.NFe
             }
             catch (Exception exc)
             {
-                // Non-web failures are logged and the method returns the response built so far,
-                // which is an empty TRetConsSitNFe if the call never completed.
+                // Non-web failures are logged and reach the caller with only their message.
                 DrateVio.Virtual.BLL.Util.GravaMensagem(exc.Message);
-                return oTRetConsSitNFe;
+                throw new Exception(exc.Message);
             }
             return oTRetConsSitNFe;
         }

@@ -159,9 +159,11 @@ namespace DrateVio.Virtual.Services.NFe310
             }
             catch (Exception err)
             {
-                // Other errors are recorded and absorbed. The caller gets rConRet, which is empty
-                // if the failure came before parsing and filled if it came during logging.
+                // Other errors are recorded. One that came before parsing reaches the caller; after
+                // it, during logging, the caller gets the filled rConRet.
                 DrateVio.Virtual.BLL.Util.GravaMensagem(err.Message);
+                if (rConRet.cStat == null)
+                    throw new Exception(err.Message);
                 return rConRet;
             }
 

@@ -164,10 +164,11 @@ namespace DrateVio.Virtual.Services.NFe310_PR
             }
             catch (Exception err)
             {
-                // Any other error is recorded and not rethrown. The caller then receives rConRet:
-                // an empty object if the failure came before parsing, or the parsed response if it
-                // came during logging.
+                // Any other error is recorded. One that came before parsing is rethrown; one that
+                // came during logging leaves the caller the parsed response in rConRet.
                 DrateVio.Virtual.BLL.Util.GravaMensagem(err.Message);
+                if (rConRet.cStat == null)
+                    throw new Exception(err.Message);
                 return rConRet;
             }
 
@@ -176,7 +177,7 @@ namespace DrateVio.Virtual.Services.NFe310_PR
 
         /// <summary>
         /// This overload takes the address only from the state parameter, with no SCAN or DPEC
-        /// choice, and writes no usage log. Unlike the other overload, it rethrows every error.
+        /// choice, writes no usage log and rethrows every error.
         /// </summary>
         public DrateVio.Virtual.BLL.NFe.XML.TRetConsSitNFe WSRetornaSituacaoNFe(string pChaveAcesso, int pAmbienteEmissaoDocumento, Estado_ParametroDocumentoEletronico estadoParametroDocumentoEletronico, int pGrupo = 1, int pEmpresa = 1)
         {
