@@ -57,9 +57,8 @@ namespace DrateVio.Virtual.DAL
         }
 
         /// <summary>
-        /// The query has no WHERE clause, so every series row comes back whatever pGrupo and
-        /// pEmpresa are. The two arguments are only copied onto each result. An empty table gives
-        /// an empty list.
+        /// Returns the series of pGrupo and pEmpresa, each labelled with them. No series gives an
+        /// empty list.
         /// </summary>
         public List<DrateVio.Virtual.Types.Serie> Select(int pGrupo, int pEmpresa)
         {
@@ -76,11 +75,14 @@ namespace DrateVio.Virtual.DAL
             sqlCommand.Append("serie, ");
             sqlCommand.Append("(descricao || ' - ' || serie) AS serienome ");
             sqlCommand.Append("FROM serie ");
+            sqlCommand.Append("WHERE grupo = @Grupo AND empresa = @Empresa ");
 
             try
             {
                 using (PgSqlCommand cmd = new PgSqlCommand(sqlCommand.ToString(), connection))
                 {
+                    cmd.Parameters.Add("@Grupo", PgSqlType.Integer).Value = pGrupo;
+                    cmd.Parameters.Add("@Empresa", PgSqlType.Integer).Value = pEmpresa;
                     // A timeout of zero removes the command time limit, so a slow query waits
                     // indefinitely rather than failing.
                     cmd.CommandTimeout = 0;
