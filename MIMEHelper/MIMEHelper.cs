@@ -14,8 +14,9 @@ namespace MIMEHelper
         /// Decodifica uma string no formato Quoted-Printable
         /// </summary>
         /// <param name="pQuotedPrintableString">String a ser decodificada</param>
+        /// <param name="pCharset">Charset dos bytes decodificados, quando informado</param>
         /// <returns>String decodificada</returns>
-        public static string QuotedPrintableToString(string pQuotedPrintableString)
+        public static string QuotedPrintableToString(string pQuotedPrintableString, string pCharset = null)
         {
             string sText = pQuotedPrintableString;
 
@@ -40,13 +41,16 @@ namespace MIMEHelper
             MatchTarget CarToHex = delegate(Match m)
             {
                 // Each "=XX" pair becomes the single character with that code, so one byte maps to
-                // one char; a multi-byte sequence such as UTF-8 comes out as several separate
-                // characters rather than one.
+                // one char; with a charset given, the bytes are read in it below, so a multi-byte
+                // sequence such as UTF-8 becomes one character.
                 return Convert.ToString(Convert.ToChar(Convert.ToInt32(m.Groups[2].Value, 16)));
             };
 
             Regex rMatchHex = new Regex(@"(\=([0-9A-F][0-9A-F]))", RegexOptions.IgnoreCase);
             sText = rMatchHex.Replace(sText, new MatchEvaluator(CarToHex));
+
+            if (!string.IsNullOrEmpty(pCharset))
+                sText = Encoding.GetEncoding(pCharset).GetString(Encoding.GetEncoding("ISO-8859-1").GetBytes(sText));
 
             return sText;
         }
@@ -55,8 +59,9 @@ namespace MIMEHelper
         /// Decodifica uma string no formato Base64
         /// </summary>
         /// <param name="pBase64Content">String a ser decodificada</param>
+        /// <param name="pCharset">Charset dos bytes decodificados, quando informado</param>
         /// <returns>String decodificada</returns>
-        public static string Base64ToString(string pBase64Content)
+        public static string Base64ToString(string pBase64Content, string pCharset = null)
         {
             // The decoded bytes go through a temporary file under the "temp" environment folder;
             // that folder and its subfolder must already exist, or FileStream throws.
@@ -69,9 +74,9 @@ namespace MIMEHelper
             fsArq.Write(Convert.FromBase64String(pBase64Content), 0, Convert.FromBase64String(pBase64Content).Length);
             fsArq.Close();
 
-            // StreamReader decodes the bytes with its default detection (a byte order mark,
-            // otherwise UTF-8), regardless of the charset declared for the text.
-            StreamReader srArq = new StreamReader(string.Format("{0}\\{1}", sPathReport, sFileName));
+            // StreamReader decodes the bytes in the given charset, UTF-8 when none is given, unless
+            // a byte order mark says otherwise.
+            StreamReader srArq = new StreamReader(string.Format("{0}\\{1}", sPathReport, sFileName), string.IsNullOrEmpty(pCharset) ? Encoding.UTF8 : Encoding.GetEncoding(pCharset), true);
             string sLinhas = srArq.ReadToEnd();
             srArq.Close();
 
@@ -85,8 +90,9 @@ namespace MIMEHelper
         /// </summary>
         /// <param name="pText">Conteúdo para ser transformado</param>
         /// <param name="pEncoding">Codificação do conteúdo q será transformado</param>
+        /// <param name="pCharset">Charset do conteúdo, quando informado</param>
         /// <returns>Retorna o conteúdo transformado</returns>
-        public static string AnyToString(string pText, string pEncoding)
+        public static string AnyToString(string pText, string pEncoding, string pCharset = null)
         {
             if (string.IsNullOrEmpty(pEncoding))
                 return pText;
@@ -99,10 +105,10 @@ namespace MIMEHelper
                 // matching the "Q" and "B" markers of encoded header words; other encodings return
                 // the text unchanged.
                 case "q":
-                    return Decoding.QuotedPrintableToString(pText);
+                    return Decoding.QuotedPrintableToString(pText, pCharset);
 
                 case "b":
-                    return Decoding.Base64ToString(pText);
+                    return Decoding.Base64ToString(pText, pCharset);
 
                 default:
                     return pText;
@@ -213,7 +219,7 @@ namespace MIMEHelper
             // Content-Type, provided the value ends the line.
             rgxContentType = new Regex(@"\bName[^=]{0,}=""?" + patternCharsetEncoding + "\"?\r" + "\n", (RegexOptions.Multiline | RegexOptions.IgnoreCase));
             m = rgxContentType.Match(pMIMEPart);
-            _name = Decoding.AnyToString(m.Groups["value"].Value, m.Groups["encoding"].Value);
+            _name = Decoding.AnyToString(m.Groups["value"].Value, m.Groups["encoding"].Value, m.Groups["charset"].Value);
 
             rgxContentType = new Regex(@"\bContent-Transfer-Encoding: (.*?)\r" + "\n", (RegexOptions.Multiline | RegexOptions.IgnoreCase));
             _content_transfer_encoding = rgxContentType.Match(pMIMEPart).Groups[1].Value;
@@ -228,7 +234,7 @@ namespace MIMEHelper
             // parameters follow.
             rgxContentType = new Regex(@"\bFilename\s*=""?" + patternCharsetEncoding + "\"?(\r" + "\n" + "|;)", (RegexOptions.Multiline | RegexOptions.IgnoreCase));
             m = rgxContentType.Match(pMIMEPart);
-            _filename = Decoding.AnyToString(m.Groups["value"].Value, m.Groups["encoding"].Value);
+            _filename = Decoding.AnyToString(m.Groups["value"].Value, m.Groups["encoding"].Value, m.Groups["charset"].Value);
 
             // Content is everything after the first blank line, that is, after the part headers.
             rgxContentType = new Regex(@"(\r" + "\n){2}(?<value>.*)", RegexOptions.Singleline);
@@ -400,7 +406,7 @@ namespace MIMEHelper
 
             // Boundaries are searched in the whole message, so nested multiparts contribute their
             // own delimiters too.
-            rgxMIMEDefaults = new Regex(@"\bboundary=""{0,1}(.*)""{0,1}\b", RegexOptions.Multiline);
+            rgxMIMEDefaults = new Regex(@"\bboundary=""{0,1}([^"";\r\n]*)", RegexOptions.Multiline);
             MatchCollection ms = rgxMIMEDefaults.Matches(pContent);
             List<int> posicoes;
             string boundaries = "";
@@ -415,14 +421,15 @@ namespace MIMEHelper
 
             }
 
-            // With no boundary found, the pattern is empty and matches at every position of the
-            // body, producing one part per character offset.
+            // With no boundary found, the pattern is empty and is not run, so the body has no
+            // parts.
             rgxMIMEDefaults = new Regex(boundaries);
             MatchCollection matches = rgxMIMEDefaults.Matches(mimeBody);
 
             posicoes = new List<int>();
-            foreach (Match m in matches)
-                posicoes.Add(m.Groups[0].Index);
+            if (boundaries != "")
+                foreach (Match m in matches)
+                    posicoes.Add(m.Groups[0].Index);
 
             _MIMEParts = new List<MIMEPart>();
             int iAtual;
@@ -470,7 +477,7 @@ namespace MIMEHelper
         {
             // Encoded words in the headers are decoded in place before any header is read, so
             // From, To and Subject come out decoded.
-            Decoding.MatchTarget fdecode = delegate(Match m) { return Decoding.AnyToString(m.Groups["value"].Value, m.Groups["encoding"].Value); };
+            Decoding.MatchTarget fdecode = delegate(Match m) { return Decoding.AnyToString(m.Groups["value"].Value, m.Groups["encoding"].Value, m.Groups["charset"].Value); };
             Regex rgxCharsets = new Regex(@"=\?(?<charset>.*?)\?(?<encoding>.*?)\?(?<value>.*?)\?=");
             mimeReader = rgxCharsets.Replace(mimeReader, new MatchEvaluator(fdecode));
 
@@ -487,15 +494,15 @@ namespace MIMEHelper
                 _Remetente = _Remetente.Replace("<", "").Replace(">", "");
             }
 
-            rgxMIMEDefaults = new Regex(@"\bReply-To: (.*?)\r\n", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+            rgxMIMEDefaults = new Regex(@"^Reply-To: (.*?)\r\n", RegexOptions.IgnoreCase | RegexOptions.Multiline);
             _EnderecoResposta = rgxMIMEDefaults.Match(mimeReader).Groups[1].Value;
 
             string sTo;
 
-            // Without Multiline or IgnoreCase this matches the first literal "To: ", and
-            // Singleline lets a folded list continue over CRLFs up to a line not ending in "," or
-            // a space.
-            rgxMIMEDefaults = new Regex(@"\bTo: (.*?[^, ])\r\n", RegexOptions.Singleline);
+            // This matches the first line starting with "To: " (so not Reply-To or In-Reply-To),
+            // without IgnoreCase, and Singleline lets a folded list continue over CRLFs up to a
+            // line not ending in "," or a space.
+            rgxMIMEDefaults = new Regex(@"^To: (.*?[^, ])\r\n", RegexOptions.Singleline | RegexOptions.Multiline);
             sTo = rgxMIMEDefaults.Match(mimeReader).Groups[1].Value;
             sTo = sTo.Replace("\r\n", string.Empty).Replace("\t", string.Empty).Replace("\"", string.Empty);
 
@@ -528,9 +535,10 @@ namespace MIMEHelper
             else
             {
                 // Fallback for the form "Tue Jun 3 11:05:30 GMT 2008"; it is rebuilt as "3 Jun
-                // 2008 11:05:30" for the shared parsing below.
+                // 2008 11:05:30" for the shared parsing below. With neither form, data stays empty
+                // and the date is not read.
                 g = Regex.Match(mimeReader, @"\bDate: (?<data>[A-Za-z]{3} (?<mes>[A-Za-z]{3}) (?<dia>[0-9]{1,2}) (?<hora>[0-9]+):(?<minuto>[0-9]+):(?<segundo>[0-9]+) [A-Z]{3} (?<ano>[0-9]{2,4}))", RegexOptions.IgnoreCase | RegexOptions.Multiline).Groups;
-                data = g["dia"] + " " + g["mes"] + " " + g["ano"] + " " + g["hora"] + ":" + g["minuto"] + ":" + g["segundo"];
+                data = g["data"].Success ? g["dia"] + " " + g["mes"] + " " + g["ano"] + " " + g["hora"] + ":" + g["minuto"] + ":" + g["segundo"] : string.Empty;
             }
 
             if (!string.IsNullOrEmpty(data))

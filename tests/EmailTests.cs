@@ -32,13 +32,13 @@ namespace DrateVio.Virtual.Tests
                 "Date: Mon, 3 Jun 2024 11:05:30 -0300\r\n" +
                 "Message-ID: <nfe123@fornecedor.com.br>\r\n" +
                 "MIME-Version: 1.0\r\n" +
-                "Content-Type: multipart/mixed; boundary=\"limite123\"\r\n" +
+                "Content-Type: multipart/mixed; boundary=\"limite123\"; charset=\"utf-8\"\r\n" +
                 "\r\n" +
                 "--limite123\r\n" +
                 "Content-Type: text/plain; charset=utf-8\r\n" +
-                "Content-Transfer-Encoding: 7bit\r\n" +
+                "Content-Transfer-Encoding: 8bit\r\n" +
                 "\r\n" +
-                "Segue o XML da NF-e.\r\n" +
+                "Segue o XML da NF-e emitida em São Paulo.\r\n" +
                 "--limite123\r\n" +
                 "Content-Type: application/xml; name=\"nfe123.xml\"\r\n" +
                 "Content-Transfer-Encoding: base64\r\n" +
@@ -66,10 +66,27 @@ namespace DrateVio.Virtual.Tests
                 Assert.Equal("NF-e 123", mime.Assunto);
                 Assert.Equal("xml@transportes.com.br", mime.Destinatario.Single());
                 Assert.Equal("nfe123@fornecedor.com.br", mime.MensagemID);
+                Assert.Contains("São Paulo", mime.MIMEParts[0].Content);
                 MIMEHelper.MIMEPart anexo = mime.MIMEParts.Single(p => p.Filename == "nfe123.xml");
                 Assert.Equal("attachment", anexo.Content_Disposition);
                 Assert.Equal(Xml, MIMEHelper.Decoding.AnyToString(anexo.Content, anexo.Content_Transfer_Encoding));
             }
+
+            // A reply: no date, no parts, encoded words in two charsets, reply headers before To.
+            var resposta = new MIMEHelper.MIMEContent(
+                "From: =?ISO-8859-1?B?" + Convert.ToBase64String(Encoding.GetEncoding("ISO-8859-1").GetBytes("João")) + "?= <joao@cliente.com.br>\r\n" +
+                "In-Reply-To: <nfe123@fornecedor.com.br>\r\n" +
+                "Reply-To: joao@cliente.com.br\r\n" +
+                "To: xml@transportes.com.br\r\n" +
+                "Subject: =?UTF-8?Q?Re:_NF-e_123_emiss=C3=A3o?=\r\n" +
+                "Content-Type: text/plain; charset=utf-8\r\n" +
+                "\r\n" +
+                "Recebido.\r\n");
+            Assert.Equal("João <joao@cliente.com.br>", resposta.Remetente);
+            Assert.Equal("joao@cliente.com.br", resposta.EnderecoResposta);
+            Assert.Equal("xml@transportes.com.br", resposta.Destinatario.Single());
+            Assert.Equal("Re: NF-e 123 emissão", resposta.Assunto);
+            Assert.Empty(resposta.MIMEParts);
 
             using (var peer = new PeerPop3("caixa", "senha", mensagem))
             {
@@ -212,7 +229,7 @@ namespace DrateVio.Virtual.Tests
             using (TcpClient cliente = escuta.AcceptTcpClient())
             {
                 var leitor = new StreamReader(cliente.GetStream(), Encoding.ASCII);
-                var escritor = new StreamWriter(cliente.GetStream(), Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true };
+                var escritor = new StreamWriter(cliente.GetStream(), new UTF8Encoding(false)) { NewLine = "\r\n", AutoFlush = true };
                 escritor.WriteLine("+OK POP3 pronto");
                 string linha;
                 while ((linha = leitor.ReadLine()) != null)

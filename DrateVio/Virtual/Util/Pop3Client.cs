@@ -81,7 +81,7 @@ namespace DrateVio.Virtual.Util
                     oStrm = oTcpClient.GetStream();
                 }
 
-                oStrmRdr = new System.IO.StreamReader(oStrm, Encoding.ASCII);
+                oStrmRdr = new System.IO.StreamReader(oStrm, Encoding.UTF8);
                 oStrmRdr.ReadLine();
 
                 string sRetorno;
