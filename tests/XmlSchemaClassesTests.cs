@@ -76,5 +76,19 @@ namespace DrateVio.Virtual.Tests
             Assert.Equal("11222333000181", volta.emit.CNPJ);
             Assert.Equal("150.00", volta.vPrest.vTPrest);
         }
+
+        [Fact]
+        public void ConsultaDPECPorRegistroEscreveNRegDPECELeDeVolta()
+        {
+            var ns = new XmlSerializerNamespaces();
+            ns.Add("", "http://www.portalfiscal.inf.br/nfe");
+            var consulta = new BLL.NFe.XML.TConsDPEC { tpAmb = TAmb.Item2, verAplic = "1.0", versao = "1.01", Item = "135260000012345", ItemElementName = BLL.NFe.XML.ItemChoiceType9.nRegDPEC };
+            XmlDocument xml = new Serializacao().GetMemoryXML(typeof(BLL.NFe.XML.TConsDPEC), consulta, ns);
+
+            Assert.Equal("135260000012345", xml.DocumentElement["nRegDPEC"].InnerText);
+            var lida = (BLL.NFe.XML.TConsDPEC)DrateVio.Virtual.Helper.XML.Deserialize(typeof(BLL.NFe.XML.TConsDPEC), xml.OuterXml);
+            Assert.Equal(BLL.NFe.XML.ItemChoiceType9.nRegDPEC, lida.ItemElementName);
+            Assert.Equal("135260000012345", lida.Item);
+        }
     }
 }

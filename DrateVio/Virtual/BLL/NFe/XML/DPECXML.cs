@@ -18,6 +18,8 @@ namespace DrateVio.Virtual.BLL.NFe.XML {
         
         private object itemField;
         
+        private ItemChoiceType9 itemElementNameField;
+        
         private string versaoField;
         
         /// <remarks/>
@@ -42,13 +44,25 @@ namespace DrateVio.Virtual.BLL.NFe.XML {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute("chNFe", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("nRegDPEC", typeof(object))]
+        [System.Xml.Serialization.XmlElementAttribute("nRegDPEC", typeof(string))]
+        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
         public object Item {
             get {
                 return this.itemField;
             }
             set {
                 this.itemField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public ItemChoiceType9 ItemElementName {
+            get {
+                return this.itemElementNameField;
+            }
+            set {
+                this.itemElementNameField = value;
             }
         }
         
