@@ -413,10 +413,10 @@ namespace MIMEHelper
             foreach (Match m in ms)
             {
                 // Each boundary is added once; the delimiter pattern accepts "--boundary" and the
-                // closing "--boundary--", each followed by CRLF.
+                // closing "--boundary--", each followed by CRLF; the closing dashes are group "fim".
                 if (!boundaries.Contains(m.Groups[1].Value))
                 {
-                    boundaries += (boundaries.Trim() != "" ? "|" : "") + @"(--" + Regex.Escape(m.Groups[1].Value) + @"-{0,2}\r\n)";
+                    boundaries += (boundaries.Trim() != "" ? "|" : "") + @"(--" + Regex.Escape(m.Groups[1].Value) + @"(?<fim>--)?\r\n)";
                 }
 
             }
@@ -436,9 +436,13 @@ namespace MIMEHelper
             int iSeguinte;
 
             // Each part runs from one delimiter to the next, the last one to the end of the body,
-            // so the text before the first delimiter is not kept as a part.
+            // so the text before the first delimiter is not kept as a part; a closing delimiter
+            // ends the part before it and starts none.
             for (int i = 0; i < posicoes.Count; i++)
             {
+                if (matches[i].Groups["fim"].Success)
+                    continue;
+
                 if (i < posicoes.Count - 1)
                 {
 

@@ -66,6 +66,8 @@ namespace DrateVio.Virtual.Tests
                 Assert.Equal("NF-e 123", mime.Assunto);
                 Assert.Equal("xml@transportes.com.br", mime.Destinatario.Single());
                 Assert.Equal("nfe123@fornecedor.com.br", mime.MensagemID);
+                // The closing delimiter ends the attachment and starts no part of its own.
+                Assert.Equal(2, mime.MIMEParts.Count);
                 Assert.Contains("São Paulo", mime.MIMEParts[0].Content);
                 MIMEHelper.MIMEPart anexo = mime.MIMEParts.Single(p => p.Filename == "nfe123.xml");
                 Assert.Equal("attachment", anexo.Content_Disposition);
